@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CustomizedComponent : MonoBehaviour {
+	public virtual void OnInit()
+	{
+	}
+}

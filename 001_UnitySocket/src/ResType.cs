@@ -1,0 +1,32 @@
+/// <summary>
+/// 加载状态
+/// </summary>
+using UnityEngine;
+using System;
+public enum LoadState
+{
+    WAITLOAD,           //等待加载
+    LOADED,             //已加载完成
+    LOADERROR          //加载错误
+}
+
+/// <summary>
+/// 资源加载类型
+/// </summary>
+public enum ResType
+{
+    TEXTURE, //纹理图
+    XML, //xml
+    TEXT, //文本文件
+    SPRITESHEET, //纹理集
+    PREFAB, //prefab
+    UNITY3D, //unity3d
+    AUDIO,//音效  loadAudio()
+    ATLATASSET, //altas图集
+    OTHER //其他类型
+};
+
+/// <summary>
+/// 资源加载成功会调函数
+/// </summary>
+public delegate bool Action();

@@ -1,0 +1,8 @@
+namespace UnityUtils.Conversion
+{
+	public enum Endianness : int
+	{
+		LittleEndian = 0,
+		BigEndian,
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+public class AnySdkUSERCall
+{
+    public string functionName;
+    public string actionCode;
+    public Action action;
+    public object param;
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class BackgroundTrigger : MonoBehaviour
+{
+    private bool m_bTouched;
+
+    void OnEnable()
+    {
+        m_bTouched = false;
+    }
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.CompareTag("SceneChecker") && !m_bTouched)
+        {
+            GlobalFunctions.SendNotification("CHANGE_BACKGROUND");
+
+            m_bTouched = true;
+        }
+    }
+
+
+    public void SetIsTouched(bool bo)
+    {
+        m_bTouched = bo;
+    }
+}

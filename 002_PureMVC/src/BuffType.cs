@@ -1,0 +1,9 @@
+/// <summary>
+/// Buff kinds numbered from one, so zero matches no member.
+/// </summary>
+public enum BuffType
+{
+    MAGNET = 1,
+    INVINCIBLE,
+    SHIELD,
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class IceDuckPet : RunningCompanion
+{
+    protected override void InitSelf()
+    {
+        m_ShootTime = 0.25f;
+        base.InitSelf();
+    }
+
+    public override void OnUseSkill(int skillType, float resultNum = 0, int skillid = 0)
+    {
+        SetAttackState();
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class RidingState : State
+{
+	public RidingState()
+        :base((int)StateType.RIDING)
+	{
+	}
+	
+	public override string GetLabel()
+	{
+		return "riding_01";
+	}
+	
+	public override void Dispose()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * Names a window by its ID along with the data to open it with.
+ */
+using UnityEngine;
+
+using HDK;
+
+public class SequenceWindowData
+{
+    public WindowID windowID;
+    public object windowData;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShopTipItem : MonoBehaviour
+{
+
+    public UISprite ItemIcon;
+
+    public UILabel LabelNum;
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+using Spine;
+
+public delegate void UpdateBonesDelegate (SkeletonRenderer skeletonRenderer);

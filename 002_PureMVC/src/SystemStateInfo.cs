@@ -1,0 +1,6 @@
+[System.Serializable]
+public class SystemStateInfo
+{
+    public bool EffIsOpen;
+    public bool MusicIsOpen;
+}
