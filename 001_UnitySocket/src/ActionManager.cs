@@ -4,9 +4,9 @@ using UnityEngine;
 
 public static class ActionManager
 {
-    static List<Action> actionList = new List<Action>();
+    static List<Func<bool>> actionList = new List<Func<bool>>();
 
-    public static void Add(Action action)
+    public static void Add(Func<bool> action)
     {
         lock (actionList)
         {
@@ -14,11 +14,11 @@ public static class ActionManager
         }
     }
 
-    static List<Action> actionRemove = new List<Action>();
+    static List<Func<bool>> actionRemove = new List<Func<bool>>();
 
     public static void Update()
     {
-        Action[] actions = null;
+        Func<bool>[] actions = null;
         lock (actionList)
         {
             // 将actionList中的Action放到数组中

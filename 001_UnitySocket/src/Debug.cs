@@ -11,6 +11,11 @@ public class Debug
 
     private static int logLevel = Level_Error_Warning_Log;
 
+    public static class LogLevel
+    {
+        public const int NONE = Level_NoneLog;
+    }
+
     private static int logSize = 100;
     private static Queue<string> log;
 

@@ -41,7 +41,7 @@ public class HPrefabPacker
         return aniRealName;
     }
 
-	public static void PackPrefab(string configName, Action<GameObject> OnPackCompleted,Action<HResource> OnPackError,int priority, bool needInstantiat)
+	public static void PackPrefab(string configName, Action<GameObject> OnPackCompleted,Action<HResource> OnPackError = null, int priority = RequestPriority.HIGH, bool needInstantiat = true)
 	{
 		var packer = new HPrefabPacker();	
 		

@@ -1,13 +1,6 @@
 using System.IO;
 using UnityEngine;
 
-public enum LoadState
-{
-    WAITLOAD,
-    LOADED,
-    LOADERROR
-}
-
 public abstract class HResource
 {
     public string m_ResourceName;  //资源的配置名字  

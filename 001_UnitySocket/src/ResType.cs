@@ -23,10 +23,7 @@ public enum ResType
     UNITY3D, //unity3d
     AUDIO,//音效  loadAudio()
     ATLATASSET, //altas图集
-    OTHER //其他类型
+    OTHER, //其他类型
+    Text, ResType_Txt, ResType_Text, TEXT_HTTP, ResDefault, KResourceTypeBin, KResourceTypeRaw, //the game's names for text: load as TEXT
+    R_IMAGE //loads as TEXTURE
 };
-
-/// <summary>
-/// 资源加载成功会调函数
-/// </summary>
-public delegate bool Action();

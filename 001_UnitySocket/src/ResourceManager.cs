@@ -78,9 +78,12 @@ public class ResourceManager : Singleton<ResourceManager>
         switch (resType)
         {
             case ResType.TEXTURE:
+            case ResType.R_IMAGE:
                 resource = new HTexture(resName);
                 break;
             case ResType.TEXT:
+            case ResType.Text: case ResType.ResType_Txt: case ResType.ResType_Text: case ResType.TEXT_HTTP:
+            case ResType.ResDefault: case ResType.KResourceTypeBin: case ResType.KResourceTypeRaw:
                 resource = new HText(resName, "text/");
                 break;
             case ResType.XML:
@@ -160,7 +163,7 @@ public class ResourceManager : Singleton<ResourceManager>
      * OnResLoaded 加载完毕之后的回调函数（有可能没有请求到资源，是一个空资源）
      * priority 加载资源的优先级
      */
-    public void ReqResource(string resName, ResType resType, Action<HResource> OnResLoaded, Action<HResource> OnResLoadError, int priority)
+    public void ReqResource(string resName, ResType resType, Action<HResource> OnResLoaded, Action<HResource> OnResLoadError, int priority = RequestPriority.HIGH)
     {
         //检查资源是否在缓存中
         if (m_ResourceCache.ContainsKey(resName))

@@ -60,13 +60,13 @@ public class AlbumCard : MonoBehaviour {
 			GlobalFunctions.SetSprite(SpriteCard,desc,data.cardIcon);
 			SpriteCard.gameObject.SetActive(true);
 			Content.gameObject.SetActive(true);
-			if(info.StateType == (int)CardCollectType.Collected){
+			if(info.StateType == (int)CardStateType.Own){
 				SpriteQuality.color = Color.white;
 				SpriteCard.color = Color.white;
 				LabelName.text = data.cardName;
 				CardStar.setStar(info.cardstar>5?5:info.cardstar);
 			}
-			else if(info.StateType == (int)CardCollectType.Complete){
+			else if(info.StateType == (int)CardStateType.Unlock){
 				BtnCombine.gameObject.SetActive(true);
 				SpriteCard.color = Color.black;
 				SpriteQuality.color = new Color(0.628f,0.628f,0.628f);

@@ -12,7 +12,7 @@ public class AnimationObject{
     private bool m_AnimationComplete = false;
     private System.Action<AnimationObject> m_PlayAniComplete;
 
-    private Action m_OnBodyLoadComplete = null;
+    private System.Func<bool> m_OnBodyLoadComplete = null;
 
     private bool m_bChangingBody = false;
 
@@ -86,7 +86,7 @@ public class AnimationObject{
     /// <param name="aniName">动画名</param>
     /// <param name="bLoop">动画是否循环</param>
     /// <param name="OnBodyLoadComplete">回调</param>
-    public bool SetBody(string bodyRes, string aniName, bool bLoop, Action OnBodyLoadComplete)
+    public bool SetBody(string bodyRes, string aniName, bool bLoop, System.Func<bool> OnBodyLoadComplete)
     {
         if (string.IsNullOrEmpty(bodyRes))
         {
@@ -152,7 +152,7 @@ public class AnimationObject{
         }
     }
 
-    public void PlayAnimation(string aniName, bool bLoop, float timeScale, System.Action<AnimationObject> playComplete = null)
+    public void PlayAnimation(string aniName, bool bLoop = false, float timeScale = 1f, System.Action<AnimationObject> playComplete = null)
     {
         if(m_Body != null)
         {

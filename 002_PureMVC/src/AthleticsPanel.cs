@@ -1,4 +1,3 @@
-using Sunny;
 
 public class AthleticsPanel : BaseWindow 
 {

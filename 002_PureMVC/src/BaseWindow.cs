@@ -256,5 +256,5 @@ public class WindowOpenInfo
     public UIWindowBackground backgroundType;
     public UITopBarMode topBarMode;
 
-    public UISound sound = null;
+    public UISound sound = UISound.Need;
 }

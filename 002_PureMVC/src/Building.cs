@@ -68,7 +68,7 @@ public class Building : BaseObject
     /// <summary>
     /// 设置为死亡状态
     /// </summary>
-    public override bool SetDeadState(DEAD_TYPE deadType, bool bLoop = false)
+    public override bool SetDeadState(DEAD_TYPE deadType = DEAD_TYPE.COLLISTION_DEAD, bool bLoop = false)
     {
         m_bTouched = true;
         SoundManager.GetInstance().PlaySound(SoundType.FALL_SLAM, false);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
+using UnityEngine;
 using DG.Tweening;
-using ProtoBuf;
-using Sunny;
 
 public class CardCombinePanel : BaseWindow 
 {

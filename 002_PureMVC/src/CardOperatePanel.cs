@@ -106,7 +106,7 @@ public class CardOperatePanel : BaseWindow {
             ResetWindow();
         }
 
-        GlobalFunctions.GetProxy<RoleProxy>().SetTipState((int)TipIndex.Card, false);
+        GlobalFunctions.GetProxy<RoleProxy>().SetTipState((int)RoleProxy.TipType.KPZB, false);
     }
 
     public override void ResetWindow() {
@@ -139,13 +139,13 @@ public class CardOperatePanel : BaseWindow {
 
     public void SetCarriedCard(CardData data) {
         RoleData rdata = GlobalFunctions.GetRoleData();
-        if (data.type == (int)GameEnumCard.Mount) {
+        if (data.type == (int)CardType.Mount) {
             rdata.mountCardId = data.id;
             MountBtn.SetDress(data);
-        } else if (data.type == (int)GameEnumCard.Skill) {
+        } else if (data.type == (int)CardType.Skill) {
             rdata.skillCardId = data.id;
             SkillBtn.SetDress(data);
-        } else if (data.type == (int)GameEnumCard.Pet) {
+        } else if (data.type == (int)CardType.Pet) {
             rdata.petCardId = data.id;
             PetBtn.SetDress(data);
         }
@@ -163,7 +163,7 @@ public class CardOperatePanel : BaseWindow {
 
         Vector3 endPos = Vector3.zero;
         RoleData rdata = GlobalFunctions.GetRoleData();
-        if (info.type == (int)GameEnumCard.Mount) {
+        if (info.type == (int)CardType.Mount) {
             endPos = transform.InverseTransformPoint(MountBtn.transform.position);
             if (rdata.mountCardId != 0) {
                 CardInfo mountInfo = GlobalFunctions.GetProxy<CardProxy>().GetCardInfoById(rdata.mountCardId);
@@ -172,7 +172,7 @@ public class CardOperatePanel : BaseWindow {
                 MoveCard(mountInfo, MountBtn.transform.position, transform.InverseTransformPoint(GridContent.GetChild(mindex).position), 0.6f, 1,
                     () => GridContent.GetChild(mindex).GetComponent<CardView>().SetData(mountInfo));
             }
-        } else if (info.type == (int)GameEnumCard.Skill) {
+        } else if (info.type == (int)CardType.Skill) {
             endPos = transform.InverseTransformPoint(SkillBtn.transform.position);
             if (rdata.skillCardId != 0) {
                 CardInfo skillInfo = GlobalFunctions.GetProxy<CardProxy>().GetCardInfoById(rdata.skillCardId);
@@ -181,7 +181,7 @@ public class CardOperatePanel : BaseWindow {
                 MoveCard(skillInfo, SkillBtn.transform.position, transform.InverseTransformPoint(GridContent.GetChild(sindex).position), 0.6f, 1,
                     () => GridContent.GetChild(sindex).GetComponent<CardView>().SetData(skillInfo));
             }
-        } else if (info.type == (int)GameEnumCard.Pet) {
+        } else if (info.type == (int)CardType.Pet) {
             endPos = transform.InverseTransformPoint(PetBtn.transform.position);
             if (rdata.petCardId != 0) {
                 CardInfo petInfo = GlobalFunctions.GetProxy<CardProxy>().GetCardInfoById(rdata.petCardId);
@@ -208,7 +208,7 @@ public class CardOperatePanel : BaseWindow {
 
         RoleData rdata = GlobalFunctions.GetRoleData();
         bool isthistype = data.type == (int)CurType;
-        if (data.type == (int)GameEnumCard.Mount) {
+        if (data.type == (int)CardType.Mount) {
             rdata.mountCardId = 0;
             MountBtn.Clear();
             if (isthistype) {
@@ -219,7 +219,7 @@ public class CardOperatePanel : BaseWindow {
                 uppos = new Vector3(uppos.x, uppos.y + 700, uppos.z);
                 MoveCard(info, MountBtn.transform.position, uppos, 1, 0, null, 1);
             }
-        } else if (data.type == (int)GameEnumCard.Skill) {
+        } else if (data.type == (int)CardType.Skill) {
             rdata.skillCardId = 0;
             SkillBtn.Clear();
             if (isthistype) {
@@ -230,7 +230,7 @@ public class CardOperatePanel : BaseWindow {
                 uppos = new Vector3(uppos.x, uppos.y + 700, uppos.z);
                 MoveCard(info, SkillBtn.transform.position, uppos, 1, 0, null, 1);
             }
-        } else if (data.type == (int)GameEnumCard.Pet) {
+        } else if (data.type == (int)CardType.Pet) {
             rdata.petCardId = 0;
             PetBtn.Clear();
             if (isthistype) {

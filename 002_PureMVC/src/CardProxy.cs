@@ -177,7 +177,7 @@ public class CardProxy : Proxy, IConfigProxy
 
     bool CheckCombineState(CardInfo cardInfo)
     {
-        return cardInfo.cardstar >= 5 && (cardInfo.StateType == (int) CardState.Own);
+        return cardInfo.cardstar >= 5 && (cardInfo.StateType == (int) CardStateType.Own);
     }
 
     public RisingData GetRisingData(int id)
@@ -402,7 +402,7 @@ public class CardProxy : Proxy, IConfigProxy
             if (info.configId != 0)
             {
                 var data = GetData(info.configId);
-                if (info.StateType == (int)CardState.Own && info.Carried != 1 && data.quality != 4 && data.quality != 5 && info.configId != exceptId) result.Add(info);
+                if (info.StateType == (int)CardStateType.Own && info.Carried != 1 && data.quality != 4 && data.quality != 5 && info.configId != exceptId) result.Add(info);
             }
         });
 
@@ -412,7 +412,7 @@ public class CardProxy : Proxy, IConfigProxy
             if (info.configId != 0)
             {
                 var data = GetData(info.configId);
-                if (info.StateType == (int)CardState.Own && info.Carried != 1 && data.quality != 4 && data.quality != 5 && info.configId != exceptId) result.Add(info);
+                if (info.StateType == (int)CardStateType.Own && info.Carried != 1 && data.quality != 4 && data.quality != 5 && info.configId != exceptId) result.Add(info);
             }
         });
 
@@ -422,7 +422,7 @@ public class CardProxy : Proxy, IConfigProxy
             if (info.configId != 0)
             {
                 var data = GetData(info.configId);
-                if (info.StateType == (int)CardState.Own && info.Carried != 1 && data.quality != 4 && data.quality != 5 && info.configId != exceptId) result.Add(info);
+                if (info.StateType == (int)CardStateType.Own && info.Carried != 1 && data.quality != 4 && data.quality != 5 && info.configId != exceptId) result.Add(info);
             }
         });
 
@@ -598,7 +598,7 @@ public class CardProxy : Proxy, IConfigProxy
             GlobalFunctions.OpenPanel(WindowID.WindowID_LotteryResultPanel, data);
         }
         GlobalFunctions.SendNotification("REFRESH_CARDLIST");
-        GlobalFunctions.GetProxy<RoleProxy>().SetTipState(TipType.tp_Card, true);
+        GlobalFunctions.GetProxy<RoleProxy>().SetTipState((int)RoleProxy.TipType.KPZB, true);
     }
 
     public void UpdateCardCarried(CardResult result, bool carried)

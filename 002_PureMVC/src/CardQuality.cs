@@ -23,4 +23,8 @@ public enum CardQuality
     [EnumDescription("drawcard_frame_green")]
     [EnumExDescription("16")]
     Green = 6,
+    // names the card views use for the two top qualities
+    PURPLE = Blue,
+    GOLD = Red,
+    Gold = Red,
 }

@@ -6,4 +6,7 @@ public enum CardStateType
     Lock = 0,
     Unlock,
     Own,
+    // names the card view uses: an unlocked card not yet combined shows locked, an owned card unlocked
+    Locked = Unlock,
+    Unlocked = Own,
 }

@@ -14,5 +14,8 @@ public enum CardType
     [EnumDescription("icon_skill")]
     [EnumExDescription("skillicon")]
     Skill,
+    // album rows: mounts on the top row, skills in the middle
+    Soldier = Mount,
+    Building = Skill,
   
 }

@@ -83,7 +83,7 @@ public class CardUpgradePanel : BaseWindow {
 
         if (easing)
         {
-            TweenValue.Begin(CurProgressbar.gameObject, 0.3f, CurProgressbar.value, value).onUpdate = (p) => CurProgressbar.value = p;
+            TweenValue.Begin<TweenValue>(CurProgressbar.gameObject, 0.3f, CurProgressbar.value, value).onUpdate = (p) => CurProgressbar.value = p;
             if (data.cardstar.ToString() != LabelCur.text)
             {
                 CurStar.DOLocalRotate(new Vector3(0, 90, 0), 0.2f, RotateMode.LocalAxisAdd).SetLoops(2, LoopType.Yoyo);
@@ -234,7 +234,7 @@ public class CardUpgradePanel : BaseWindow {
 
         if (easing)
         {
-            TweenValue.Begin(ResultProgressbar.gameObject, 0.3f, ResultProgressbar.value, value).onUpdate = (p) => ResultProgressbar.value = p;
+            TweenValue.Begin<TweenValue>(ResultProgressbar.gameObject, 0.3f, ResultProgressbar.value, value).onUpdate = (p) => ResultProgressbar.value = p;
 
         }
         else

@@ -1,4 +1,3 @@
-using DataCenter;
 using UnitySocket;
 using UnityEngine;
 
@@ -60,7 +59,7 @@ public class CardView : MonoBehaviour
             case "BtnUnlock":
             CardProxy cardProxy = GlobalFunctions.GetProxy<CardProxy>();
             CardData cardData = cardProxy.GetData(cardinfo.groupId*100+1);
-            if (cardData.unlockType == (int)UnlockType.USE_DIAMOND)
+            if (cardData.unlockType == (int)CardUnlockType.MoneyToUnlock)
             {
                 var diamond = GlobalFunctions.GetProxy<PublicTConfigProxy>().GetPublicValueById((int)PublicTConfigEnum.CARD_UNLOCK_DIAMOND);
                     ExpensePanelData data = ExpensePanelData.Create((int)ResEnum.RES_DIAMOND, (int)diamond, string.Format("是否消耗{0}钻石解锁这张卡牌", diamond),
@@ -73,7 +72,7 @@ public class CardView : MonoBehaviour
                         },null,"解锁");
                     GlobalFunctions.OpenPanel(WindowID.WindowID_ExpensePopPanel,data,false);
                 }
-            else if (cardData.unlockType == (int)UnlockType.UNLOCK_QUEST)
+            else if (cardData.unlockType == (int)CardUnlockType.ConditionToUnlock)
             {
                 GlobalFunctions.OpenPanel(WindowID.WindowID_UnlockCard, new int[] { cardData.id ,sortIndex} ,false);
             }
@@ -122,7 +121,7 @@ public class CardView : MonoBehaviour
         {
             if (cardData.quality == (int)CardQuality.GOLD || cardData.quality == (int)CardQuality.PURPLE)
             {
-                if (cardData.unlockType == (int)UnlockType.USE_DIAMOND || (cardData.unlockType == (int)UnlockType.UNLOCK_QUEST && cardData.quality == (int)CardQuality.PURPLE))
+                if (cardData.unlockType == (int)CardUnlockType.MoneyToUnlock || (cardData.unlockType == (int)CardUnlockType.ConditionToUnlock && cardData.quality == (int)CardQuality.PURPLE))
                 {
                     BtnUnlock.gameObject.SetActive(true);
                 }

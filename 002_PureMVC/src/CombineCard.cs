@@ -13,7 +13,7 @@ public class CombineCard : MonoBehaviour {
 	CardInfo cardInfo{ get;set;}
 	short sortIndex{get;set;}
 	public bool beReady{
-		get{ return cardInfo.cardstar >= 5 && cardInfo.StateType == (int)CardCollectType.Collected; }
+		get{ return cardInfo.cardstar >= 5 && cardInfo.StateType == (int)CardStateType.Own; }
 	}
 
 	// Use this for initialization
@@ -48,7 +48,7 @@ public class CombineCard : MonoBehaviour {
 		sortIndex = index;
 		cardInfo = info;
 		sprGet.gameObject.SetActive (false);
-		if (info.StateType == (int)CardCollectType.Collected) {
+		if (info.StateType == (int)CardStateType.Own) {
 			Card.CardStar.gameObject.SetActive(true);
 			if (info.cardstar >= 5) {
 				lockmask.gameObject.SetActive(false);

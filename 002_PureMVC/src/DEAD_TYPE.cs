@@ -7,4 +7,5 @@ public enum DEAD_TYPE
     TREAD_DEAD,		
     FALL_DEAD,		
     SKILLEFFECT_DEAD,		
+    AIR_COLLISTION_DEAD,	// collision while in the air
 }

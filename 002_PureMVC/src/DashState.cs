@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class DashState : State
 {
+	public new const int ID = (int)StateType.DASH;
 	public enum DashProgress
 	{
 		NONE,
@@ -14,6 +15,7 @@ public class DashState : State
 	{
 		Normal,
 		Skill,
+		NULL,
 	}
 
 	private float        m_PassTime;

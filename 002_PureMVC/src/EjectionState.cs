@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class EjectionState : State
 {
+	public new const int ID = (int)StateType.EJECTION;
 	public enum EjectionProgress
 	{
 		NONE,
@@ -16,6 +17,7 @@ public class EjectionState : State
 		FALL_DEAD,
 		BUBBLE_GUM,
 		CANNON,
+		REBOUND = DEAD,
 	}
 	
 	private float        m_PassTime;

@@ -41,7 +41,7 @@ public class EmailPanel : BaseWindow
         InitTip();
         Wrap_Container.onInitializeItem = OnUpdateItem;
         // 打开界面后自动请求邮件
-        GlobalFunctions.SendMsg("6001", (Int16)EmailType.BATTLE);
+        GlobalFunctions.SendMsg("6001", (Int16)MailProxy.EmailType.SYS);
         // 发送一键领取协议，用来检查是否有没领取的邮件，这里不是发送一键，只是检查按钮是否显示
         GlobalFunctions.SendMsg("6005", null);
     }
@@ -110,11 +110,11 @@ public class EmailPanel : BaseWindow
 
     public void TipShow(int type, bool isShow)
     {
-        if (type == (int)EmailType.BATTLE  &&  isShow)
+        if (type == (int)MailProxy.EmailType.SYS  &&  isShow)
         {
             ctrl_Sprite_tip1.gameObject.SetActive(true);
         }
-        else if (type == (int)EmailType.EMAIL  &&  isShow)
+        else if (type == (int)MailProxy.EmailType.FRI  &&  isShow)
         {
             ctrl_Sprite_tip2.gameObject.SetActive(true);
         }

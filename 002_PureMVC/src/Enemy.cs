@@ -140,7 +140,7 @@ public class Enemy : MoveObject, IRecycleObject
         gameObject.SetActive(true);
     }
     #endregion
-    public override bool SetDeadState(DEAD_TYPE deadType, bool bLoop = false)
+    public override bool SetDeadState(DEAD_TYPE deadType = DEAD_TYPE.COLLISTION_DEAD, bool bLoop = false)
     {
         if (!beGold && deadType != DEAD_TYPE.SKILLEFFECT_DEAD)
         {

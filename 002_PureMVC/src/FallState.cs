@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class FallState : State
 {
+	public new const int ID = (int)StateType.FALL;
 	private FallData m_FallData;
 	public bool m_bIsGround;
 	float        m_FallSpeed;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 
 public class FashionShopItem : MonoBehaviour {
     public delegate void BuyDelegate(FashionShopItem item);
@@ -73,11 +72,11 @@ public class FashionShopItem : MonoBehaviour {
         DoDress(_beDress);
         beOwn = _beOwn;
         LabelPrice.text = data.price.ToString();
-        if(data.saleType != (int)FashionSaleType.NOT_SALETYPE)
+        if(data.saleType != (int)SaleType.None)
         {
             decorate.gameObject.SetActive(true);
-            LabelType.text = data.saleType == (int)FashionSaleType.DISCOUNT ? Localization.Get("打折") : data.saleType == (int)FashionSaleType.RECOMMED ? Localization.Get("推荐") : Localization.Get("限时");
-            if(data.saleType == (int)FashionSaleType.DISCOUNT)
+            LabelType.text = data.saleType == (int)SaleType.SaleOff ? Localization.Get("打折") : data.saleType == (int)SaleType.Recommended ? Localization.Get("推荐") : Localization.Get("限时");
+            if(data.saleType == (int)SaleType.SaleOff)
             {
                 LabelPrice.text = string.Format("[s]{0}[/s]",LabelPrice.text);
                 LabelPrice1.text = data.discountPrice.ToString();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// 领取奖励界面（单个奖励)

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Security.Cryptography;
 using DG.Tweening;
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnitySocket;
 using UnityEngine;
@@ -619,18 +620,18 @@ public static class GlobalFunctions
 		// The local RoleData changes before the server is told, and value is added, so spending
 		// needs a negative value. An unlisted type changes nothing locally but is still sent as a
 		// short type plus an int value under message 1045.
-		switch ((InfoEnum.ResType)type)
+		switch ((ResEnum)type)
 		{
-		case InfoEnum.ResType.GOLD:
+		case ResEnum.Gold:
 			roleData.gold += value;
 			break;
-		case InfoEnum.ResType.DIAMOND:
+		case ResEnum.Diamond:
 			roleData.diamond += value;
 			break;
-		case InfoEnum.ResType.POWER:
+		case ResEnum.Tili:
 			roleData.power += value;
 			break;
-		case InfoEnum.ResType.RDIAMOND:
+		case ResEnum.RedDiamond:
 			roleData.rdiamond += value;
 			break;
 		}
@@ -657,7 +658,7 @@ public static class GlobalFunctions
 		}
 	}
 
-	public static void PopResUnenoughTip(int type, int needvalue = 0, Action action = null, bool isGoZs = true)
+	public static void PopResUnenoughTip(int type = 2, int needvalue = 0, Action action = null, bool isGoZs = true)
 	{
 		// A gold shortage offers a diamond exchange, and text 7048 is formatted with {0} as the
 		// gold needed, {1} as the diamond cost and {2} as a line break. On confirm, diamonds are

@@ -87,7 +87,7 @@ public class GoldfingerSkill : SkillEffect {
 				cf.enabled = true;
 				Rigidbody rb = go.GetComponent<Rigidbody>();
 				rb.AddForce(Random.Range(xForce.x,xForce.y),Random.Range(yForce.x,yForce.y),0,ForceMode.Impulse);
-				Destroy(obj);
+				UnityEngine.Object.Destroy(obj);
 			}
 		}
 	}

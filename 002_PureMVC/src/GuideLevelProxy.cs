@@ -44,7 +44,7 @@ public class GuideLevelProxy : BaseLevelProxy
     public override void StartLevelResult(int result)
     {
 
-        if (m_LevelData.levelType != BattleType.HangUp)
+        if (m_LevelData.levelType != (int)LevelType.PT)
         {
             DCLevels.complete(m_LevelData.levelId.ToString());
         }

@@ -254,7 +254,7 @@ public class Hero : MoveObject
     }
 
     //切换到冲刺状态
-    public void ChangeToDashState(bool needUp, float dashDistance, bool dashOperate = false,
+    public void ChangeToDashState(bool needUp = true, float dashDistance = -1, bool dashOperate = false,
         DashState.DashType type = DashState.DashType.Normal)
     {
         m_DashOperate = dashOperate;
@@ -562,7 +562,7 @@ public class Hero : MoveObject
                 CollectableItem item = collider.GetComponent<CollectableItem>();
                 if (item != null)
                 {
-                    if (item.m_Type == CollectableItemType.item)
+                    if (item.m_Type == CollectType.GOLD_ITEM)
                     {
                         item.OnCollect(this);
                     }

@@ -2,7 +2,6 @@
  * Item categories, each except None tagged with an icon name; only fashion items use a separate
  * icon.
  */
-using Proto;
 
 
 public enum ItemType

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class JumpState : State
 {
+	public new const int ID = (int)StateType.JUMP;
 	public enum JumpProgress
 	{
 		JUMP_UP,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// 关卡结果界面

@@ -12,11 +12,11 @@ public class LoadingProxy : Proxy
 	private Transform m_PreLoadCache;
 	private int m_iTotalLoadNum;
 	private int m_iCurLoadNum;
-	private Action m_PreLoadFinish;
+	private Func<bool> m_PreLoadFinish;
 	private Dictionary<string,string> resLoadDic=new Dictionary<string, string>();
 	public LoadingProxy ():base(Proxy_Name){}
 
-	public void StartLoadConfig(List<IConfigProxy> list , Action loadFinish)
+	public void StartLoadConfig(List<IConfigProxy> list , Func<bool> loadFinish)
 	{
 		GlobalFunctions.OpenPanel (WindowID.WindowID_LoadingPanel);
 		m_PreLoadFinish = loadFinish;
@@ -44,7 +44,7 @@ public class LoadingProxy : Proxy
 	}
 		
 
-	public void StartLoadPrefa(List<string> resNameList , Action loadFinish) 
+	public void StartLoadPrefa(List<string> resNameList , Func<bool> loadFinish) 
 	{
 		GlobalFunctions.OpenPanel (WindowID.WindowID_LoadingPanel);
 		m_PreLoadFinish = loadFinish;

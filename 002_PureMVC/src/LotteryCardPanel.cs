@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// 卡牌商店

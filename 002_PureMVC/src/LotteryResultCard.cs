@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 
 /// <summary>
 /// Lottery result card.

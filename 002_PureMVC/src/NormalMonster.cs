@@ -19,7 +19,7 @@ public class NormalMonster : Enemy
             defaultRes = "C_Monter_Wugui_01";
         }
         m_BodyAni = new AnimationObject(transform, "default");
-        m_BodyAni.SetBody(defaultRes, "stand", true, new Action(OnBodyLoadComplete));
+        m_BodyAni.SetBody(defaultRes, "stand", true, new Func<bool>(OnBodyLoadComplete));
         gameObject.layer = LayerMask.NameToLayer("Enemy");
         base.InitSelf();
         StartRelive();

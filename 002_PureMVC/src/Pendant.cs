@@ -12,7 +12,7 @@ public class Pendant : BaseObject
         {
             m_BodyAni = new AnimationObject(transform, "default");
         }
-        m_BodyAni.SetBody(cd.model, GeneralAnimationLabel(), true, new Action(OnBodyLoadComplete));
+        m_BodyAni.SetBody(cd.model, GeneralAnimationLabel(), true, new Func<bool>(OnBodyLoadComplete));
     }
 
     protected override bool OnBodyLoadComplete()

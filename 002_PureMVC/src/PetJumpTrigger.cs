@@ -4,7 +4,7 @@ using System;
 public class PetJumpTrigger : MonoBehaviour
 {
 
-    public Action m_OnReceiveCliff;
+    public Func<bool> m_OnReceiveCliff;
     private LayerMask mask = (int)1 << LayerMask.NameToLayer("Bridge");
     private Vector3 initPosition;
     private float checkDistance = 60f;
@@ -28,7 +28,7 @@ public class PetJumpTrigger : MonoBehaviour
         }
     }
 
-    public void SetReceiveCliff(Action onReceiveCliff)
+    public void SetReceiveCliff(Func<bool> onReceiveCliff)
     {
         m_OnReceiveCliff = onReceiveCliff;
     }

@@ -12,7 +12,7 @@ public class Puffer : Enemy
    {
 	   defaultRes = "C_Monster_Hetun_01";
 	   m_BodyAni = new AnimationObject(transform, "default");
-	   m_BodyAni.SetBody(defaultRes,"Initial", true, new Action(OnBodyLoadComplete));
+	   m_BodyAni.SetBody(defaultRes,"Initial", true, new Func<bool>(OnBodyLoadComplete));
 	   gameObject.layer = LayerMask.NameToLayer("Enemy");
 	   m_bTread = false;
 	   base.InitSelf();

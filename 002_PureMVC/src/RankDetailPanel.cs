@@ -1,8 +1,5 @@
 using UnityEngine;
-using VallaRo;
 using UnitySocket;
-using VallaRo.Proxy;
-using VallaRo.Data;
 
 public class RankDetailPanel : BaseWindow {
 	public UISprite SprGroup;

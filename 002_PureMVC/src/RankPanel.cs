@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using VallaRo;
-using VallaRo.Proxy;
-using VallaRo.Data;
 using System.Collections.Generic;
 public class RankPanel : BaseWindow {
 	public UIToggle toggle1;

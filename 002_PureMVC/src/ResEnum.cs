@@ -20,4 +20,7 @@ public enum ResEnum
     Card = 7,
     Item = 8,
     CJD = 9,
+    RES_GOLD = Gold,
+    RES_DIAMOND = Diamond,
+    RMB = Rmb,
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using VallaRo.Proxy;
-using VallaRo;
 
 public class ResourceLoadPanel : BaseWindow {
 	public UILabel LabelTips;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using VallaRo;
-using VallaRo.Data;
-using VallaRo.Proxy;
 
 public class RevivePanel : BaseWindow 
 {

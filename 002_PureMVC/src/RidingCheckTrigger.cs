@@ -3,9 +3,9 @@ using System;
 
 public class RidingCheckTrigger : MonoBehaviour
 {
-    public Action m_OnRidingAction;
+    public Func<bool> m_OnRidingAction;
 
-    public void SetRidingAction(Action onRidingAction)
+    public void SetRidingAction(Func<bool> onRidingAction)
     {
         gameObject.layer = LayerMask.NameToLayer("RidingChecker");
         m_OnRidingAction = onRidingAction;

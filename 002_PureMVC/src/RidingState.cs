@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class RidingState : State
 {
+	public new const int ID = (int)StateType.RIDING;
 	public RidingState()
         :base((int)StateType.RIDING)
 	{

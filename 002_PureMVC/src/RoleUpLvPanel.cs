@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using VallaRo;
 
-using VallaRo.Proxy;
-using VallaRo.Data;
 
 public class RoleUpLvPanel : BaseWindow {
 

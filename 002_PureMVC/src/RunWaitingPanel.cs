@@ -1,6 +1,4 @@
 using UnityEngine;
-using VallaRo;
-using VallaRo.Proxy;
 
 public class RunWaitingPanel : BaseWindow 
 {

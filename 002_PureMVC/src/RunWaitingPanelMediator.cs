@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using UnityEngine;
-using DG;
 using DG.Tweening;
 
 public class RunWaitingPanelMediator : UIMediator

@@ -5,6 +5,7 @@
 public enum SKILL_ACTION
 {
     SECOND_JUMP_BEGIN = 0,          // 开始二段跳动作
+    JUMP_AIR = SECOND_JUMP_BEGIN,   // jump in the air: the second jump begins
     JUMPCOUNT_OVER,                 // 跳跃次数结束
     AFTER_JUMPCOMPLETE,             // 完成跳跃以后
     FALL_CLIFF,                     // 跌落悬崖

@@ -59,13 +59,13 @@ public class SceneItemCache : MonoBehaviour
     private int m_curPreLoadCount;
     private int m_maxPreLoadCount;
     private Dictionary<string, string> m_PreLoadResDic;
-    private Action m_PreLoadComplete;
+    private System.Func<bool> m_PreLoadComplete;
 
     /// <summary>
     /// 预先加载场景所需快捷场景块
     /// </summary>
     /// <param name="data">当前场景背景数据</param>
-    public void PreLoadSceneBlock(SceneData data, Action preLoadComp)
+    public void PreLoadSceneBlock(SceneData data, System.Func<bool> preLoadComp)
     {
         m_PreLoadComplete = preLoadComp;
         m_SceneData = data;

@@ -4,7 +4,7 @@ using System.Collections;
 public class SceneLoader : MonoBehaviour
 {
     #region 高级加载器
-    public Action m_LoadedAction;
+    public System.Func<bool> m_LoadedAction;
     public void LoadScene(string sceneName)
     {
         StartCoroutine(DoLoadLevelAsync(sceneName));

@@ -1,7 +1,4 @@
 using UnityEngine;
-using VallaRo;
-using VallaRo.Data;
-using VallaRo.Proxy;
 
 public class SelectMapPanel : BaseWindow {
 	public UILabel LabelStarProgress;

@@ -3,7 +3,6 @@
  */
 using UnityEngine;
 
-using HDK;
 
 public class SequenceWindowData
 {

@@ -14,4 +14,6 @@ public enum ServerIp
     LAN,
     [EnumDescription("http://203.0.113.10:9901/logic?x=1")]
     WAN,
+    [EnumDescription("http://127.0.0.1:9901/logic?x=1")]
+    Local,
 }

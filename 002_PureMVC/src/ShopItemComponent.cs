@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 
 public class ShopItemComponent : MonoBehaviour {
 
@@ -38,7 +37,7 @@ public class ShopItemComponent : MonoBehaviour {
         float num = 0;
         if (data.currency != (int)ResEnum.RMB)
         {
-            num = data.saleType == (int)ShopSaleType.DISCOUNT_TYPE ? data.dicountPrice : data.price;
+            num = data.saleType == (int)SaleType.SaleOff ? data.dicountPrice : data.price;
             if (GlobalFunctions.CheckEnoughMoney(data.currency, (int)num) == false)
             {
                 GlobalFunctions.PopResUnenoughTip(data.currency, (int)num, null, true);
@@ -77,7 +76,7 @@ public class ShopItemComponent : MonoBehaviour {
             LabelPrice.text = data.price.ToString();
         }
 
-        if (data.saleType == (int)ShopSaleType.DISCOUNT_TYPE)
+        if (data.saleType == (int)SaleType.SaleOff)
         {
                 LabelPrice.text = string.Format("[s]{0}[/s]", LabelPrice.text);
             
@@ -96,7 +95,7 @@ public class ShopItemComponent : MonoBehaviour {
         {
             ItemIcon.spriteName = itemData.iconSmall;
             ItemIcon.MakePixelPerfect();
-            if (itemData.itemeff == (int)ItemEff.ADD_GIFT)
+            if (itemData.itemeff == (int)ITEM_EFFECT_TYPE.GIFT)
             {
                 sprite.spriteName = "shop_bg_gift";
             }

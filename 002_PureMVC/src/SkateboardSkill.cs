@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.galnevio.tilesin;
 
 public class SkateboardSkill : SkillEffect {
 	float m_KillNum;

@@ -113,9 +113,9 @@ public class SoundManager
         SoundLayer layer = SoundLayer.Background;
 
         int val = (int)type;
-        if (val >= (int)SoundType.BG_Sound && val <= (int)SoundType.FiltrateGameSuccess)
+        if (val >= (int)SoundType.MENU_LOOP && val <= (int)SoundType.INGAME_LOOP)
             layer = SoundLayer.Background;
-        else if (val >= (int)SoundType.UI_Sound && val <= (int)SoundType.UI_Sound35)
+        else if (val >= (int)SoundType.PRESS_OPEN && val <= (int)SoundType.PRESS_PLAY)
             layer = SoundLayer.EffectUI;
         else
             layer = SoundLayer.Effect;
@@ -148,7 +148,7 @@ public class SoundManager
     }
 
 
-    public void LoadSound(List<string> list, Action action)
+    public void LoadSound(List<string> list, Func<bool> action)
     {
         mSoundServer.LoadSound(list, action);
     }

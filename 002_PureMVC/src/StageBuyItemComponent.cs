@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 using UnitySocket;
 
 public class StageBuyItemComponent : MonoBehaviour

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class StandState : State
 {
+	public new const int ID = (int)StateType.STAND;
 	public StandState()
         :base((int)StateType.STAND)
 	{

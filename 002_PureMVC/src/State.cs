@@ -3,6 +3,15 @@ using UnityEngine;
 
 public class State
 {
+	public const int STATE_STAND = (int)StateType.STAND;
+	public const int STATE_MOVE = (int)StateType.MOVE;
+	public const int STATE_JUMP = (int)StateType.JUMP;
+	public const int STATE_FALL = (int)StateType.FALL;
+	public const int STATE_DASH = (int)StateType.DASH;
+	public const int STATE_RIDING = (int)StateType.RIDING;
+	public const int STATE_ATTACK = (int)StateType.ATTACK;
+	public const int STATE_FLY_OFF = (int)StateType.EJECTION;
+	public const int STATE_DEAD = (int)StateType.DEAD;
 	private int m_Id;
 	
 	protected AnimationObject m_Ani;

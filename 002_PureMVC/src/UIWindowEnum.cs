@@ -5,6 +5,7 @@ using UnityEngine;
 public enum UIWindowType
 {
     Normal,//普通类型/后一个窗口隐藏前一个窗口
+    MainWindow = Normal,
     Fixed,//固定窗口
     PopUp,//弹出窗口,不隐藏其他任何窗口//一般的弹出窗口都应该有一个屏蔽窗口来屏蔽能被玩家操作的按钮上的鼠标点击事件
 }
@@ -26,6 +27,7 @@ public enum WindowID
     /// 无效ID
     /// </summary>
     WindowID_Invaild,
+    WindowID_Invalid = WindowID_Invaild,
 
     /// <summary>
     /// 竞技场“准备界面”（确定参赛人员）

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnitySocket;
-using HDJPlatform;
 
 public class VipPanel : BaseWindow {
 	
@@ -73,7 +72,7 @@ public class VipPanel : BaseWindow {
 		EventDelegate.Set(ctrl_Btn_Get.onClick,delegate {
 			
 			GlobalFunctions.SendMsg("1029", null);
-			GlobalFunctions.GetProxy<RoleProxy>().SetTipState(TipStateType.VIP, false);
+			GlobalFunctions.GetProxy<RoleProxy>().SetTipState((int)RoleProxy.TipType.VIP, false);
             DCEvent.onEvent("领取VIP特权奖励");
 		});
 

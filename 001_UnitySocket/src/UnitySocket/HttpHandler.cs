@@ -87,5 +87,37 @@ namespace UnitySocket
             }
         }
 
+        private void RereceiveAs(IAsyncResult asyncResult)
+        {
+            // Also a thread-pool callback: reads the whole reply body and hands its bytes on.
+            try
+            {
+                HttpWebRequest web = (HttpWebRequest)asyncResult.AsyncState;
+                WebResponse response = web.EndGetResponse(asyncResult);
+                Stream stream = response.GetResponseStream();
+                MemoryStream body = new MemoryStream();
+                byte[] buffer = new byte[4096];
+                int count;
+                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    body.Write(buffer, 0, count);
+                }
+                stream.Close();
+                response.Close();
+
+                if (rereceiveDataHandler != null)
+                {
+                    rereceiveDataHandler(body.ToArray());
+                }
+            }
+            catch (WebException e)
+            {
+                if (exceptionHandler != null)
+                {
+                    exceptionHandler(e);
+                }
+            }
+        }
+
     }
 }

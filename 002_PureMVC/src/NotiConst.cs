@@ -1,4 +1,4 @@
-class NotificationIDs
+class NotiConst
 {
     public const string START_UP_PUREMVC = "START_UP_PUREMVC"; // 启动整个游戏的puremvc框架
     public const string START_GAME = "START_GAME";         //开始游戏
@@ -74,7 +74,7 @@ class NotificationIDs
     public const string HERO_START_REVIVE = "HERO_START_REVIVE";  //英雄开始复活
     public const string KILL_REGION_UNIT = "KILL_REGION_UNIT"; // 区域消灭敌人
     public const string FULL_SCREEN_THUNDER = "FULL_SCREEN_THUNDER";  // 全屏雷击
-    public const string SHOW_ALL_BRIDGE = "KILL_ALL_BRIDGE";  // 消除所有桥
+    public const string KILL_ALL_BRIDGE = "KILL_ALL_BRIDGE";  // 消除所有桥
     public const string HERO_DEAD_ANI_FINISH = "HERO_DEAD_ANI_FINISH"; // 角色死掉动画结束
     public const string STOP_HERO_MOVE = "STOP_HERO_MOVE";  // 展览关停止角色移动
     public const string ADD_EXTRA_POWER = "ADD_EXTRA_POWER"; // 增加额外能量(展览关)
@@ -166,11 +166,16 @@ class NotificationIDs
 
     public const string ADD_ANANOW ="ADD_ANANOW";
     //分享成功
-    public const string ANYSDK_SHARE = "SDK_SHARE"; 
+    public const string SDK_SHARE = "SDK_SHARE"; 
     public const string ANYSDK_SHARE_RESULT = "ANYSDK_SHARE_RESULT";
     //充值
     public const string ANYSDK_PAY = "ANYSDK_PAY";
     public const string ANYSDK_PAYRESULT = "ANYSDK_PAYRESULT";
+    // request ids sent to the server after a payment succeeds
+    public const string BUYSHOPITEM = "3015";
+    public const string BUY_GIFT = "1051";
+    public const string BUYROLE = "1017";
+    public const string BUYPOWER = "1047";
     //信鸽push
     public const string ANYSDK_XGPUSH = "ANYSDK_XGPUSH";
     public const string ANYSDK_USER_CALLFUNC = "ANYSDK_USER_CALLFUNC";

@@ -1,0 +1,16 @@
+// Stand-in for Unity's Plane (engine not available): a plane by unit normal and distance, as the frustum
+// planes of a camera are given.
+namespace UnityEngine
+{
+	public struct Plane
+	{
+		Vector3 m_Normal;
+		float m_Distance;
+		public Plane(Vector3 inNormal, Vector3 inPoint) { m_Normal = inNormal.normalized; m_Distance = -Vector3.Dot(m_Normal, inPoint); }
+		public Plane(Vector3 inNormal, float d) { m_Normal = inNormal.normalized; m_Distance = d; }
+		public Vector3 normal { get => m_Normal; set => m_Normal = value; }
+		public float distance { get => m_Distance; set => m_Distance = value; }
+		public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(m_Normal, p) + m_Distance;
+		public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0;
+	}
+}

@@ -1,0 +1,141 @@
+// Stand-in for the Unity player (the engine is not here): it builds the first scene's objects as the game
+// expects them, runs the frames, and reads typed commands from standard input, one a line:
+//   tap NAME | press | release | key escape | wait SECONDS | screen | quit
+// Option --offline sets Main.Offline. Main.ipaddress points the client at this machine (ServerIp.Local).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Start(args.Contains("--offline"));
+		Settle(2f);
+		string line;
+		while ((line = Console.ReadLine()) != null && !Application.isQuitting)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+			{
+				continue;
+			}
+			Console.WriteLine("> " + line);
+			if (!Run(line))
+			{
+				break;
+			}
+		}
+		Quit();
+		return 0;
+	}
+
+	/// <summary>The first scene: UI Root with its camera, UIController and StateStorage; the world camera; Main.</summary>
+	public static Main Start(bool offline)
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<UIRoot>();
+		GameObject uiCamera = new GameObject("Camera");
+		uiCamera.transform.parent = uiRoot.transform;
+		uiCamera.layer = LayerMask.NameToLayer("UI");
+		uiCamera.AddComponent<Camera>();
+		uiCamera.AddComponent<UICamera>();
+		uiRoot.AddComponent<UIController>();
+		uiRoot.AddComponent<StateStorage>();
+		GameObject worldCamera = new GameObject("Main Camera");
+		worldCamera.tag = "MainCamera";
+		worldCamera.AddComponent<Camera>();
+		worldCamera.AddComponent<CameraController>();
+		Main main = new GameObject("Main").AddComponent<Main>();
+		main.Offline = offline;
+		main.ipaddress = ServerIp.Local;
+		main.testBlock = 0;
+		main.preLoadCount = 0;
+		return main;
+	}
+
+	/// <summary>Runs one typed command; false when the player should stop.</summary>
+	public static bool Run(string line)
+	{
+		string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0])
+		{
+		case "tap":
+			GameObject target = GameObject.Find(arg);
+			if (target == null)
+			{
+				Console.WriteLine("no active object named " + arg);
+				break;
+			}
+			UICamera.Click(target);
+			Settle(1f);
+			break;
+		case "press":
+		case "release":
+			bool down = words[0] == "press";
+			Input.SetMouseButton(0, down);
+			GameObject.Find("Main").SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
+			Settle(0.1f);
+			break;
+		case "key":
+			KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+			Input.SetKey(key, true);
+			Host.Frame();
+			Input.SetKey(key, false);
+			Settle(1f);
+			break;
+		case "wait":
+			Settle(float.Parse(arg, CultureInfo.InvariantCulture));
+			break;
+		case "screen":
+			Console.Write(Screen());
+			break;
+		case "quit":
+			return false;
+		default:
+			Console.WriteLine("unknown command: " + words[0]);
+			break;
+		}
+		return !Application.isQuitting;
+	}
+
+	/// <summary>The shown windows and the texts of their visible labels.</summary>
+	public static string Screen()
+	{
+		System.Text.StringBuilder text = new System.Text.StringBuilder();
+		foreach (BaseWindow window in GameObject.Find("UI Root").GetComponentsInChildren<BaseWindow>(false))
+		{
+			text.AppendLine("[" + window.name + "]");
+			foreach (UILabel label in window.GetComponentsInChildren<UILabel>(false))
+			{
+				if (!string.IsNullOrEmpty(label.text))
+				{
+					text.AppendLine("  " + label.name + ": " + label.text);
+				}
+			}
+		}
+		return text.ToString();
+	}
+
+	/// <summary>Runs frames for the given game time, paced against the clock so that network replies can arrive.</summary>
+	public static void Settle(float seconds)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		for (float t = 0f; t < seconds && !Application.isQuitting; t += Host.FrameTime)
+		{
+			Host.Frame();
+			TimeSpan ahead = end.AddSeconds(t - seconds) - DateTime.UtcNow;
+			if (ahead > TimeSpan.Zero)
+			{
+				System.Threading.Thread.Sleep(ahead);
+			}
+		}
+	}
+
+	public static void Quit()
+	{
+		Host.SendToAll("OnApplicationQuit", null);
+	}
+}
