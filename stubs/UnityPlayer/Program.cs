@@ -70,7 +70,7 @@ public static class Program
 				break;
 			}
 			UICamera.Click(target);
-			Settle(1f);
+			Settle(2f);
 			break;
 		case "press":
 		case "release":
@@ -84,7 +84,7 @@ public static class Program
 			Input.SetKey(key, true);
 			Host.Frame();
 			Input.SetKey(key, false);
-			Settle(1f);
+			Settle(2f);
 			break;
 		case "wait":
 			Settle(float.Parse(arg, CultureInfo.InvariantCulture));
