@@ -1,0 +1,119 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// Starts the game from its own Main, as the player does, in a fresh engine with the game's statics as they
+// were before the first start, so that every test begins from the login window.
+public abstract class GameSession : IDisposable
+{
+	static List<Action> s_Restore;
+
+	protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "gamesave-" + Guid.NewGuid().ToString("N"));
+
+	protected Main Boot(bool offline)
+	{
+		RestoreStatics();
+		Host.Reset();
+		Application.persistentDataPath = SaveDir;
+		Main main = Program.Start(offline);
+		Program.Settle(0.2f);
+		Host.RunUntil(() => Shown("LoginPanel"), 10f);
+		return main;
+	}
+
+	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...).</summary>
+	protected void Do(string command)
+	{
+		Program.Run(command);
+	}
+
+	protected static bool Shown(string window)
+	{
+		GameObject root = GameObject.Find("UI Root");
+		return root != null && root.GetComponentsInChildren<BaseWindow>(false).Any(w => w.name == window);
+	}
+
+	protected static string Screen()
+	{
+		return Program.Screen();
+	}
+
+	protected static T Proxy<T>() where T : PureMVC.Interfaces.IProxy
+	{
+		return GlobalFunctions.GetProxy<T>();
+	}
+
+	/// <summary>Runs frames, paced against the clock, until the condition holds or the time is up.</summary>
+	protected static bool Until(Func<bool> done, float seconds = 5f)
+	{
+		for (float t = 0f; t < seconds; t += 0.1f)
+		{
+			if (done())
+			{
+				return true;
+			}
+			Program.Settle(0.1f);
+		}
+		return done();
+	}
+
+	// The game keeps its singletons and registries in statics: record them once, before any start, and put
+	// them back before each start (collections are emptied, as a new process would have them).
+	static void RestoreStatics()
+	{
+		if (s_Restore == null)
+		{
+			s_Restore = new List<Action>();
+			foreach (Assembly asm in new[] { typeof(Main).Assembly })
+			{
+				foreach (Type type in asm.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.Contains("<")))
+				{
+					Record(type);
+					if (type.BaseType != null && type.BaseType.IsGenericType && !type.BaseType.ContainsGenericParameters)
+					{
+						Record(type.BaseType);
+					}
+				}
+			}
+		}
+		foreach (Action restore in s_Restore)
+		{
+			restore();
+		}
+	}
+
+	static void Record(Type type)
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+		foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		{
+			if (field.IsLiteral || field.IsInitOnly)
+			{
+				continue;
+			}
+			object value = field.GetValue(null);
+			if (value is IDictionary || value is IList || (value != null && value.GetType().GetMethod("Clear", Type.EmptyTypes) != null && !(value is UnityEngine.Object)))
+			{
+				MethodInfo clear = value.GetType().GetMethod("Clear", Type.EmptyTypes);
+				s_Restore.Add(() => { field.SetValue(null, value); clear.Invoke(value, null); });
+			}
+			else
+			{
+				s_Restore.Add(() => field.SetValue(null, value));
+			}
+		}
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+		if (Directory.Exists(SaveDir))
+		{
+			Directory.Delete(SaveDir, true);
+		}
+	}
+}
