@@ -79,7 +79,7 @@ namespace UnityEngine
 			s_Coroutines.Clear();
 			s_Invokes.Clear();
 			s_Destroys.Clear();
-			foreach (WWW www in s_Loads) www.Dispose();
+			foreach (WWW www in s_Loads.ToArray()) www.Dispose();
 			s_Loads.Clear();
 			FrameTime = 0.02f;
 			Time.Reset();
@@ -87,6 +87,7 @@ namespace UnityEngine
 			Application.Reset();
 			PlayerPrefs.Reset();
 			Resources.Reset();
+			Physics.Reset();
 		}
 
 		// Calls a method by name on every script of an active object (OnApplicationQuit, OnApplicationPause...).

@@ -1,7 +1,8 @@
 // Stand-in for the Unity player (the engine is not here): it builds the first scene's objects as the game
 // expects them, runs the frames, and reads typed commands from standard input, one a line:
 //   tap NAME | press | release | key escape | wait SECONDS | screen | quit
-// Option --offline sets Main.Offline. Main.ipaddress points the client at this machine (ServerIp.Local).
+// Option --offline sets Main.Offline. Main.ipaddress points the client at this machine (ServerIp.Local);
+// option --port N sets another port of this machine for it.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -11,7 +12,8 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		Start(args.Contains("--offline"));
+		int port = Array.IndexOf(args, "--port");
+		Start(args.Contains("--offline"), port < 0 ? 9901 : int.Parse(args[port + 1]));
 		Settle(2f);
 		string line;
 		while ((line = Console.ReadLine()) != null && !Application.isQuitting)
@@ -32,7 +34,7 @@ public static class Program
 	}
 
 	/// <summary>The first scene: UI Root with its camera, UIController and StateStorage; the world camera; Main.</summary>
-	public static Main Start(bool offline)
+	public static Main Start(bool offline, int port = 9901)
 	{
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.AddComponent<UIRoot>();
@@ -52,6 +54,11 @@ public static class Program
 		main.ipaddress = ServerIp.Local;
 		main.testBlock = 0;
 		main.preLoadCount = 0;
+		Host.Frame();
+		if (port != 9901)
+		{
+			GlobalFunctions.GetProxy<HttpProxy>().InitHttp(EnumHandler.GetDescription(ServerIp.Local).Replace(":9901/", ":" + port + "/"));
+		}
 		return main;
 	}
 

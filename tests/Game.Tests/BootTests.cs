@@ -10,7 +10,7 @@ public class BootTests : GameSession
 		Boot(true);
 		Assert.True(Shown("LoginPanel"));
 		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel") && Shown("TopBarPanel")));
+		Assert.True(Until(() => Shown("MainPanel") && Shown("TopBarPanel")), Screen());
 		string screen = Screen();
 		Assert.Contains("LabelCoin: 10000", screen);
 		Assert.Contains("LabelDiamond: 20", screen);
@@ -22,5 +22,18 @@ public class BootTests : GameSession
 		Program.Quit();
 		Boot(true);
 		Assert.False(GlobalVariables.RUNGAME_SOUND);
+	}
+}
+
+[Collection("engine")]
+public class OnlineLoginTests : GameSession
+{
+	[Fact]
+	public void LoginReachesTheMainMenuWithTheServersRole()
+	{
+		Boot(false, StartServer("--skip-guide"));
+		Do("tap Button_Login");
+		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
+		Assert.NotEqual(0L, Proxy<RoleProxy>().GetRoleData.id);
 	}
 }

@@ -12,17 +12,40 @@ public abstract class GameSession : IDisposable
 {
 	static List<Action> s_Restore;
 
+	System.Diagnostics.Process m_Server;
+
 	protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "gamesave-" + Guid.NewGuid().ToString("N"));
 
-	protected Main Boot(bool offline)
+	protected Main Boot(bool offline, int port = 9901)
 	{
 		RestoreStatics();
 		Host.Reset();
 		Application.persistentDataPath = SaveDir;
-		Main main = Program.Start(offline);
+		Main main = Program.Start(offline, port);
 		Program.Settle(0.2f);
 		Host.RunUntil(() => Shown("LoginPanel"), 10f);
 		return main;
+	}
+
+	/// <summary>Starts the server stand-in on a free loopback port and returns the port.</summary>
+	protected int StartServer(params string[] options)
+	{
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("dotnet");
+		foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "GameServer.dll"), "--port", port.ToString(), "--data", Application.dataPath }.Concat(options))
+		{
+			start.ArgumentList.Add(arg);
+		}
+		start.RedirectStandardOutput = true;
+		m_Server = System.Diagnostics.Process.Start(start);
+		while (!m_Server.StandardOutput.ReadLine().StartsWith("listening"))
+		{
+		}
+		System.Threading.Tasks.Task.Run(() => m_Server.StandardOutput.ReadToEnd());
+		return port;
 	}
 
 	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...).</summary>
@@ -68,6 +91,9 @@ public abstract class GameSession : IDisposable
 		if (s_Restore == null)
 		{
 			s_Restore = new List<Action>();
+			Record(typeof(Singleton<QueueLoader>));
+			Record(typeof(Singleton<ResourceManager>));
+			Record(typeof(Singleton<TimeInfoManager>));
 			foreach (Assembly asm in new[] { typeof(Main).Assembly })
 			{
 				foreach (Type type in asm.GetTypes().Where(t => !t.IsGenericTypeDefinition && !t.Name.Contains("<")))
@@ -111,6 +137,10 @@ public abstract class GameSession : IDisposable
 	public void Dispose()
 	{
 		Host.Reset();
+		if (m_Server != null)
+		{
+			m_Server.Kill();
+		}
 		if (Directory.Exists(SaveDir))
 		{
 			Directory.Delete(SaveDir, true);
