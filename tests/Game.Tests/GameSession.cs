@@ -84,8 +84,8 @@ public abstract class GameSession : IDisposable
 		return done();
 	}
 
-	// The game keeps its singletons and registries in statics: record them once, before any start, and put
-	// them back before each start (collections are emptied, as a new process would have them).
+	// The game keeps its singletons and registries in statics: put them back as a new process has them before
+	// each start (values as initialised, collections emptied, singletons made anew).
 	static void RestoreStatics()
 	{
 		if (s_Restore == null)
@@ -129,7 +129,8 @@ public abstract class GameSession : IDisposable
 			}
 			else
 			{
-				s_Restore.Add(() => field.SetValue(null, value));
+				object start = field.FieldType.IsValueType || value is string ? value : null;
+				s_Restore.Add(() => field.SetValue(null, start));
 			}
 		}
 	}
