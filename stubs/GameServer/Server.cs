@@ -709,8 +709,8 @@ class Server
 		Role r = new Role { Id = ++lastId, Account = account, FirstLogin = !SkipGuide };
 		r.Leaders[1] = r.HeroId;
 		roles[r.Id] = r;
-		Dictionary<string, string> first = t["Level_Config"].Find(x => Tables.I(x, "levelType") == 1);
-		if (first != null) r.Passes[Tables.I(first, "levelId")] = new Pass { Id = Tables.I(first, "levelId") };
+		List<Dictionary<string, string>> stages = t["Level_Config"].FindAll(x => Tables.I(x, "levelType") == 1);
+		for (int i = 0; i < stages.Count && i <= Passed; i++) r.Passes[Tables.I(stages[i], "levelId")] = new Pass { Id = Tables.I(stages[i], "levelId"), Star = i < Passed ? 3 : 0 };
 		foreach (Dictionary<string, string> x in t["Task_Config"])
 			if (Tables.I(x, "type") != 1) r.Quests[Tables.I(x, "id")] = new Quest { Id = Tables.I(x, "id"), State = 1 };
 		Mail m = new Mail { Id = ++lastId, From = "System", Icon = "head01", Note = "Welcome!", Type = 2 };
@@ -720,6 +720,7 @@ class Server
 	}
 
 	public bool SkipGuide;
+	public int Passed;
 
 	void NewDay(Role r)
 	{

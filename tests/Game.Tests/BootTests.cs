@@ -35,5 +35,26 @@ public class OnlineLoginTests : GameSession
 		Do("tap Button_Login");
 		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
 		Assert.NotEqual(0L, Proxy<RoleProxy>().GetRoleData.id);
+
+		// An error reply (900) shows its tip: unlocking the second hero costs more diamonds than a new role has.
+		GlobalFunctions.SendMsg("1017", (short)2);
+		Assert.True(Until(() => Screen().Contains("Not enough diamonds."), 10f), Screen());
+	}
+
+	[Fact]
+	public void WithoutAServerTheWaitEndsInTheOfflineFallback()
+	{
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		Boot(false, port);
+		Do("tap Button_Login");
+		Assert.True(Until(() => Screen().Contains("The server does not answer"), 10f), Screen());
+		Do("wait 0.5");
+		Do("tap BtnOk");
+		Assert.True(Until(() => GlobalVariables.beOffline && Shown("LoginPanel"), 10f), Screen());
+		Do("tap Button_Login");
+		Assert.True(Until(() => Shown("MainPanel")), Screen());
 	}
 }
