@@ -37,7 +37,8 @@ public class ActivityPanelMediator : UIMediator
 	{
 		switch (go.name)
 		{
-		case "ctrl_toggler1":
+		case "ctrl_toggle1":
+			panel.ChooseIndex(0);
 			break;
 		case "ctrl_BtnClose":
 			UIController.GetInstance().ReturnWindow();

@@ -649,7 +649,7 @@ public class BaseLevelProxy : Proxy
     public void OnPickOneGold(int score)
     {
         Hero hero = Hero.GetInstance();
-        m_GoldScore += score * hero.ExtraFruitRatio;
+        m_GoldScore += score * (1 + hero.ExtraFruitRatio);
         CountScore();
 
         AddStatisticsNum(StatisticsType.PICK_GOLD);

@@ -41,6 +41,7 @@ public class EndlessPanelMediator : UIMediator
                 }
                 break;
             case "ctrl_Button_Return":
+                UIController.GetInstance().ClearAllWindow(0);
                 GlobalFunctions.OpenPanel(WindowID.WindowID_MainPanel);
                 break;
         }

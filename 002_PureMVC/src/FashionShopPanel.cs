@@ -464,7 +464,7 @@ public class FashionShopPanel : BaseWindow
             for (int j = 0; j < ctrl_Grid.transform.childCount; j++)
             {
                 item = ctrl_Grid.transform.GetChild(j).GetComponent<FashionShopItem>();
-                if (item.data.id == updateList[i])
+                if (item.data != null && item.data.id == updateList[i])
                 {
                     item.beOwn = true;
                     if (curDressItem != null)

@@ -196,8 +196,7 @@ public class FriendProxy : Proxy
     public void S2cGetRaw(ByteArray bytes)
     {
         GlobalFunctions.SendMsg("7015");
-        var lastDiamond = GlobalFunctions.GetRoleData().diamond;
         GlobalFunctions.SendUpdteUserPro();
-        GlobalFunctions.OpenPanel(WindowID.WindowID_GetAwardPanel, new[] { 2, GlobalFunctions.GetRoleData().diamond - lastDiamond });
+        GlobalFunctions.OpenPanel(WindowID.WindowID_GetAwardPanel, new[] { 2, DeCodeMsg.DecodeInt(bytes) });
     }
 }

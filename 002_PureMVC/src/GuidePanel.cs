@@ -52,7 +52,16 @@ public class GuidePanel : BaseWindow
             Sprite_Hand.gameObject.SetActive(true);
             TargetTransform = this.Btn_OK.transform;
         }
+        UIEventListener.Get(TargetTransform.gameObject).onClick -= OnTargetClick;
+        UIEventListener.Get(TargetTransform.gameObject).onClick += OnTargetClick;
         UIController.GetInstance().TopupWindow(this.windowID);
+    }
+
+    // A click on the step's target (or on Btn_OK) ends the step's item.
+    void OnTargetClick(GameObject go)
+    {
+        UIEventListener.Get(go).onClick -= OnTargetClick;
+        GlobalFunctions.GetProxy<GuideProxy>().OnGuideItemEnd();
     }
 
     void Update()

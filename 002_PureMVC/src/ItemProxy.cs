@@ -87,6 +87,16 @@ public class ItemProxy : Proxy,IConfigProxy
 
     public void S2cBuyFItem(ByteArray bytes)
     {
+        List<int> boughtIds = new List<int>();
+        short count = DeCodeMsg.DecodeShort(bytes);
+        for (int i = 0; i < count; i++)
+        {
+            RoleItemData data = NetTools.ByteArray2Object<RoleItemData>(bytes);
+            AddItem(data);
+            boughtIds.Add(data.configId);
+        }
+        GlobalFunctions.SendUpdteUserPro();
+        GlobalFunctions.SendNotification("FASHION_BUYOK", boughtIds);
     }
 
     public void S2cBuyItem(ByteArray bytes)

@@ -8,6 +8,7 @@ public class SelectRoleMediator : UIMediator
     }
     protected override void AddEvents()
     {
+        EventDelegate.Add(Panel.transform.FindChild("BtnFashion").GetComponent<UIButton>().onClick, BtnHandler);
     }
     protected override void RemoveEvents()
     {

@@ -67,6 +67,7 @@ public class ShopProxy : PureMVC.Patterns.Proxy, IConfigProxy
             ShopItemIfo info = NetTools.ByteArray2Object<ShopItemIfo>(bytes);
             list.Add(info);
         }
+        GlobalFunctions.SendNotification("REFRESH_SHOPITEM", list);
     }
 
     public void S2CShopBuyRmbItem(UnitySocket.ByteArray bytes)

@@ -25,6 +25,7 @@ public class ShopPanel : BaseWindow
         {
             index = (int)WindowData;
         }
+        GlobalFunctions.SendMsg("3007");
 
         ChooseIndex(index);
     }
@@ -99,11 +100,38 @@ public class ShopPanel : BaseWindow
             }
 
             ShopItemComponent bc = go.GetComponent<ShopItemComponent>();
+            go.SetActive(true);
             bc.SetData(list[i], true);
+        }
+        for (int i = list.Count; i < count; i++)
+        {
+            Grid.transform.GetChild(i).gameObject.SetActive(false);
         }
 
          Grid.repositionNow = true;
          ScrollView.ResetPosition();
+        SetBuyNum(new List<ShopItemIfo>());
+    }
+
+    // The server's remaining counts (3007's list, one entry after each 3009) are kept and shown on the items sold in limited numbers.
+    [HideInInspector]
+    List<ShopItemIfo> shopInfos = new List<ShopItemIfo>();
+
+    public void SetBuyNum(List<ShopItemIfo> infos)
+    {
+        foreach (ShopItemIfo info in infos)
+        {
+            shopInfos.RemoveAll(obj => obj.id == info.id);
+            shopInfos.Add(info);
+        }
+        foreach (ShopItemComponent item in Grid.GetComponentsInChildren<ShopItemComponent>())
+        {
+            ShopItemIfo info = shopInfos.Find(obj => item.data != null && item.data.buyNum > 0 && obj.id == item.data.id);
+            if (info != null)
+            {
+                item.SetBuyNum(info.count);
+            }
+        }
     }
 }
 

@@ -5,6 +5,15 @@ public class ShopPanelMediator : UIMediator
     public ShopPanelMediator() : base(WindowID.WindowID_ShopPanel)
     {
         RegNotifacationAndHandler("SHOPUPDATE_ITEM", UpdateItem);
+        RegNotifacationAndHandler("REFRESH_SHOPITEM", RefreshItem);
+    }
+
+    private void RefreshItem(INotification notification)
+    {
+        if (panel != null)
+        {
+            panel.SetBuyNum(notification.Body as System.Collections.Generic.List<ShopItemIfo> ?? new System.Collections.Generic.List<ShopItemIfo> { notification.Body as ShopItemIfo });
+        }
     }
 
     private void UpdateItem(INotification notification)

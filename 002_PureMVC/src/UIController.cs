@@ -477,6 +477,9 @@ public class UIController : UIControllerBase
         AddWindowInControl(WindowID.WindowID_AlbumPhotoEnjoyPanel);
         AddWindowInControl(WindowID.WindowID_AlbumPhotoGainPanel);
         AddWindowInControl(WindowID.WindowID_UnlockCard);
+        AddWindowInControl(WindowID.WindowID_SignInPanel);
+        AddWindowInControl(WindowID.WindowID_GetAwardPanel);
+        AddWindowInControl(WindowID.WindowID_GuidePanel);
     }
 
     //if defined specific UIWindow's show location,return location else return Root

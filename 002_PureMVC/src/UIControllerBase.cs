@@ -183,7 +183,7 @@ public abstract class UIControllerBase : MonoBehaviour
         List<WindowID> toHide = new List<WindowID>();
         foreach (KeyValuePair<WindowID, BaseWindow> pair in shownWindows)
         {
-            if (pair.Value.openinfo.windowType == UIWindowType.Normal)
+            if (pair.Value.openinfo.windowType == UIWindowType.Normal && pair.Key != WindowID.WindowID_LoadingPanel)
             {
                 toHide.Add(pair.Key);
             }

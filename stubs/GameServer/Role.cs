@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-class Card { public int ConfigId, Star, Exp; public short Carried; }
+class Card { public int ConfigId, Star, Exp; public short Carried, State = 2; }	// State: 1 unlocked (to be combined), 2 owned
 class Item { public long Uid; public int ConfigId, Count; public short Dress, Type; }
 class Pass { public int Id, Star, RewType, RewNum; public short Got; }
 class Quest { public int Id, Count; public short State; }	// State: 1 running, 2 done, 3 claimed
@@ -16,7 +16,7 @@ class Role
 	public string Account, Name = "", Head = "head01";
 	public int Gold = 10000, Diamond = 20, RDiamond = 20, Power = 20, HeroId = 90001, Level = 1, Exp, Points, WjPoints, TodayWj;
 	public int Clothes, HeadWear, Hand, Foot, GoldTimes, GoldWins, DiaTimes, DiaWins, BuyPower, Mffh, NextStar = 1, Hz, PkType;
-	public bool Vip, FirstLogin = true, FreeDrawUsed, VipGot;
+	public bool Vip, FirstLogin = true, FreeDrawUsed, VipGot, FriendRewardGot;
 	public int SignDays, Refreshes;
 	public DateTime Day = DateTime.MinValue, PowerAt = DateTime.UtcNow;
 	public Dictionary<int, int> ShopBought = new Dictionary<int, int>();

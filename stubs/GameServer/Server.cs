@@ -70,7 +70,7 @@ class Server
 				Regen(r);
 				o.Add(r.Id, r.Head, r.Gold, r.Diamond, r.RDiamond, r.Power, CarriedCard(r, 2), CarriedCard(r, 4), CarriedCard(r, 3), PowerTime(r), r.HeroId, r.Level,
 					r.Name, r.Exp, r.Points, r.WjPoints, r.Clothes, r.HeadWear, r.Hand, r.Foot, r.GoldTimes, r.GoldWins, r.DiaTimes, r.DiaWins,
-					r.Vip, r.FirstLogin, SignDue(r), r.FreeDrawUsed, false, false, false, r.Guide.Count);
+					r.Vip, r.FirstLogin, SignDue(r), !r.FreeDrawUsed, false, false, false, r.Guide.Count);
 				foreach (int g in r.Guide) o.Add(g);
 				o.Add(r.BuyPower, r.Gifts.Count);
 				foreach (int g in r.Gifts) o.Add(g);
@@ -146,7 +146,7 @@ class Server
 				Dictionary<string, string> now = t.Row("Leader", cur);
 				Dictionary<string, string> next = t["Leader"].Find(x => Tables.I(x, "jobType") == job && Tables.I(x, "Lv") == Tables.I(now, "Lv") + 1);
 				Need(next != null && Tables.I(next, "Lv") <= t.Public(31, 99), TipFull);
-				Need(r.Pay(Tables.I(next, "moneytype"), Tables.I(next, "moneynum")), Tables.I(next, "moneytype") == 2 ? TipDiamond : TipGold);
+				Need(r.Pay(Tables.I(now, "moneytype"), Tables.I(now, "moneynum")), Tables.I(now, "moneytype") == 2 ? TipDiamond : TipGold);	// the price the client shows at this level
 				int nid = Tables.I(next, "Id");
 				if (r.HeroId == cur) r.HeroId = nid;
 				r.Leaders[job] = nid;
@@ -187,10 +187,10 @@ class Server
 			case 1029:
 				Need(r.Vip && !r.VipGot, TipClaimed);
 				r.VipGot = true;
-				Grant(r, t.Public(72, 60010), 1);
+				foreach (int[] e in Pairs(Tables.S(t.Row("Props", t.Public(72, 60010)), "goodsTeam"))) Grant(r, e[0], e[1]);	// the daily gift's contents
 				return o.Add(0);
 			case 1031:
-				return o.Add(r.Vip ? 1 : 0);
+				return o.Add(r.Vip && !r.VipGot ? 1 : 0);	// the VIP panel's claim switch: 1 while today's reward waits
 			case 1033:
 			{
 				List<object[]> list = new List<object[]>();
@@ -235,7 +235,7 @@ class Server
 				return o;
 			}
 			case 1041:
-				return o.Add(3, 1, SignDue(r), 2, !r.FreeDrawUsed, 3, r.Mails.Any(m => m.Got == 0));
+				return o.Add(5, 1, SignDue(r), 2, !r.FreeDrawUsed, 3, r.Mails.Any(m => m.Got == 0), 5, TaskDone(r, 4), 8, TaskDone(r, 5));
 			case 1043:
 				r.Name = q.Str();
 				return o.Add(r.Name);
@@ -268,10 +268,10 @@ class Server
 				int type = q.I16();
 				Dictionary<string, string> row = t["Drawone"].Find(x => Tables.I(x, "lotterytype") == type);
 				Need(row != null, TipNoService);
-				bool free = type == 1 && !r.FreeDrawUsed;
+				bool free = !r.FreeDrawUsed;	// the first draw, of any kind: the client skips its price check while isFck holds
 				int money = Tables.I(row, "moneytype");
 				if (!free) Need(r.Pay(money, Tables.I(row, "moneynum")), money == 2 ? TipDiamond : TipGold);
-				if (type == 1) r.FreeDrawUsed = true;
+				r.FreeDrawUsed = true;
 				int quality = Pick(new[] { 1, 2, 3 }.Select(i => new[] { Tables.I(row, "lottgroup" + i), Tables.I(row, "lottgroupprob" + i) }).ToList());
 				List<Dictionary<string, string>> firsts = t["Card"].FindAll(x => Tables.I(x, "star") == 1);
 				List<Dictionary<string, string>> pool = firsts.FindAll(x => Tables.I(x, "quality") == quality);
@@ -299,9 +299,9 @@ class Server
 				q.I16();
 				int cid = q.I32();
 				Dictionary<string, string> row = t.Row("Card", cid);
-				Need(row != null && !r.Cards.ContainsKey(Tables.I(row, "groupId")), TipFull);
+				Need(row != null && Tables.I(row, "unlockType") > 0 && !r.Cards.ContainsKey(Tables.I(row, "groupId")), TipFull);
 				Need(r.Pay(2, t.Public(21, 50)), TipDiamond);
-				Card c = Grant(r, cid, 1);
+				Card c = r.Cards[Tables.I(row, "groupId")] = new Card { ConfigId = cid, Star = Tables.I(row, "star"), State = 1 };
 				o.Add(Tables.I(row, "groupId"), 1);
 				WriteCard(o, c, true);
 				return o;
@@ -316,11 +316,13 @@ class Server
 				{
 					Card m;
 					int mg = Tables.I(rule, "materialGroup" + i);
-					if (mg > 0) { Need(r.Cards.TryGetValue(mg, out m), TipNoService); used.Add(m); }
+					if (mg > 0) { Need(r.Cards.TryGetValue(mg, out m) && m.State == 2 && m.Star >= 5, TipNoService); used.Add(m); }
 				}
-				Need(t.Row("Card", cid) != null && !r.Cards.ContainsKey(group), TipFull);
+				// The target must have been unlocked (2009, 2015); the three materials are used up.
+				Card c = null;
+				Need(rule != null && r.Cards.TryGetValue(group, out c) && c.State == 1, TipFull);
 				foreach (Card m in used) r.Cards.Remove(Tables.I(t.Row("Card", m.ConfigId), "groupId"));
-				Card c = Grant(r, cid, 1);
+				c.State = 2;
 				o.Add(used.Count + 1);
 				WriteCard(o, c, true);
 				foreach (Card m in used) WriteCard(o, m, false);
@@ -329,50 +331,76 @@ class Server
 			case 2013:
 			{
 				Card c = Owned(r, q.I32());
-				q.I16();
+				short index = q.I16();
 				List<Card> eaten = new List<Card>();
 				if (q.Left == 2)
 				{
-					// CardLevelUpInfo: one star up for the gold the Rising table asks.
-					q.I16();
-					Dictionary<string, string> rise = Rising(c);
-					Need(t.Row("Card", c.ConfigId + 1) != null && Tables.I(t.Row("Card", c.ConfigId + 1), "groupId") == Group(c), TipFull);
-					Need(r.Pay(1, Tables.I(rise, "GoldNeed")), TipGold);
-					c.ConfigId++;
-					c.Star++;
+					// CardLevelUpInfo: type 2 (the combine panel's top-up) goes to five stars for the Rising rows from the
+					// card's star to five, as that panel adds them up; otherwise one star up for the row of its star.
+					bool toFive = q.I16() == 2;
+					int top = toFive ? 5 : c.Star + 1, gold = 0;
+					Need(c.Star < 5 && t.Row("Card", Group(c) * 100 + top) != null, TipFull);
+					for (int s = c.Star; s <= (toFive ? 5 : c.Star); s++) gold += Tables.I(Rising(c, s), "GoldNeed");
+					Need(r.Pay(1, gold), TipGold);
+					SetStar(c, top);
 					c.Exp = 0;
 				}
 				else
 				{
-					// CardEatLevelUpInfo: the listed cards are fed to this one.
+					// CardEatLevelUpInfo: each listed id feeds one star of that card to this one; a card with no star left is gone.
 					foreach (string s in q.Str().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 					{
 						Card m = Owned(r, int.Parse(s.Trim()));
-						if (m == c) continue;
-						r.Cards.Remove(Group(m));
-						eaten.Add(m);
+						Need(m != c && m.Star > 0, TipNoService);
 						c.Exp += t.Public(10 + Tables.I(t.Row("Card", m.ConfigId), "quality"), 10);
+						SetStar(m, m.Star - 1);
+						if (!eaten.Contains(m)) eaten.Add(m);
 					}
-					for (Dictionary<string, string> rise = Rising(c); rise != null && c.Exp >= Tables.I(rise, "ExpNeed")
-						&& Tables.I(t.Row("Card", c.ConfigId + 1), "groupId") == Group(c); rise = Rising(c))
+					foreach (Card m in eaten) if (m.Star == 0) r.Cards.Remove(Group(m));
+					for (Dictionary<string, string> rise = Rising(c, c.Star); rise != null && c.Star < 5 && c.Exp >= Tables.I(rise, "ExpNeed"); rise = Rising(c, c.Star))
 					{
 						c.Exp -= Tables.I(rise, "ExpNeed");
-						c.ConfigId++;
-						c.Star++;
+						SetStar(c, c.Star + 1);
 					}
 				}
-				o.Add(1, eaten.Count + 1);
+				o.Add(index, eaten.Count + 1);
 				WriteCard(o, c, true);
-				foreach (Card m in eaten) WriteCard(o, m, false);
+				foreach (Card m in eaten) WriteCard(o, m, m.Star > 0);
 				return o;
 			}
 			case 2015:
-				return o.Add(0);	// no card waits to be unlocked by patches
+			{
+				// Cards whose unlock condition (Unlock_Config type 1: three album photos) the role now meets are unlocked.
+				List<Card> got = new List<Card>();
+				foreach (Dictionary<string, string> u in t["Unlock_Config"])
+				{
+					int group = Tables.I(u, "id");
+					if (Tables.I(u, "type") != 1 || Tables.I(t.Row("Card", group * 100 + 1), "unlockType") != 1 || r.Cards.ContainsKey(group)
+						|| !new[] { "param1", "param2", "param3" }.All(k => r.Photos.Contains(Tables.I(u, k)))) continue;
+					got.Add(r.Cards[group] = new Card { ConfigId = group * 100 + 1, Star = 1, State = 1 });
+				}
+				o.Add(got.Count);
+				foreach (Card c in got) WriteCard(o, c, true);
+				return o;
+			}
 			case 2700:
 			{
+				// GM "type,value": type 5 gives the card of that config id (answered by the card push, 2800); other types
+				// add to a resource (answered by the resource list, 1004).
 				string[] parts = q.Str().Split(',');
-				if (parts.Length == 2) r.AddRes(int.Parse(parts[0]), int.Parse(parts[1]));
-				return o;
+				Need(parts.Length == 2, TipNoService);
+				int type = int.Parse(parts[0]), value = int.Parse(parts[1]);
+				if (type == 5)
+				{
+					Need(t.Row("Card", value) != null, TipNoService);
+					Reply push = new Reply(2800);
+					CardBlock(push, Grant(r, value, 1));
+					return push;
+				}
+				r.AddRes(type, value);
+				Reply res = new Reply(1004).Add(4);
+				for (int i = 1; i <= 4; i++) res.Add(i, r.Res(i));
+				return res;
 			}
 
 			// ---- items and shop ----
@@ -445,11 +473,18 @@ class Server
 			case 3011:
 			{
 				int n = q.I16();
+				List<Item> bought = new List<Item>();
 				for (int i = 0; i < n; i++)
 				{
-					int cid = q.I32();
-					Grant(r, cid, q.I32());
+					Dictionary<string, string> row = t.Row("EquipmentShop", q.I32());
+					q.I32();
+					Need(row != null, TipNoService);
+					int cur = Tables.I(row, "currency");
+					Need(r.Pay(cur, Tables.I(row, Tables.I(row, "saleType") == 1 ? "discountPrice" : "price")), cur == 2 ? TipDiamond : TipGold);
+					bought.Add(r.AddItem(Tables.I(row, "id"), 1, 2));
 				}
+				o.Add(bought.Count);
+				foreach (Item it in bought) o.Add(it.Uid, it.ConfigId, it.Count, it.Dress, it.Type);
 				return o;
 			}
 			case 3013:
@@ -484,9 +519,17 @@ class Server
 			case 5001: case 5005: case 5007:
 			{
 				int type = id == 5001 ? q.I16() : id == 5005 ? 5 : 4;
+				if (id == 5005)
+				{
+					// A refresh (a few a day) gives the claimed daily tasks anew.
+					Need(r.Refreshes < DailyRefreshes, TipFull);
+					r.Refreshes++;
+					foreach (Quest x in r.Quests.Values)
+						if (x.State == 3 && Tables.I(t.Row("Task_Config", x.Id), "type") == 5) { x.State = 1; x.Count = 0; }
+				}
 				List<Quest> list = r.Quests.Values.Where(x => Tables.I(t.Row("Task_Config", x.Id), "type") == type).ToList();
-				if (id == 5001) o.Add(type, r.Refreshes, r.Level, r.Exp);
-				if (id == 5005) o.Add(r.Refreshes);
+				if (id == 5001) o.Add(type, DailyRefreshes - r.Refreshes, r.Level, r.Exp);
+				if (id == 5005) o.Add(DailyRefreshes - r.Refreshes);
 				o.Add(list.Count);
 				foreach (Quest x in list) o.Add(x.Id, x.State, x.Count);
 				return o;
@@ -498,7 +541,12 @@ class Server
 				Need(r.Quests.TryGetValue(qid, out x) && x.State == 2, TipClaimed);
 				x.State = 3;
 				foreach (int[] e in Pairs(Tables.S(t.Row("Task_Config", qid), "rewardType"))) Grant(r, e[0], e[1]);
-				return o.Add(Tables.I(t.Row("Task_Config", qid), "type"), qid, r.Level, r.Exp, 1, x.Id, x.State, x.Count);
+				int type = Tables.I(t.Row("Task_Config", qid), "type");
+				// A main-line claim answers all main-line tasks: the client shows them again.
+				List<Quest> list = type == 4 ? r.Quests.Values.Where(y => Tables.I(t.Row("Task_Config", y.Id), "type") == 4).ToList() : new List<Quest> { x };
+				o.Add(type, qid, r.Level, r.Exp, list.Count);
+				foreach (Quest y in list) o.Add(y.Id, y.State, y.Count);
+				return o;
 			}
 			case 6001:
 			{
@@ -513,7 +561,7 @@ class Server
 				short how = q.I16();
 				List<Mail> list;
 				if (how == 1) { long mid = q.I64(); list = r.Mails.FindAll(m => m.Got == 0 && m.Id == mid); }
-				else { short type = q.I16(); list = r.Mails.FindAll(m => m.Got == 0 && m.Type == type); }
+				else { short type = (short)(q.I16() + 1); list = r.Mails.FindAll(m => m.Got == 0 && m.Type == type); }	// the tab: 1 system mail (2), 2 friends' (3)
 				o.Add(list.Count);
 				foreach (Mail m in list)
 				{
@@ -550,7 +598,7 @@ class Server
 				foreach (long f in r.Friends)
 				{
 					Role x = roles[f];
-					o.Add(x.Id, x.Name, x.Head, x.Stars, x.Points, r.GiftsFrom.Contains(f), r.GivenTo.Contains(f), k++, x.Level);
+					o.Add(x.Id, x.Name, x.Head, x.Stars, x.Points, r.GiftsFrom.Contains(f), !r.GivenTo.Contains(f), k++, x.Level);	// power to collect, may give today
 				}
 				return o;
 			}
@@ -602,17 +650,24 @@ class Server
 				if (roles.TryGetValue(fid, out f)) f.Friends.Remove(r.Id);
 				return o.Add(fid);
 			}
-			case 7015:
+			case 7015: case 7017:
 			{
-				List<Role> circle = r.Friends.Select(f => roles[f]).Concat(new[] { r }).ToList();
-				return o.Add(circle.Count(x => x.Stars > r.Stars) + 1, 0, circle.Count(x => x.WjPoints > r.WjPoints) + 1, 0);
+				// The friend reward: diamonds once the role has enough friends. The client shows these fields as
+				// friends, diamonds, claimable, friends needed; 7017 claims it and answers the diamonds given.
+				int need = t.Public(81, 2), gems = t.Public(82, 10);
+				bool due = r.Friends.Count >= need && !r.FriendRewardGot;
+				if (id == 7015) return o.Add(Math.Min(r.Friends.Count, need), r.FriendRewardGot ? 0 : gems, due, need);
+				Need(due, TipClaimed);
+				r.FriendRewardGot = true;
+				r.Diamond += gems;
+				return o.Add(gems);
 			}
 			case 7019:
 			{
 				long fid = q.I64();
 				Role f;
 				Need(roles.TryGetValue(fid, out f), TipNoService);
-				o.Add(fid, !r.Friends.Contains(fid));
+				o.Add(fid, r.Friends.Contains(fid) || fid == r.Id);	// 0: the client offers to add this player
 				WriteRank(o, f, f.Stars, roles.Values.Count(x => x.Stars > f.Stars) + 1);
 				return o;
 			}
@@ -666,7 +721,7 @@ class Server
 				return o;
 			}
 			case 8011:
-				return o.Add(r.Hz, r.RDiamond);
+				return o.Add(1, r.Hz);	// the dial's group in Athletics_config, then the spins so far (the price grows with them)
 			case 8013:
 			{
 				List<Dictionary<string, string>> rows = t["Athletics_config"];
@@ -710,7 +765,8 @@ class Server
 		r.Leaders[1] = r.HeroId;
 		roles[r.Id] = r;
 		List<Dictionary<string, string>> stages = t["Level_Config"].FindAll(x => Tables.I(x, "levelType") == 1);
-		for (int i = 0; i < stages.Count && i <= Passed; i++) r.Passes[Tables.I(stages[i], "levelId")] = new Pass { Id = Tables.I(stages[i], "levelId"), Star = i < Passed ? 3 : 0 };
+		for (int i = 0; i < stages.Count && i <= Passed; i++) r.Passes[Tables.I(stages[i], "levelId")] = new Pass { Id = Tables.I(stages[i], "levelId"), Star = i < Passed ? 3 : 0,
+			RewType = i < Passed ? Tables.I(stages[i], "fixRewardType") : 0, RewNum = i < Passed ? Tables.I(stages[i], "fixRewardNum") : 0 };
 		foreach (Dictionary<string, string> x in t["Task_Config"])
 			if (Tables.I(x, "type") != 1) r.Quests[Tables.I(x, "id")] = new Quest { Id = Tables.I(x, "id"), State = 1 };
 		Mail m = new Mail { Id = ++lastId, From = "System", Icon = "head01", Note = "Welcome!", Type = 2 };
@@ -736,7 +792,7 @@ class Server
 	}
 
 	// Power comes back one point every PowerEvery seconds while it is below the client's countdown limit.
-	const int PowerCap = 10, PowerEvery = 300;
+	const int PowerCap = 10, PowerEvery = 300, DailyRefreshes = 3;
 
 	void Regen(Role r)
 	{
@@ -756,6 +812,8 @@ class Server
 	}
 
 	static bool SignDue(Role r) { return r.SignDate != DateTime.Today; }
+
+	bool TaskDone(Role r, int type) { return r.Quests.Values.Any(x => x.State == 2 && Tables.I(t.Row("Task_Config", x.Id), "type") == type); }
 
 	// A run's statistics advance the tasks: daily tasks count the type itself, lifelong ones type + 100.
 	void Progress(Role r, int stat, int value)
@@ -788,7 +846,8 @@ class Server
 		{
 			Card c;
 			int group = Tables.I(card, "groupId");
-			if (r.Cards.TryGetValue(group, out c)) c.Exp += t.Public(10 + Tables.I(card, "quality"), 10);
+			// A card owned already gains a star for each copy (past five they are the extra cards the client shows).
+			if (r.Cards.TryGetValue(group, out c) && c.State == 2) SetStar(c, c.Star + num);
 			else r.Cards[group] = c = new Card { ConfigId = id, Star = Tables.I(card, "star") };
 			return c;
 		}
@@ -805,10 +864,17 @@ class Server
 
 	int Group(Card c) { return Tables.I(t.Row("Card", c.ConfigId), "groupId"); }
 
-	Dictionary<string, string> Rising(Card c)
+	Dictionary<string, string> Rising(Card c, int star)
 	{
 		int quality = Tables.I(t.Row("Card", c.ConfigId), "quality");
-		return t["Rising_Config"].Find(x => Tables.I(x, "CardQuality") == quality && Tables.I(x, "CardStar") == c.Star);
+		return t["Rising_Config"].Find(x => Tables.I(x, "CardQuality") == quality && Tables.I(x, "CardStar") == star);
+	}
+
+	// Card config ids are the group times 100 plus the star, up to five.
+	void SetStar(Card c, int star)
+	{
+		c.ConfigId = Group(c) * 100 + Math.Max(1, Math.Min(star, 5));
+		c.Star = star;
 	}
 
 	int CarriedCard(Role r, int type)
@@ -842,7 +908,8 @@ class Server
 		return list;
 	}
 
-	int RankPoint(Role x, int type) { return type == 1 ? x.Stars : type == 2 ? x.WjPoints : x.GoldWins + x.DiaWins; }
+	// The client shows tabs 1 and 2 as points, 3 as stars, 4 as wins.
+	int RankPoint(Role x, int type) { return type == 1 ? x.Points : type == 2 ? x.WjPoints : type == 3 ? x.Stars : x.GoldWins + x.DiaWins; }
 
 	// ---- layouts (protocol notes §3.4) ----
 
@@ -854,7 +921,7 @@ class Server
 		o.Add(configId, Tables.I(row, "jobType"), Tables.I(row, "Lv"), configId == r.HeroId);
 	}
 
-	static void WriteCard(Reply o, Card c, bool owned) { o.Add(c.ConfigId, c.Star, c.Exp, owned ? c.Carried : (short)0, owned ? 2 : 0); }
+	static void WriteCard(Reply o, Card c, bool owned) { o.Add(c.ConfigId, c.Star, c.Exp, owned ? c.Carried : (short)0, owned ? c.State : (short)0); }
 
 	static void CardBlock(Reply o, Card c) { o.Add(1); WriteCard(o, c, true); }
 
@@ -866,7 +933,8 @@ class Server
 	// RankItemInfo: its own fields first, then those of BaseOtherPlayerInfo, in the order the client reflects them.
 	void WriteRank(Reply o, Role x, int point, int ranking)
 	{
-		o.Add(point, 0, ranking, x.Stars, x.GoldWins + x.DiaWins);
+		Dictionary<string, string> grade = t["Rank_Config"].Find(g => Tables.I(g, "Rank_Min") <= point && point <= Tables.I(g, "Rank_Max"));
+		o.Add(point, grade != null ? Tables.I(grade, "rankId") : 1, ranking, x.Stars, x.GoldWins + x.DiaWins);
 		WriteBase(o, x);
 	}
 

@@ -25,6 +25,8 @@ public class UICamera : MonoBehaviour
 		if (go == null || !go.activeInHierarchy) return false;
 		Collider col = go.GetComponent<Collider>();
 		if (col != null && !col.enabled) return false;
+		Collider2D col2 = go.GetComponent<Collider2D>();
+		if (col2 != null && !col2.enabled) return false;
 		UIButton btn = go.GetComponent<UIButton>();
 		return btn == null || btn.isEnabled;
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player (the engine is not here): it builds the first scene's objects as the game
 // expects them, runs the frames, and reads typed commands from standard input, one a line:
-//   tap NAME | press | release | key escape | wait SECONDS | screen | quit
+//   tap NAME | drag NAME DX DY | type NAME TEXT | press | release | key escape | wait SECONDS | screen | quit
 // Option --offline sets Main.Offline. Main.ipaddress points the client at this machine (ServerIp.Local);
 // option --port N sets another port of this machine for it.
 using System;
@@ -33,7 +33,8 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>The first scene: UI Root with its camera, UIController and StateStorage; the world camera; Main.</summary>
+	/// <summary>The first scene: UI Root with its camera, UIController and StateStorage; the world camera with what
+	/// follows the hero (CameraController, BackgroundManager, the SceneChecker view box, ScreenEffectManager); Main.</summary>
 	public static Main Start(bool offline, int port = 9901)
 	{
 		GameObject uiRoot = new GameObject("UI Root");
@@ -48,7 +49,23 @@ public static class Program
 		GameObject worldCamera = new GameObject("Main Camera");
 		worldCamera.tag = "MainCamera";
 		worldCamera.AddComponent<Camera>();
-		worldCamera.AddComponent<CameraController>();
+		CameraController follow = worldCamera.AddComponent<CameraController>();
+		follow.offset = new Vector3(350f, 0f, -100f);
+		follow.deadOffset = new Vector3(0f, 0f, -100f);
+		worldCamera.AddComponent<BackgroundManager>().backgroundTarget = worldCamera.transform;
+		GameObject checker = new GameObject("SceneChecker");
+		checker.transform.parent = worldCamera.transform;
+		BoxCollider view = checker.AddComponent<BoxCollider>();
+		view.isTrigger = true;
+		view.center = new Vector3(300f, 0f, 100f);
+		view.size = new Vector3(2000f, 1400f, 100f);
+		checker.AddComponent<Rigidbody>().isKinematic = true;
+		checker.AddComponent<SceneChecker>();
+		checker.AddComponent<MonsterChangeTrigger>();
+		ScreenEffectManager effects = worldCamera.AddComponent<ScreenEffectManager>();
+		GameObject black = new GameObject("BlackScreen");
+		black.transform.parent = worldCamera.transform;
+		effects.blackScreen = black.AddComponent<SpriteRenderer>();
 		Main main = new GameObject("Main").AddComponent<Main>();
 		main.Offline = offline;
 		main.ipaddress = ServerIp.Local;
@@ -78,6 +95,29 @@ public static class Program
 			}
 			UICamera.Click(target);
 			Settle(2f);
+			break;
+		case "drag":
+			string[] drag = arg.Split(' ');
+			GameObject dragged = GameObject.Find(drag[0]);
+			if (dragged == null)
+			{
+				Console.WriteLine("no active object named " + drag[0]);
+				break;
+			}
+			UICamera.Press(dragged, true);
+			UICamera.Drag(dragged, new Vector2(float.Parse(drag[1], CultureInfo.InvariantCulture), float.Parse(drag[2], CultureInfo.InvariantCulture)));
+			UICamera.Press(dragged, false);
+			Settle(2f);
+			break;
+		case "type":
+			string[] typed = arg.Split(new[] { ' ' }, 2);
+			GameObject field = GameObject.Find(typed[0]);
+			if (field == null || field.GetComponent<UIInput>() == null)
+			{
+				Console.WriteLine("no active input named " + typed[0]);
+				break;
+			}
+			field.GetComponent<UIInput>().value = typed.Length > 1 ? typed[1] : "";
 			break;
 		case "press":
 		case "release":
