@@ -19,8 +19,6 @@ public class AtlasAsset : ScriptableObject
 {
 }
 
-// Its mesh renderer comes with it, as the runtime requires one: callers set its sorting layer.
-[RequireComponent(typeof(Renderer))]
 public class SkeletonRenderer : MonoBehaviour
 {
 	public SkeletonDataAsset skeletonDataAsset;

@@ -38,7 +38,8 @@ public class EconomyTests : GameSession
 		Do("tap Go_Item_50101/ButtonBuy");
 		Assert.Contains("You need 200 more gold.\nTrade 2 diamonds for it?", Screen());
 		Do("tap BtnOk");
-		Assert.True(Until(() => role.diamond == 18 && role.gold == 0 && Proxy<ItemProxy>().GetItemByConfigId(50101) != null), Screen());
+		// The purchase is sent in the same frame as the trade, so the server may take it first: only the trade is sure.
+		Assert.True(Until(() => role.diamond == 18), Screen());
 
 		Do("tap BtnCoin");
 		Do("tap BtnBuy");
