@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Game modes against the server stand-in, tapped as a player does: stages and their boxes, star rewards, the
+// endless rank page, the PK room and match, the honour dial, the intro comic.
+[Collection("engine")]
+public class ModeTests : GameSession
+{
+	void Login(params string[] server)
+	{
+		Boot(false, StartServer(server));
+		Do("tap Button_Login");
+		Assert.True(Until(() => Shown("MainPanel") || GlobalVariables.InGuideAni, 10f), Screen());
+	}
+
+	void Tap(string name, string window)
+	{
+		Do("tap " + name);
+		Assert.True(Until(() => Shown(window)), Screen());
+	}
+
+	static RoleData Role { get { return GlobalFunctions.GetRoleData(); } }
+
+
+	[Fact]
+	public void StageBoxIsClaimedAndAStageStartsFromItsPrepareWindow()
+	{
+		Login("--skip-guide", "--passed", "9");
+		Tap("StageMode", "UI_StageZonePanel");
+		Assert.Contains("ctrl_LabelStarProgress: 27/30", Screen());
+		Tap("301", "UI_StageListPanel");
+		Tap("30101", "GetAwardPanel");
+		Assert.True(Until(() => Role.gold == 10050), Screen());
+		Tap("30110", "AdventurePreparePanel");
+		Assert.Contains("Label: Run [00ff00]300[-] m", Screen());
+		Do("tap ctrl_ButtonGo");
+		Assert.True(Until(() => GlobalVariables.CurRuningMode == 1 && Shown("LevelPanel")), Screen());
+	}
+
+	[Fact]
+	public void StarMilestoneRewardIsClaimed()
+	{
+		Login("--skip-guide", "--passed", "9");
+		Tap("StageMode", "UI_StageZonePanel");
+		Tap("SpriteGift", "StarRewardPanel");
+		Assert.Contains("LabelProgress: 6/6", Screen());
+		Do("tap BtnGet");
+		Assert.True(Until(() => Role.nextStartId == 2 && Role.gold == 10500), Screen());
+	}
+
+	[Fact]
+	public void EndlessPrepareShowsTheWeeklyRankThenTheOpeningItems()
+	{
+		Login("--skip-guide", "--passed", "9");
+		Tap("EndlessMode", "StagePreparePanel");
+		Assert.True(Until(() => Screen().Contains("Labelmc: 1")), Screen());
+		Do("tap ButtonNext");
+		Assert.True(Until(() => Screen().Contains("LabelInfo: Dash at the start of a run")), Screen());
+		Assert.True(GameObject.Find("ButtonGo").activeInHierarchy);
+	}
+
+	[Fact]
+	public void PkRoomMatchesAndTheReadyAnimationEntersTheFight()
+	{
+		Login("--skip-guide", "--passed", "10");
+		Tap("FightMode", "AthleticsPanel");
+		Assert.Contains("ctrl_LabelCoinCount: 5", Screen());
+		Tap("ctrl_BtnCoin", "AthleticsPreparePanel");
+		Tap("ctrl_ButtonGo", "AthleticsMatchPanel");
+		Assert.True(Until(() => Screen().Contains("ctrl_RightName: Runner")), Screen());
+		Assert.True(Until(() => GlobalVariables.CurRuningMode == 3), Screen());
+		Assert.Equal(4, Role.athleticsGoldTimes);
+		Assert.Equal(9500, Role.gold);
+		Assert.True(Until(() => Shown("AthleticsResultPanel"), 40f), Screen());	// the first fall ends the match
+		Assert.True(Until(() => Screen().Contains("LabelReward: "), 35f), Screen());
+		bool won = Screen().Contains("胜利");
+		Tap("ctrl_BtnOk", "AthleticsPanel");
+		Assert.True(Until(() => Role.rdiamond == 20 + (won ? 5 : 1)), Screen());
+		Tap("ctrl_BtnReport", "AthleticsLogPanel");
+		Assert.Contains("LabelName: Runner", Screen());
+	}
+
+	[Fact]
+	public void OnlineEndlessRevivesOnceByTheTutorialThenEndsWithTheWeeklyRank()
+	{
+		Login("--skip-guide", "--passed", "10");
+		Tap("EndlessMode", "StagePreparePanel");
+		Do("tap ButtonNext");
+		Do("tap ButtonGo");
+		Assert.True(Until(() => Shown("RevivePanel") && Shown("GuidePanel"), 30f), Screen());
+		Do("tap Button_Revive");
+		Assert.True(Until(() => Hero.GetInstance() != null && !Hero.GetInstance().IsDead() && !Shown("RevivePanel")), Screen());
+		Assert.True(Until(() => Shown("RevivePanel"), 40f), Screen());
+		Do("wait 1");
+		Do("tap Button_Revive");	// no free revive left: the payment is answered unpaid
+		Assert.True(Shown("RevivePanel") && Hero.GetInstance().IsDead());
+		Do("tap Button_Return");
+		Assert.True(Until(() => Shown("EndlessPanel"), 10f), Screen());
+		Assert.Contains("ctrl_Label_Info: ", Screen());
+		Assert.Equal(1, Role.rankqg);
+	}
+
+	[Fact]
+	public void StageBoostIsBoughtMidRunAndTheFirstDeathIsRevivedByTheTutorial()
+	{
+		Login("--skip-guide", "--passed", "5");
+		Tap("StageMode", "UI_StageZonePanel");
+		Tap("301", "UI_StageListPanel");
+		Tap("30106", "AdventurePreparePanel");
+		Do("tap ctrl_ButtonGo");
+		Assert.True(Until(() => Shown("LevelPreparePanel"), 20f), Screen());
+		int money = Role.gold + Role.diamond;
+		Do("tap ButtonBuy");
+		Assert.True(Role.gold + Role.diamond < money, Screen());
+		Assert.True(Until(() => Shown("RevivePanel"), 40f), Screen());
+		Do("wait 1");
+		Do("tap Button_Revive");	// the tutorial's free revive
+		Assert.True(Until(() => !Shown("RevivePanel") && !Hero.GetInstance().IsDead()), Screen());
+		Assert.Contains(10, Proxy<GuideProxy>().roleGuide.m_GuideDic);
+	}
+
+	[Fact]
+	public void HonourDialSpinsForCrystals()
+	{
+		Login("--skip-guide", "--passed", "10");
+		GlobalFunctions.SendMsg("2700", "3,100");
+		Tap("FightMode", "AthleticsPanel");
+		Tap("ctrl_BtnHornorShop", "DialPanel");
+		Assert.Contains("ctrl_LabelPrice: 75", Screen());
+		Assert.Contains("ctrl_Label_num: 1000", Screen());
+		Do("tap ctrl_Btn_Pointer");
+		Assert.True(Until(() => Screen().Contains("ctrl_LabelPrice: 100"), 8f), Screen());
+		Assert.InRange(Role.rdiamond, 45, 50);	// 120 less the price, or that and a prize of 5 crystals
+	}
+
+	[Fact]
+	public void IntroComicIsSkippedByATapAfterItsDelayAndTheGuideLevelEndsAt350Metres()
+	{
+		Login();
+		Assert.True(GlobalVariables.InGuideAni && GameObject.Find("manhua_01") != null && !Shown("LoginPanel"), Screen());
+		Do("tap Main");
+		Do("wait 1");
+		Assert.True(GlobalVariables.InGuideAni);
+		Do("wait 15");
+		Do("tap Main");
+		Assert.True(Until(() => GlobalVariables.CurRuningMode == 4), Screen());
+		Assert.Null(GameObject.Find("manhua_01"));
+		Assert.True(Until(() => Shown("GuidePanel") && Screen().Contains("Tap the card"), 10f), Screen());
+		Do("tap RoleCard");
+		Assert.True(Until(() => Shown("GuildResultPanel"), 80f), Screen());
+		Assert.True(Until(() => Screen().Contains("Label_Msg: Well run!")), Screen());
+		Do("tap Btn_OK");
+		Assert.True(Until(() => Screen().Contains("Label_Msg: On to the main menu.")), Screen());
+		Tap("ctrl_Button_Continue", "MainPanel");
+		Assert.True(Proxy<GuideProxy>().roleGuide.m_GuideDic.Contains(1) && !Shown("GuidePanel"));
+	}
+}
