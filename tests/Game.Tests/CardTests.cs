@@ -7,13 +7,6 @@ using Xunit;
 [Collection("engine")]
 public class CardTests : GameSession
 {
-	void Online()
-	{
-		Boot(false, StartServer("--skip-guide"));
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
-	}
-
 	static GameObject Find(string name)
 	{
 		GameObject go = GameObject.Find(name);
@@ -53,7 +46,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void EquipByButtonAndDragThenUnequipByDrag()
 	{
-		Online();
+		LogIn();
 		Give(20101);
 		Tap("201", () => Shown("CardDetailPanel"));
 		Tap("BtnEquip", () => Card(201).Carried == 1 && Role.mountCardId == 20101);
@@ -70,7 +63,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void GoldStarUpRaisesTheStarAndThePrice()
 	{
-		Online();
+		LogIn();
 		Give(20101);
 		Tap("201", () => Shown("CardDetailPanel"));
 		Assert.Contains("LabelPrice: 200", Screen());
@@ -81,7 +74,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void StarUpShortOfGoldOffersTheDiamondExchange()
 	{
-		Online();
+		LogIn();
 		Give(20101);
 		Gm("1,-9950", () => Role.gold == 50);
 		Tap("201", () => Shown("CardDetailPanel"));
@@ -94,7 +87,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void BreakthroughFeedsTwoStarsOfAnotherCard()
 	{
-		Online();
+		LogIn();
 		Give(20202);
 		Give(20401);
 		Tap("204", () => Shown("CardDetailPanel"));
@@ -116,7 +109,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void UnlockWithDiamondsOrThroughTheQuestWindow()
 	{
-		Online();
+		LogIn();
 		Gm("2,100", () => Role.diamond == 120);
 		Tap("BtnMount", () => Shown("CardOperatePanel"));
 		Tap("205/BtnUnlock", () => Shown("ExpensePopPanel"));
@@ -132,7 +125,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void CombineThreeFiveStarCards()
 	{
-		Online();
+		LogIn();
 		Gm("2,100", () => Role.diamond == 120);
 		foreach (int id in new[] { 20105, 20205, 20305 })
 		{
@@ -151,7 +144,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void FirstDrawIsFreeThenAgainPaysTheDrawonePrice()
 	{
-		Online();
+		LogIn();
 		Tap("BtnMount", () => Shown("CardOperatePanel"));
 		Tap("BtnLottery", () => Shown("LotteryCardPanel"));
 		Assert.Contains("LabelLucky: 1000", Screen());
@@ -165,7 +158,7 @@ public class CardTests : GameSession
 	[Fact]
 	public void AlbumListsTheCardsAndOpensOne()
 	{
-		Online();
+		LogIn();
 		Give(30101);
 		Tap("CardOperatePanel/BtnAlbum", () => Shown("AlbumCardPanel"));
 		Assert.Contains("LabelCard: 1/9", Screen());

@@ -5,18 +5,10 @@ using Xunit;
 [Collection("engine")]
 public class EconomyTests : GameSession
 {
-	RoleData Online(params string[] server)
-	{
-		Boot(false, StartServer(server.Length > 0 ? server : new[] { "--skip-guide" }));
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
-		return Proxy<RoleProxy>().GetRoleData;
-	}
-
 	[Fact]
 	public void ShopTabsSellForDiamondsAndCountDownALimitedItem()
 	{
-		RoleData role = Online();
+		RoleData role = LogIn();
 		Do("tap BtnCoin");
 		Assert.Contains("LabelNum: Gold x1000", Screen());
 		Do("tap toggle3");
@@ -30,7 +22,7 @@ public class EconomyTests : GameSession
 	[Fact]
 	public void TooLittleGoldTradesDiamondsAndTooLittleDiamondOffersTheDiamondGift()
 	{
-		RoleData role = Online("--skip-guide", "--passed", "5");
+		RoleData role = LogIn("--skip-guide", "--passed", "5");
 		GlobalFunctions.SendMsg("2700", "1,-9900");
 		Assert.True(Until(() => role.gold == 100));
 		Do("tap EndlessMode");
@@ -58,7 +50,7 @@ public class EconomyTests : GameSession
 	[Fact]
 	public void PreRunItemIsBoughtPickedAndUsedAtTheStartOfTheRun()
 	{
-		RoleData role = Online("--skip-guide", "--passed", "5");
+		RoleData role = LogIn("--skip-guide", "--passed", "5");
 		if (Object.FindObjectOfType(typeof(SceneChecker)) == null)
 		{
 			new GameObject("SceneChecker").AddComponent<SceneChecker>().transform.parent = Camera.main.transform;	// the first scene's view volume
@@ -75,7 +67,7 @@ public class EconomyTests : GameSession
 	[Fact]
 	public void UnpaidGiftAndVipChangeNothing()
 	{
-		RoleData role = Online();
+		RoleData role = LogIn();
 		Do("tap BtnGift(Clone)");
 		Assert.Contains("LabelTitleName: Starter Pack", Screen());
 		Do("tap GiftPanel/BtnBuy");
@@ -90,7 +82,7 @@ public class EconomyTests : GameSession
 	[Fact]
 	public void PaidDiamondsSendTheFollowUpWhichTheServerAsksToBeBackedByAPayment()
 	{
-		RoleData role = Online();
+		RoleData role = LogIn();
 		try
 		{
 			anysdk.AnySDKIAP.answerPaid = true;

@@ -14,6 +14,9 @@ public abstract class GameSession : IDisposable
 
 	System.Diagnostics.Process m_Server;
 
+	/// <summary>The port of the server stand-in that StartServer started.</summary>
+	protected int ServerPort;
+
 	protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "gamesave-" + Guid.NewGuid().ToString("N"));
 
 	protected Main Boot(bool offline, int port = 9901)
@@ -32,7 +35,7 @@ public abstract class GameSession : IDisposable
 	{
 		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		probe.Start();
-		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		int port = ServerPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
 		System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("dotnet");
 		foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "GameServer.dll"), "--port", port.ToString(), "--data", Application.dataPath }.Concat(options))
@@ -46,6 +49,17 @@ public abstract class GameSession : IDisposable
 		}
 		System.Threading.Tasks.Task.Run(() => m_Server.StandardOutput.ReadToEnd());
 		return port;
+	}
+
+	/// <summary>Starts the server stand-in (by default with --skip-guide), starts the game, logs in and waits for the
+	/// main menu's buttons to take taps (a window's handlers are added in its Start, on the next frame).</summary>
+	protected RoleData LogIn(params string[] serverOptions)
+	{
+		Boot(false, StartServer(serverOptions.Length > 0 ? serverOptions : new[] { "--skip-guide" }));
+		Do("tap Button_Login");
+		Xunit.Assert.True(Until(() => Shown("MainPanel") && Shown("TopBarPanel"), 10f), Screen());
+		Do("wait 1");
+		return Proxy<RoleProxy>().GetRoleData;
 	}
 
 	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...).</summary>

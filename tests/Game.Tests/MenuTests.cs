@@ -7,13 +7,6 @@ using Xunit;
 [Collection("engine")]
 public class MenuTests : GameSession
 {
-	void Login()
-	{
-		Boot(false, StartServer("--skip-guide"));
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
-	}
-
 	static T Get<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
@@ -52,7 +45,7 @@ public class MenuTests : GameSession
 	[Fact]
 	public void HubGatesRedDotsNoticeAndSignIn()
 	{
-		Login();
+		LogIn();
 		Do("tap BtnRank");
 		Assert.Contains("Clear stage 5 to open this.", Screen());
 		Do("tap BtnActivity");
@@ -73,7 +66,7 @@ public class MenuTests : GameSession
 	[Fact]
 	public void OptionsSwitchSoundAndTheGmStaminaStartsTheCountdown()
 	{
-		Login();
+		LogIn();
 		Do("tap BtnSet");
 		Assert.True(Shown("OptionPanel"));
 		Do("tap ctrl_SoundToggle");
@@ -91,7 +84,7 @@ public class MenuTests : GameSession
 	[Fact]
 	public void AchievementsClaimAndRenameRefusesABannedWord()
 	{
-		Login();
+		LogIn();
 		Do("tap BtnAchievement");
 		Assert.Contains("Clear stage 5 to open this.", Screen());
 		PassStages(30105);
@@ -113,7 +106,7 @@ public class MenuTests : GameSession
 	[Fact]
 	public void DailyTasksClaimAndRefresh()
 	{
-		Login();
+		LogIn();
 		PassStages(30107);
 		Do("tap BtnActivity");
 		Assert.True(Until(() => Shown("ActivityPanel") && Active("Task/BtnGet"), 10f), Screen());
@@ -126,7 +119,7 @@ public class MenuTests : GameSession
 	[Fact]
 	public void HeroesUnlockSelectLevelUpAndAnUnpaidBuyChangesNothing()
 	{
-		Login();
+		LogIn();
 		Do("tap BtnSelectRole");
 		RoleItem[] items = Get<SelectRolePanel>("SelectRolePanel").Grid.GetComponentsInChildren<RoleItem>(false).OrderBy(i => i.LabelName.text).ToArray();
 		Click(items[2].BtnBuy);
@@ -152,7 +145,7 @@ public class MenuTests : GameSession
 	[Fact]
 	public void FashionShopBuysAndKeepsTheOutfit()
 	{
-		Login();
+		LogIn();
 		Do("tap BtnSelectRole");
 		Do("tap BtnFashion");
 		Assert.True(Shown("FashionShopPanel"));

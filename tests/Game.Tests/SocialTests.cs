@@ -12,16 +12,6 @@ using Xunit;
 [Collection("engine")]
 public class SocialTests : GameSession
 {
-	int m_Port;
-
-	void Login(params string[] server)
-	{
-		m_Port = StartServer(new[] { "--skip-guide" }.Concat(server).ToArray());
-		Boot(false, m_Port);
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
-	}
-
 	void Tap(string name, System.Func<bool> done)
 	{
 		Do("tap " + name);
@@ -44,7 +34,7 @@ public class SocialTests : GameSession
 			else if (v is int i) Put(i, 4);
 			else Put((long)v, 8);
 		}
-		byte[] r = new HttpClient().PostAsync("http://127.0.0.1:" + m_Port + "/logic?x=1", new ByteArrayContent(m.ToArray())).Result.Content.ReadAsByteArrayAsync().Result;
+		byte[] r = new HttpClient().PostAsync("http://127.0.0.1:" + ServerPort + "/logic?x=1", new ByteArrayContent(m.ToArray())).Result.Content.ReadAsByteArrayAsync().Result;
 		List<string> f = new List<string>();
 		for (int p = 0; p < r.Length; p += 2 + (r[p] << 8 | r[p + 1])) f.Add(Encoding.UTF8.GetString(r, p + 2, r[p] << 8 | r[p + 1]));
 		return f.ToArray();
@@ -60,7 +50,7 @@ public class SocialTests : GameSession
 	[Fact]
 	public void MailIsListedByTabAndItsAttachmentClaimed()
 	{
-		Login();
+		LogIn();
 		Tap("BtnEmail", () => Screen().Contains("LabelInfo: Welcome!") && Screen().Contains("LabelResNum1: 500"));
 		Tap("EmailPanel/ctrl_toggle2", () => !Screen().Contains("LabelInfo: Welcome!"));
 		Tap("EmailPanel/ctrl_toggle1", () => Screen().Contains("LabelInfo: Welcome!"));
@@ -71,7 +61,7 @@ public class SocialTests : GameSession
 	[Fact]
 	public void FriendsCollectStaminaClaimTheRewardShowInfoAndRemove()
 	{
-		Login();
+		LogIn();
 		long bob = Account("Bob"), cara = Account("Cara");
 		Send(7007, bob, (short)1, Me);
 		Send(7007, cara, (short)1, Me);
@@ -92,7 +82,7 @@ public class SocialTests : GameSession
 	[Fact]
 	public void FriendRequestsAreSentFromADetailAndReceivedOnesAccepted()
 	{
-		Login();
+		LogIn();
 		long bob = Account("Bob"), cara = Account("Cara");
 		Tap("BtnFCharge", () => Shown("FriendPanel"));
 		Tap("FPageOne/Btn_Add", () => Shown("FriendRePanel") && Screen().Contains("Label_Name: Bob"));
@@ -109,7 +99,7 @@ public class SocialTests : GameSession
 	[Fact]
 	public void RankTabsListEveryPlayerAndOpenADetailAndTheRules()
 	{
-		Login("--passed", "5");
+		LogIn("--skip-guide", "--passed", "5");
 		long bob = Account("Bob");
 		Send(1009, bob, 30101, 0, (short)2, 3200, (short)0);
 		Tap("BtnRank", () => Shown("RankPanel") && Screen().Contains("LabelName: Bob\n  LabelScore: 3200"));
@@ -129,7 +119,7 @@ public class SocialTests : GameSession
 	[Fact]
 	public void StageBoxPhotosFillTheAlbumAndAShareIsAnswered()
 	{
-		Login("--passed", "4");
+		LogIn("--skip-guide", "--passed", "4");
 		Tap("StageMode", () => Shown("UI_StageZonePanel"));
 		Tap("301", () => Shown("UI_StageListPanel"));
 		Tap("30102", () => Shown("AlbumPhotoGainPanel") && Screen().Contains("Label_PhotoNumber: No.1"));
