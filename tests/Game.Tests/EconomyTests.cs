@@ -35,8 +35,8 @@ public class EconomyTests : GameSession
 
 		Do("tap BtnCoin");
 		Do("tap BtnBuy");
-		Do("tap BtnOk");
-		Assert.True(Until(() => role.diamond == 8));
+		Do("tap ExpensePopPanel/BtnOk");	// a "Not enough gold." tip with its own BtnOk may still be up
+		Assert.True(Until(() => role.diamond == 8), Screen());
 		Do("tap BtnBuy");
 		Assert.True(Shown("ShopGiftPanel"), Screen());
 		Do("tap ShopGiftPanel/Btn_Close");
