@@ -76,6 +76,24 @@ namespace anysdk
 		}
 	}
 
+	// The listener that a plug-in answers through: its object and the name of the method that takes the result.
+	public abstract class AnySDKListener
+	{
+		MonoBehaviour listener;
+		string functionName;
+
+		public void setListener(MonoBehaviour gameObject, string functionName)
+		{
+			listener = gameObject;
+			this.functionName = functionName;
+		}
+
+		protected void Answer(int code, string msg)
+		{
+			AnySDKUtil.Answer(listener, functionName, code, msg);
+		}
+	}
+
 	public class AnySDK
 	{
 		static readonly AnySDK instance = new AnySDK();
@@ -90,36 +108,27 @@ namespace anysdk
 		}
 	}
 
-	public class AnySDKIAP
+	public class AnySDKIAP : AnySDKListener
 	{
 		static readonly AnySDKIAP instance = new AnySDKIAP();
 
 		// Test switch: when true, pay requests are answered paid (code 0). Default unpaid; only tests set it.
 		public static bool answerPaid;
 
-		MonoBehaviour listener;
-		string functionName;
-
 		public static AnySDKIAP getInstance()
 		{
 			return instance;
-		}
-
-		public void setListener(MonoBehaviour gameObject, string functionName)
-		{
-			listener = gameObject;
-			this.functionName = functionName;
 		}
 
 		public void payForProduct(Dictionary<string, string> info, string pluginId = "")
 		{
 			if (answerPaid)
 			{
-				AnySDKUtil.Answer(listener, functionName, 0, "paid");
+				Answer(0, "paid");
 			}
 			else
 			{
-				AnySDKUtil.Answer(listener, functionName, 1, "payment unavailable");
+				Answer(1, "payment unavailable");
 			}
 		}
 
@@ -133,44 +142,28 @@ namespace anysdk
 		}
 	}
 
-	public class AnySDKShare
+	public class AnySDKShare : AnySDKListener
 	{
 		static readonly AnySDKShare instance = new AnySDKShare();
-		MonoBehaviour listener;
-		string functionName;
 
 		public static AnySDKShare getInstance()
 		{
 			return instance;
 		}
 
-		public void setListener(MonoBehaviour gameObject, string functionName)
-		{
-			listener = gameObject;
-			this.functionName = functionName;
-		}
-
 		public void share(Dictionary<string, string> shareInfo)
 		{
-			AnySDKUtil.Answer(listener, functionName, 1, "share unavailable");
+			Answer(1, "share unavailable");
 		}
 	}
 
-	public class AnySDKUser
+	public class AnySDKUser : AnySDKListener
 	{
 		static readonly AnySDKUser instance = new AnySDKUser();
-		MonoBehaviour listener;
-		string functionName;
 
 		public static AnySDKUser getInstance()
 		{
 			return instance;
-		}
-
-		public void setListener(MonoBehaviour gameObject, string functionName)
-		{
-			listener = gameObject;
-			this.functionName = functionName;
 		}
 
 		// No user plug-in is present, so it supports no function.
@@ -181,12 +174,12 @@ namespace anysdk
 
 		public void callFuncWithParam(string functionName, AnySDKParam param)
 		{
-			AnySDKUtil.Answer(listener, this.functionName, -1, functionName + " unavailable");
+			Answer(-1, functionName + " unavailable");
 		}
 
 		public void callFuncWithParam(string functionName, List<AnySDKParam> param)
 		{
-			AnySDKUtil.Answer(listener, this.functionName, -1, functionName + " unavailable");
+			Answer(-1, functionName + " unavailable");
 		}
 	}
 
