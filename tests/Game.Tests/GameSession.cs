@@ -68,6 +68,13 @@ public abstract class GameSession : IDisposable
 		Program.Run(command);
 	}
 
+	/// <summary>Taps the object of that name or path and waits for what the tap should bring.</summary>
+	protected void Tap(string name, Func<bool> done, float seconds = 10f)
+	{
+		Do("tap " + name);
+		Xunit.Assert.True(Until(done, seconds), Screen());
+	}
+
 	protected static bool Shown(string window)
 	{
 		GameObject root = GameObject.Find("UI Root");

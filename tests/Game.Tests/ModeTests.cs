@@ -16,8 +16,7 @@ public class ModeTests : GameSession
 
 	void Tap(string name, string window)
 	{
-		Do("tap " + name);
-		Assert.True(Until(() => Shown(window)), Screen());
+		Tap(name, () => Shown(window), 5f);
 	}
 
 	static RoleData Role { get { return GlobalFunctions.GetRoleData(); } }

@@ -12,12 +12,6 @@ using Xunit;
 [Collection("engine")]
 public class SocialTests : GameSession
 {
-	void Tap(string name, System.Func<bool> done)
-	{
-		Do("tap " + name);
-		Assert.True(Until(done, 10f), Screen());
-	}
-
 	static long Me { get { return GlobalFunctions.GetRoleData().id; } }
 
 	// A request of another account as its client sends it (id, role unless a login, values big-endian); the reply's fields.
