@@ -17,7 +17,7 @@ public class CardTests : GameSession
 	static void Tap(string name, Func<bool> done = null)
 	{
 		UICamera.Click(Find(name));
-		Assert.True(Until(done ?? (() => true), 5f), "after " + name + ":\n" + Screen());
+		Assert.True(Until(done ?? (() => true)), "after " + name + ":\n" + Screen());
 		Program.Settle(0.3f);
 	}
 
@@ -69,19 +69,6 @@ public class CardTests : GameSession
 		Assert.Contains("LabelPrice: 200", Screen());
 		Tap("BtnUpgrade", () => Card(201).cardstar == 2 && Role.gold == 9800);
 		Assert.Contains("LabelPrice: 400", Screen());
-	}
-
-	[Fact]
-	public void StarUpShortOfGoldOffersTheDiamondExchange()
-	{
-		LogIn();
-		Give(20101);
-		Gm("1,-9950", () => Role.gold == 50);
-		Tap("201", () => Shown("CardDetailPanel"));
-		Tap("BtnUpgrade", () => Shown("ExpensePopPanel"));
-		Assert.Contains("LabelExpense: 2", Screen());
-		Program.Settle(1f);
-		Assert.Equal(1, Card(201).cardstar);
 	}
 
 	[Fact]

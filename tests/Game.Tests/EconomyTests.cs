@@ -12,7 +12,7 @@ public class EconomyTests : GameSession
 		Do("tap BtnCoin");
 		Assert.Contains("LabelNum: Gold x1000", Screen());
 		Do("tap toggle3");
-		Assert.Contains("LabelNum: 剩余:3", Screen());
+		Assert.True(Until(() => Screen().Contains("LabelNum: 剩余:3")), Screen());
 		Do("tap Item(Clone)/BtnBuy");
 		Do("tap BtnOk");
 		Assert.True(Until(() => role.power == 70 && role.diamond == 0 && Screen().Contains("LabelNum: 剩余:2")), Screen());

@@ -44,32 +44,40 @@ public abstract class GameSession : IDisposable
 		}
 		start.RedirectStandardOutput = true;
 		m_Server = System.Diagnostics.Process.Start(start);
-		while (!m_Server.StandardOutput.ReadLine().StartsWith("listening"))
+		System.Threading.Tasks.Task<string> line = null;
+		while (line == null || !line.Result.StartsWith("listening"))
 		{
+			line = m_Server.StandardOutput.ReadLineAsync();
+			Xunit.Assert.True(line.Wait(TimeSpan.FromSeconds(30)) && line.Result != null, "the server stand-in did not start listening within 30 s");
 		}
 		System.Threading.Tasks.Task.Run(() => m_Server.StandardOutput.ReadToEnd());
 		return port;
 	}
 
 	/// <summary>Starts the server stand-in (by default with --skip-guide), starts the game, logs in and waits for the
-	/// main menu's buttons to take taps (a window's handlers are added in its Start, on the next frame).</summary>
+	/// main menu's buttons to take taps (a window's handlers are added in its Start, on the next frame), or for the
+	/// intro comic that a new account without --skip-guide plays instead.</summary>
 	protected RoleData LogIn(params string[] serverOptions)
 	{
 		Boot(false, StartServer(serverOptions.Length > 0 ? serverOptions : new[] { "--skip-guide" }));
 		Do("tap Button_Login");
-		Xunit.Assert.True(Until(() => Shown("MainPanel") && Shown("TopBarPanel"), 10f), Screen());
+		Xunit.Assert.True(Until(() => Shown("MainPanel") && Shown("TopBarPanel") || GlobalVariables.InGuideAni), Screen());
 		Do("wait 1");
 		return Proxy<RoleProxy>().GetRoleData;
 	}
 
-	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...).</summary>
+	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...); a tap, drag or type fails the test when
+	/// its object is not there, after waiting for it as for a reply.</summary>
 	protected void Do(string command)
 	{
+		string[] words = command.Split(' ');
+		string name = words[0] == "tap" ? command.Substring(4).Trim() : words[0] == "drag" || words[0] == "type" ? words[1] : null;
+		Xunit.Assert.True(name == null || Until(() => GameObject.Find(name) != null), "no active object named " + name + " in\n" + Screen());
 		Program.Run(command);
 	}
 
 	/// <summary>Taps the object of that name or path and waits for what the tap should bring.</summary>
-	protected void Tap(string name, Func<bool> done, float seconds = 10f)
+	protected void Tap(string name, Func<bool> done, float seconds = 30f)
 	{
 		Do("tap " + name);
 		Xunit.Assert.True(Until(done, seconds), Screen());
@@ -91,8 +99,9 @@ public abstract class GameSession : IDisposable
 		return GlobalFunctions.GetProxy<T>();
 	}
 
-	/// <summary>Runs frames, paced against the clock, until the condition holds or the time is up.</summary>
-	protected static bool Until(Func<bool> done, float seconds = 5f)
+	/// <summary>Runs frames, paced against the clock, until the condition holds or the time is up (by default a
+	/// budget that a server reply or a scene load meets on a loaded machine).</summary>
+	protected static bool Until(Func<bool> done, float seconds = 30f)
 	{
 		for (float t = 0f; t < seconds; t += 0.1f)
 		{

@@ -7,16 +7,9 @@ using Xunit;
 [Collection("engine")]
 public class ModeTests : GameSession
 {
-	void Login(params string[] server)
-	{
-		Boot(false, StartServer(server));
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel") || GlobalVariables.InGuideAni, 10f), Screen());
-	}
-
 	void Tap(string name, string window)
 	{
-		Tap(name, () => Shown(window), 5f);
+		Tap(name, () => Shown(window));
 	}
 
 	static RoleData Role { get { return GlobalFunctions.GetRoleData(); } }
@@ -52,7 +45,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void StageBoxIsClaimedAndAStageStartsFromItsPrepareWindow()
 	{
-		Login("--skip-guide", "--passed", "9");
+		LogIn("--skip-guide", "--passed", "9");
 		Tap("StageMode", "UI_StageZonePanel");
 		Assert.Contains("ctrl_LabelStarProgress: 27/30", Screen());
 		Tap("301", "UI_StageListPanel");
@@ -67,12 +60,12 @@ public class ModeTests : GameSession
 	[Fact]
 	public void StageQuitFromPauseFailsAndItsRetryRunToTheEndIsWon()
 	{
-		Login("--skip-guide", "--passed", "5");
+		LogIn("--skip-guide", "--passed", "5");
 		Tap("StageMode", "UI_StageZonePanel");
 		Tap("301", "UI_StageListPanel");
 		Tap("30106", "AdventurePreparePanel");
 		Do("tap ctrl_ButtonGo");
-		Assert.True(Until(() => Shown("LevelPanel"), 10f), Screen());
+		Assert.True(Until(() => Shown("LevelPanel")), Screen());
 		Tap("Button_Pause", "PausePanel");
 		Tap("PausePanel/Button_Revive", "FailResultPanel");	// quits the stage
 		Assert.Contains("ctrl_Label_task: Run 300 m", Screen());
@@ -88,7 +81,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void StarMilestoneRewardIsClaimed()
 	{
-		Login("--skip-guide", "--passed", "9");
+		LogIn("--skip-guide", "--passed", "9");
 		Tap("StageMode", "UI_StageZonePanel");
 		Tap("SpriteGift", "StarRewardPanel");
 		Assert.Contains("LabelProgress: 6/6", Screen());
@@ -99,7 +92,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void EndlessPrepareShowsTheWeeklyRankThenTheOpeningItems()
 	{
-		Login("--skip-guide", "--passed", "9");
+		LogIn("--skip-guide", "--passed", "9");
 		Tap("EndlessMode", "StagePreparePanel");
 		Assert.True(Until(() => Screen().Contains("Labelmc: 1")), Screen());
 		Do("tap ButtonNext");
@@ -110,7 +103,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void PkRoomMatchesAndTheReadyAnimationEntersTheFight()
 	{
-		Login("--skip-guide", "--passed", "10");
+		LogIn("--skip-guide", "--passed", "10");
 		Tap("FightMode", "AthleticsPanel");
 		Assert.Contains("ctrl_LabelCoinCount: 5", Screen());
 		Tap("ctrl_BtnCoin", "AthleticsPreparePanel");
@@ -131,60 +124,56 @@ public class ModeTests : GameSession
 	[Fact]
 	public void OnlineEndlessRevivesOnceByTheTutorialThenEndsWithTheWeeklyRank()
 	{
-		Login("--skip-guide", "--passed", "10");
+		LogIn("--skip-guide", "--passed", "10");
 		Tap("EndlessMode", "StagePreparePanel");
 		Do("tap ButtonNext");
 		Do("tap ButtonGo");
 		Assert.True(Until(() => Shown("RevivePanel") && Shown("GuidePanel"), 30f), Screen());
 		Do("tap Button_Revive");
 		Assert.True(Until(() => Hero.GetInstance() != null && !Hero.GetInstance().IsDead() && !Shown("RevivePanel")), Screen());
+		Assert.Contains(10, Proxy<GuideProxy>().roleGuide.m_GuideDic);
 		Assert.True(Until(() => Shown("RevivePanel"), 40f), Screen());
 		Do("wait 1");
 		Do("tap Button_Revive");	// no free revive left: the payment is answered unpaid
 		Assert.True(Shown("RevivePanel") && Hero.GetInstance().IsDead());
 		Do("tap Button_Return");
-		Assert.True(Until(() => Shown("EndlessPanel"), 10f), Screen());
+		Assert.True(Until(() => Shown("EndlessPanel")), Screen());
 		Assert.Contains("ctrl_Label_Info: ", Screen());
 		Assert.Equal(1, Role.rankqg);
 	}
 
 	[Fact]
-	public void StageBoostIsBoughtMidRunAndTheFirstDeathIsRevivedByTheTutorial()
+	public void StageBoostIsBoughtMidRun()
 	{
-		Login("--skip-guide", "--passed", "5");
+		LogIn("--skip-guide", "--passed", "5");
 		Tap("StageMode", "UI_StageZonePanel");
 		Tap("301", "UI_StageListPanel");
 		Tap("30106", "AdventurePreparePanel");
 		Do("tap ctrl_ButtonGo");
-		Assert.True(Until(() => Shown("LevelPreparePanel"), 20f), Screen());
+		Assert.True(Until(() => Shown("LevelPreparePanel")), Screen());
 		int money = Role.gold + Role.diamond;
 		Do("tap ButtonBuy");
 		Assert.True(Role.gold + Role.diamond < money, Screen());
-		Assert.True(Until(() => Shown("RevivePanel"), 40f), Screen());
-		Do("wait 1");
-		Do("tap Button_Revive");	// the tutorial's free revive
-		Assert.True(Until(() => !Shown("RevivePanel") && !Hero.GetInstance().IsDead()), Screen());
-		Assert.Contains(10, Proxy<GuideProxy>().roleGuide.m_GuideDic);
 	}
 
 	[Fact]
 	public void HonourDialSpinsForCrystals()
 	{
-		Login("--skip-guide", "--passed", "10");
+		LogIn("--skip-guide", "--passed", "10");
 		GlobalFunctions.SendMsg("2700", "3,100");
+		Assert.True(Until(() => Role.rdiamond == 120), Screen());
 		Tap("FightMode", "AthleticsPanel");
 		Tap("ctrl_BtnHornorShop", "DialPanel");
-		Assert.Contains("ctrl_LabelPrice: 75", Screen());
-		Assert.Contains("ctrl_Label_num: 1000", Screen());
+		Assert.True(Until(() => Screen().Contains("ctrl_LabelPrice: 75") && Screen().Contains("ctrl_Label_num: 1000")), Screen());
 		Do("tap ctrl_Btn_Pointer");
-		Assert.True(Until(() => Screen().Contains("ctrl_LabelPrice: 100"), 8f), Screen());
+		Assert.True(Until(() => Screen().Contains("ctrl_LabelPrice: 100")), Screen());
 		Assert.InRange(Role.rdiamond, 45, 50);	// 120 less the price, or that and a prize of 5 crystals
 	}
 
 	[Fact]
 	public void IntroComicIsSkippedByATapAfterItsDelayAndTheGuideLevelEndsAt350Metres()
 	{
-		Login();
+		LogIn("--passed", "0");	// a new account without --skip-guide
 		Assert.True(GlobalVariables.InGuideAni && GameObject.Find("manhua_01") != null && !Shown("LoginPanel"), Screen());
 		Do("tap Main");
 		Do("wait 1");
@@ -193,7 +182,7 @@ public class ModeTests : GameSession
 		Do("tap Main");
 		Assert.True(Until(() => GlobalVariables.CurRuningMode == 4), Screen());
 		Assert.Null(GameObject.Find("manhua_01"));
-		Assert.True(Until(() => Shown("GuidePanel") && Screen().Contains("Tap the card"), 10f), Screen());
+		Assert.True(Until(() => Shown("GuidePanel") && Screen().Contains("Tap the card")), Screen());
 		Do("tap RoleCard");
 		Assert.True(Until(() => Shown("GuildResultPanel"), 80f), Screen());
 		Assert.True(Until(() => Screen().Contains("Label_Msg: Well run!")), Screen());

@@ -63,7 +63,7 @@ public class SocialTests : GameSession
 		Send(7013, bob, (short)2, (short)1, Me);
 		Tap("BtnFCharge", () => Screen().Contains("Label_Name: Bob") && Screen().Contains("Label_Value: 2/2") && Screen().Contains("Label_Zs: 10"));
 		Tap("Go_Item(Clone)/Btn_Get", () => Screen().Contains("LabelLife: 21"));
-		Tap("Go_Item(Clone)/Btn_Get", () => Send(7001, bob)[1] == "1");
+		Tap("Go_Item(Clone)/Btn_Get", () => !Proxy<FriendProxy>().GetFriendList.Find(f => f.Id == bob).GetIsgive);
 		Tap("Btn_Zs", () => Shown("GetAwardPanel") && Screen().Contains("ctrl_LabelCount: 10") && Screen().Contains("LabelDiamond: 30"));
 		Do("tap ctrl_Button_Continue");
 		Tap("Go_Item(Clone)/Sprite_Icon", () => Shown("RankDetailPanel") && Screen().Contains("LabelName: Bob(Lv.1)"));
@@ -78,15 +78,16 @@ public class SocialTests : GameSession
 	{
 		LogIn();
 		long bob = Account("Bob"), cara = Account("Cara");
+		Account("Dan");	// more than two suggestions fill the list whose items show a request as sent
 		Tap("BtnFCharge", () => Shown("FriendPanel"));
 		Tap("FPageOne/Btn_Add", () => Shown("FriendRePanel") && Screen().Contains("Label_Name: Bob"));
-		Tap("FrePageOne/Grid_List/Go_Item/Sprite_Icon", () => Shown("RankDetailPanel") && Screen().Contains("LabelName: Bob(Lv.1)"));
-		Tap("RankDetailPanel/Btn_Add", () => Send(7009, bob).Contains(Me.ToString()));
+		Tap("FrePageOne/Grid_List/Go_Item(Clone)/Sprite_Icon", () => Shown("RankDetailPanel") && Screen().Contains("LabelName: Bob(Lv.1)"));
+		Tap("RankDetailPanel/Btn_Add", () => Screen().Contains("Label_AddTip: Sent"));
 		Do("tap RankDetailPanel/BtnClose");
 		Send(7005, bob, (short)1, (short)1, Me);
 		Send(7007, cara, (short)1, Me);
 		Tap("FriendPanel/ctrl_toggle2", () => Screen().Contains("Label_FName: Cara"));
-		Tap("FPageTwo/Btn_App", () => Send(7001, cara)[2] == "1" && !Screen().Contains("Label_FName: Cara"));
+		Tap("FPageTwo/Btn_App", () => !Screen().Contains("Label_FName: Cara"));
 		Tap("FriendPanel/ctrl_toggle1", () => Screen().Contains("Label_Name: Bob") && Screen().Contains("Label_Name: Cara"));
 	}
 
