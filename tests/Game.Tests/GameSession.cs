@@ -67,12 +67,17 @@ public abstract class GameSession : IDisposable
 	}
 
 	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...); a tap, drag or type fails the test when
-	/// its object is not there, after waiting for it as for a reply.</summary>
+	/// its object is not there, after waiting for it as for a reply, and comes a frame later, as a player's would (a
+	/// window adds its handlers in its Start, on the frame after it opens).</summary>
 	protected void Do(string command)
 	{
 		string[] words = command.Split(' ');
 		string name = words[0] == "tap" ? command.Substring(4).Trim() : words[0] == "drag" || words[0] == "type" ? words[1] : null;
-		Xunit.Assert.True(name == null || Until(() => GameObject.Find(name) != null), "no active object named " + name + " in\n" + Screen());
+		if (name != null)
+		{
+			Xunit.Assert.True(Until(() => GameObject.Find(name) != null), "no active object named " + name + " in\n" + Screen());
+			Program.Settle(Host.FrameTime);
+		}
 		Program.Run(command);
 	}
 
