@@ -33,12 +33,12 @@ public class OnlineLoginTests : GameSession
 	{
 		Boot(false, StartServer("--skip-guide"));
 		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel"), 10f), Screen());
+		Assert.True(Until(() => Shown("MainPanel")), Screen());
 		Assert.NotEqual(0L, Proxy<RoleProxy>().GetRoleData.id);
 
 		// An error reply (900) shows its tip: unlocking the second hero costs more diamonds than a new role has.
 		GlobalFunctions.SendMsg("1017", (short)2);
-		Assert.True(Until(() => Screen().Contains("Not enough diamonds."), 10f), Screen());
+		Assert.True(Until(() => Screen().Contains("Not enough diamonds.")), Screen());
 	}
 
 	[Fact]
@@ -50,10 +50,10 @@ public class OnlineLoginTests : GameSession
 		probe.Stop();
 		Boot(false, port);
 		Do("tap Button_Login");
-		Assert.True(Until(() => Screen().Contains("The server does not answer"), 10f), Screen());
+		Assert.True(Until(() => Screen().Contains("The server does not answer")), Screen());
 		Do("wait 0.5");
 		Do("tap BtnOk");
-		Assert.True(Until(() => GlobalVariables.beOffline && Shown("LoginPanel"), 10f), Screen());
+		Assert.True(Until(() => GlobalVariables.beOffline && Shown("LoginPanel")), Screen());
 		Do("tap Button_Login");
 		Assert.True(Until(() => Shown("MainPanel")), Screen());
 	}

@@ -38,7 +38,7 @@ public class MenuTests : GameSession
 			EnCodeMsg.EncodeShort(b, 16);
 			EnCodeMsg.EncodeInt(b, id == last ? 2000 : 0);
 			GlobalFunctions.SendByteArrayMsg("1009", b);
-			Assert.True(Until(() => Proxy<LevelDataProxy>().IsComLevel(id), 10f), Screen());
+			Assert.True(Until(() => Proxy<LevelDataProxy>().IsComLevel(id)), Screen());
 		}
 	}
 
@@ -54,13 +54,13 @@ public class MenuTests : GameSession
 
 		// Closing the notice asks for the sign-in of the day; day 1 gives 1000 gold.
 		Do("tap Btn_Close");
-		Assert.True(Until(() => Shown("SignInPanel"), 10f), Screen());
+		Assert.True(Until(() => Shown("SignInPanel")), Screen());
 		Do("tap Btn_1");
-		Assert.True(Until(() => Shown("GetAwardPanel") && Screen().Contains("LabelCoin: 11000"), 10f), Screen());
+		Assert.True(Until(() => Shown("GetAwardPanel") && Screen().Contains("LabelCoin: 11000")), Screen());
 		Assert.False(Get<UIButton>("Btn_ok").isEnabled);
 		Do("tap ctrl_Button_Continue");
 		Do("tap BtnReturn");
-		Assert.True(Until(() => !Shown("SignInPanel"), 10f), Screen());
+		Assert.True(Until(() => !Shown("SignInPanel")), Screen());
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public class MenuTests : GameSession
 		Get<UIInput>("LabelInput").value = "-15";
 		Do("tap BtnEnter");
 		// Stamina below ten asks for its recovery time (1011) and the top bar counts down.
-		Assert.True(Until(() => Screen().Contains("LabelLife: 5") && Screen().Contains("LabelTime: 0"), 10f), Screen());
+		Assert.True(Until(() => Screen().Contains("LabelLife: 5") && Screen().Contains("LabelTime: 0")), Screen());
 	}
 
 	[Fact]
@@ -89,9 +89,9 @@ public class MenuTests : GameSession
 		Assert.Contains("Clear stage 5 to open this.", Screen());
 		PassStages(30105);
 		Do("tap BtnAchievement");
-		Assert.True(Until(() => Shown("AccountUpgradePanel") && Screen().Contains("LabelProgress: 2000/2000"), 10f), Screen());
+		Assert.True(Until(() => Shown("AccountUpgradePanel") && Screen().Contains("LabelProgress: 2000/2000")), Screen());
 		Do("tap BtnGet");
-		Assert.True(Until(() => Active("ctrl_task1/HasGet") && Screen().Contains("LabelCoin: 10500"), 10f), Screen());
+		Assert.True(Until(() => Active("ctrl_task1/HasGet") && Screen().Contains("LabelCoin: 10500")), Screen());
 
 		Do("tap BtnName");
 		Get<UIInput>("Widget_Inupt").value = "xFLGx";
@@ -100,7 +100,7 @@ public class MenuTests : GameSession
 		Do("tap BtnName");
 		Get<UIInput>("Widget_Inupt").value = "Runner Joe";
 		Do("tap BtnEnter");
-		Assert.True(Until(() => GlobalFunctions.GetRoleData().name == "Runner" && Screen().Contains("ctrl_LabelName: Runner"), 10f), Screen());
+		Assert.True(Until(() => GlobalFunctions.GetRoleData().name == "Runner" && Screen().Contains("ctrl_LabelName: Runner")), Screen());
 	}
 
 	[Fact]
@@ -109,11 +109,11 @@ public class MenuTests : GameSession
 		LogIn();
 		PassStages(30107);
 		Do("tap BtnActivity");
-		Assert.True(Until(() => Shown("ActivityPanel") && Active("Task/BtnGet"), 10f), Screen());
+		Assert.True(Until(() => Shown("ActivityPanel") && Active("Task/BtnGet")), Screen());
 		Do("tap BtnGet");
-		Assert.True(Until(() => Active("Task/SprHasGet"), 10f), Screen());
+		Assert.True(Until(() => Active("Task/SprHasGet")), Screen());
 		Do("tap ctrl_BtnRefresh");
-		Assert.True(Until(() => Screen().Contains("ctrl_LabelRefreshCount: 2") && !Active("Task/SprHasGet"), 10f), Screen());
+		Assert.True(Until(() => Screen().Contains("ctrl_LabelRefreshCount: 2") && !Active("Task/SprHasGet")), Screen());
 	}
 
 	[Fact]
@@ -127,19 +127,19 @@ public class MenuTests : GameSession
 		Assert.Single(Proxy<RoleProxy>().GetLeaderList());
 
 		GlobalFunctions.SendMsg("2700", "2,200");
-		Assert.True(Until(() => GlobalFunctions.GetRoleData().diamond == 220, 10f));
+		Assert.True(Until(() => GlobalFunctions.GetRoleData().diamond == 220));
 		Click(items[1].BtnBuy);
 		Do("tap ctrl_Btn_Affirm_Aff");
-		Assert.True(Until(() => items[1].LabelLv.text == "Lv.1" && GlobalFunctions.GetRoleData().diamond == 120, 10f), Screen());
+		Assert.True(Until(() => items[1].LabelLv.text == "Lv.1" && GlobalFunctions.GetRoleData().diamond == 120), Screen());
 		Click(items[1].Sprite_Icon);
-		Assert.True(Until(() => GlobalFunctions.GetRoleData().roleId == 90101, 10f));
+		Assert.True(Until(() => GlobalFunctions.GetRoleData().roleId == 90101));
 
 		Click(items[0].BtnSelect);
 		Do("tap BtnOk");
 		Assert.Contains("Clear stage 5 to level up heroes.", Screen());
 		PassStages(30105);
 		Do("tap BtnOk");
-		Assert.True(Until(() => Screen().Contains("LabelLv: Lv:2") && Screen().Contains("LabelCoin: 9000"), 10f), Screen());
+		Assert.True(Until(() => Screen().Contains("LabelLv: Lv:2") && Screen().Contains("LabelCoin: 9000")), Screen());
 	}
 
 	[Fact]
@@ -152,9 +152,9 @@ public class MenuTests : GameSession
 		Do("tap Item1");
 		Do("tap BuyButton");
 		Do("tap BtnOk");
-		Assert.True(Until(() => Screen().Contains("LabelCoin: 9500") && !Active("Item1/BuyButton"), 10f), Screen());
+		Assert.True(Until(() => Screen().Contains("LabelCoin: 9500") && !Active("Item1/BuyButton")), Screen());
 		Assert.Equal(70001, Proxy<RoleProxy>().GetFashionSlotId(ITEM_EFFECT_TYPE.HEAD_PENDANT));
 		Do("tap BtnReturn");
-		Assert.True(Until(() => !Shown("FashionShopPanel"), 10f));
+		Assert.True(Until(() => !Shown("FashionShopPanel")));
 	}
 }
