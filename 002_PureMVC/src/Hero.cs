@@ -541,7 +541,7 @@ public class Hero : MoveObject
             m_Trans.position = new Vector3(m_Trans.position.x, m_Trans.position.y, 0);
         }
 
-        if (m_Trans.position.y <= -500)
+        if (m_Trans.position.y <= -500 && !IsDead())
         {
             GlobalFunctions.SendNotification("FALL_HERO_DEAD");
             Debug.LogError("异常坠崖死亡");

@@ -66,6 +66,17 @@ public class PracticeRunTests : GameSession
 	}
 
 	[Fact]
+	public void ContinueAfterAPitStartsARunThatMoves()
+	{
+		StartRun();
+		m_Main.inevitableCliff = true;
+		Assert.True(Until(() => Shown("EndlessPanel"), 20f), Screen());
+		Do("tap ctrl_Button_Continue");
+		Assert.True(Until(() => Shown("LevelPanel") && Score > 0, 10f), Screen());
+		Assert.False(Hero.IsDead());
+	}
+
+	[Fact]
 	public void AStompKillsAnEnemyAndScoresWhileASideHitKillsTheHero()
 	{
 		StartRun();
