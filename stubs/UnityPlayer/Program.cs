@@ -1,6 +1,7 @@
 // Stand-in for the Unity player (the engine is not here): it builds the first scene's objects as the game
 // expects them, runs the frames, and reads typed commands from standard input, one a line:
-//   tap NAME | drag NAME DX DY | type NAME TEXT | press | release | key escape | wait SECONDS | screen | quit
+//   tap NAME | drag NAME DX DY | type NAME TEXT | press | release | key escape | wait SECONDS | screen |
+//   background on|off | quit
 // Option --offline sets Main.Offline. Main.ipaddress points the client at this machine (ServerIp.Local);
 // option --port N sets another port of this machine for it.
 using System;
@@ -71,6 +72,7 @@ public static class Program
 		main.ipaddress = ServerIp.Local;
 		main.testBlock = 0;
 		main.preLoadCount = 0;
+		main.inevitableCliff = false;
 		Host.Frame();
 		if (port != 9901)
 		{
@@ -138,6 +140,9 @@ public static class Program
 			break;
 		case "screen":
 			Console.Write(Screen());
+			break;
+		case "background":
+			Host.SendToAll("OnApplicationPause", arg == "on");
 			break;
 		case "quit":
 			return false;
