@@ -66,7 +66,7 @@ public class CardDetailPanel : BaseWindow {
 
         }
 
-        if (carddata.quality==(int)CardQuality.Gold||carddata.quality==(int)CardQuality.Purple)//如果卡牌品质为金黄色，品质为紫色
+        if (carddata.quality==(int)CardQuality.Gold||carddata.quality==(int)CardQuality.PURPLE)//如果卡牌品质为金黄色，品质为紫色
         {
             if (data.cardstar < 5)//如果该金卡或紫卡没有达到5星级提示“升级”
             {

@@ -65,7 +65,7 @@ public class GameProxy : Proxy
     /// <summary>
     /// 进游戏主界面
     /// </summary>
-    private void EnterGame()
+    public void EnterGame()
     {
         Debug.Log("游戏启动成功");
         GlobalVariables.LoginName = PlayerPrefs.GetString("game_acc_str");

@@ -34,7 +34,10 @@ public class MessageHandler
 			GlobalFunctions.SendTipMsg(7047, delegate()
 			{
 				GlobalVariables.beOffline = true;
-				GlobalFunctions.OpenPanel(WindowID.WindowID_LoginPanel, null, false);
+				UIController.GetInstance().HideWindow(WindowID.WindowID_WaitPanel);
+				// Before the first login the offline role is set up as a start with --offline does (EnterGame opens the login window).
+				if (GlobalFunctions.GetRoleData().id <= 0) GlobalFunctions.GetProxy<GameProxy>().EnterGame();
+				else GlobalFunctions.OpenPanel(WindowID.WindowID_LoginPanel, null, false);
 				GlobalFunctions.SendNotification("EXCEPTION_EXIT_LEVEL");
 			});
 			// Clearing at once keeps the timeout tip from firing again on the next frame.

@@ -98,10 +98,10 @@ public class StageBuyItemComponent : MonoBehaviour
             errorId = 7006;
         }else if (itemData.moneytype == (int)ResEnum.RES_GOLD)
         {
-            errorId = GlobalFunctions.GetRoleData().gold > itemData.money ? 0: (int)ErrorCode.GOLD;
+            errorId = GlobalFunctions.GetRoleData().gold >= itemData.money ? 0: (int)ErrorCode.GOLD;
         }else
         {
-            errorId = GlobalFunctions.GetRoleData().diamond > itemData.money ? 0 : (int)ErrorCode.JEWEL;
+            errorId = GlobalFunctions.GetRoleData().diamond >= itemData.money ? 0 : (int)ErrorCode.JEWEL;
         }
         ItemIcon.spriteName = itemData.iconSmall;
         

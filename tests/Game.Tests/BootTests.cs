@@ -55,6 +55,6 @@ public class OnlineLoginTests : GameSession
 		Do("tap BtnOk");
 		Assert.True(Until(() => GlobalVariables.beOffline && Shown("LoginPanel")), Screen());
 		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel")), Screen());
+		Assert.True(Until(() => Shown("MainPanel") && Screen().Contains("LabelRoleName: Hero 1") && !Shown("WaitPanel")), Screen());
 	}
 }

@@ -64,11 +64,11 @@ public class CardTests : GameSession
 	public void GoldStarUpRaisesTheStarAndThePrice()
 	{
 		LogIn();
-		Give(20101);
-		Tap("201", () => Shown("CardDetailPanel"));
-		Assert.Contains("LabelPrice: 200", Screen());
-		Tap("BtnUpgrade", () => Card(201).cardstar == 2 && Role.gold == 9800);
-		Assert.Contains("LabelPrice: 400", Screen());
+		Give(20301);	// quality 3, the highest that stars up for gold
+		Tap("203", () => Shown("CardDetailPanel"));
+		Assert.Contains("LabelPrice: 600", Screen());
+		Tap("BtnUpgrade", () => Card(203).cardstar == 2 && Role.gold == 9400);
+		Assert.Contains("LabelPrice: 1200", Screen());
 	}
 
 	[Fact]

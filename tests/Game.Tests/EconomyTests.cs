@@ -23,20 +23,24 @@ public class EconomyTests : GameSession
 	public void TooLittleGoldTradesDiamondsAndTooLittleDiamondOffersTheDiamondGift()
 	{
 		RoleData role = LogIn("--skip-guide", "--passed", "5");
-		GlobalFunctions.SendMsg("2700", "1,-9900");
-		Assert.True(Until(() => role.gold == 100));
 		Do("tap EndlessMode");
 		Do("tap ButtonNext");
-		Do("tap Go_Item_50101/ButtonBuy");
-		Assert.Contains("You need 200 more gold.\nTrade 2 diamonds for it?", Screen());
-		Do("tap BtnOk");
-		// The purchase is sent in the same frame as the trade, so the server may take it first: only the trade is sure.
-		Assert.True(Until(() => role.diamond == 18), Screen());
+		// The purchase is sent in the same frame as the trade: the server must take them in that order, every time.
+		for (int bought = 1; bought <= 4; bought++)
+		{
+			GlobalFunctions.SendMsg("2700", "1," + (100 - role.gold));
+			Assert.True(Until(() => role.gold == 100));
+			Do("tap Go_Item_50101/ButtonBuy");
+			Assert.Contains("You need 200 more gold.\nTrade 2 diamonds for it?", Screen());
+			Do("tap BtnOk");
+			Assert.True(Until(() => Proxy<ItemProxy>().GetItemByConfigId(50101).count == bought && role.gold == 0), Screen());
+		}
+		Assert.Equal(12, role.diamond);
 
 		Do("tap BtnCoin");
 		Do("tap BtnBuy");
-		Do("tap ExpensePopPanel/BtnOk");	// a "Not enough gold." tip with its own BtnOk may still be up
-		Assert.True(Until(() => role.diamond == 8), Screen());
+		Do("tap BtnOk");
+		Assert.True(Until(() => role.diamond == 2), Screen());
 		Do("tap BtnBuy");
 		Assert.True(Shown("ShopGiftPanel"), Screen());
 		Do("tap ShopGiftPanel/Btn_Close");

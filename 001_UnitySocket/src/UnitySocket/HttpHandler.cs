@@ -1,7 +1,8 @@
 /*
- * Posts a byte array to one fixed URL without blocking the caller. SendMessage builds a fresh POST
- * request. SendAs then writes the body once the request stream is ready and starts fetching the
- * response, which goes to RereceiveAs with the request. Network failures reach exceptionHandler
+ * Posts a byte array to one fixed URL without blocking the caller. SendMessage queues it, and each is
+ * posted as a fresh POST request once the one before has its reply or failed. SendAs then writes
+ * the body once the request stream is ready and starts fetching the response, which goes to
+ * RereceiveAs with the request. Network failures reach exceptionHandler
  * when one is set.
  */
 using UnityEngine;
@@ -9,6 +10,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Collections.Generic;
 
 namespace UnitySocket
 {
@@ -21,6 +23,9 @@ namespace UnitySocket
         private string url;
         public RereceiveDataHandler rereceiveDataHandler;
         public ExceptionHandler exceptionHandler;
+        // Bodies sent and not yet answered, the one in flight first: the next is posted only after the
+        // reply or failure of the one before, so the server gets them in the order the game sends them.
+        private readonly Queue<byte[]> pending = new Queue<byte[]>();
 
         public HttpHandler(string url)
         {
@@ -37,6 +42,36 @@ namespace UnitySocket
         }
 
         public void SendMessage(byte[] bytes)
+        {
+            lock (pending)
+            {
+                pending.Enqueue(bytes);
+                if (pending.Count > 1)
+                {
+                    return;
+                }
+            }
+            Post(bytes);
+        }
+
+        private void PostNext()
+        {
+            byte[] next = null;
+            lock (pending)
+            {
+                pending.Dequeue();
+                if (pending.Count > 0)
+                {
+                    next = pending.Peek();
+                }
+            }
+            if (next != null)
+            {
+                Post(next);
+            }
+        }
+
+        private void Post(byte[] bytes)
         {
             HttpConnect();
             // ContentLength must be set before the request stream is requested, and it matches the
@@ -57,6 +92,7 @@ namespace UnitySocket
                     exceptionHandler(e);
                 }
                 HttpConnect();
+                PostNext();
             }
         }
 
@@ -84,6 +120,7 @@ namespace UnitySocket
                 {
                     exceptionHandler(e);
                 }
+                PostNext();
             }
         }
 
@@ -117,6 +154,7 @@ namespace UnitySocket
                     exceptionHandler(e);
                 }
             }
+            PostNext();
         }
 
     }
