@@ -65,7 +65,7 @@ public class EconomyTests : GameSession
 		Assert.True(Until(() => role.gold == 9700 && Proxy<ItemProxy>().GetItemByConfigId(50101).count == 1), Screen());
 		Assert.NotNull(GameObject.Find("Go_Item_50101/ItemSel"));
 		Do("tap ButtonGo");
-		Assert.True(Until(() => Proxy<ItemProxy>().GetItemByConfigId(50101).count == 0, 10f), Screen());
+		Assert.True(Until(() => Proxy<ItemProxy>().GetItemByConfigId(50101).count == 0), Screen());
 	}
 
 	[Fact]

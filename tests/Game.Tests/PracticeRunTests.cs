@@ -72,7 +72,7 @@ public class PracticeRunTests : GameSession
 		m_Main.inevitableCliff = true;
 		Assert.True(Until(() => Shown("EndlessPanel"), 20f), Screen());
 		Do("tap ctrl_Button_Continue");
-		Assert.True(Until(() => Shown("LevelPanel") && Score > 0, 10f), Screen());
+		Assert.True(Until(() => Shown("LevelPanel") && Score > 0), Screen());
 		Assert.False(Hero.IsDead());
 	}
 
