@@ -701,7 +701,7 @@ class Server
 					Role f = r.Opponent;
 					int other = f != null && f.Points > 0 ? f.Points : Math.Max(1, score * (50 + rnd.Next(100)) / 100);
 					log = new PkLog { Id = ++lastId, Name = f != null ? f.Name : "Runner", Type = (short)r.PkType, Other = other, Self = score };
-					log.Win = (short)(score >= other ? 1 : 0);
+					log.Win = (short)(score > other ? 1 : 0);	// a tie is a loss, as the result window shows it
 					if (log.Win == 1) { if (r.PkType == 1) r.GoldWins++; else r.DiaWins++; }
 					r.Pks.Add(log);
 				}
