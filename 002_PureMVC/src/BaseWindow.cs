@@ -52,7 +52,7 @@ public class BaseWindow : MonoBehaviour
     {
         get
         {
-            if (openinfo.windowType == UIWindowType.Fixed && openinfo.showMode == UIWindowShowMode.HideOther)
+            if (openinfo.windowType == UIWindowType.Normal && openinfo.showMode == UIWindowShowMode.HideOther)
                 return true;
             return false;
         }

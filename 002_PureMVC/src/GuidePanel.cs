@@ -67,7 +67,8 @@ public class GuidePanel : BaseWindow
     void Update()
     {
         GuideItem guideItem = this.WindowData as GuideItem;
-        if (TargetTransform != null)
+        // A destroyed window keeps running until the end of the frame, with its data already cleared.
+        if (TargetTransform != null && guideItem != null)
         {
             Sprite_Hand.position = new Vector3(TargetTransform.transform.position.x + guideItem.offVec[0], TargetTransform.transform.position.y + guideItem.offVec[1], 0);
         }

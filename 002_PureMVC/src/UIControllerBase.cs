@@ -1,8 +1,9 @@
 /*
  * The window manager's base. allWindows holds every window built so far, shownWindows those on
- * screen, and only ids added to the control list may be shown. backSequence holds what to show
- * again when a window is left by "back". A PopUp that hides the others puts the shown main windows
- * aside until it is hidden again. The subclass decides how a window is built and shown.
+ * screen, and only ids added to the control list may be shown. backSequence holds the windows that a
+ * main window hid when it was shown, to show again when it is hidden. A PopUp that hides the others
+ * puts the shown main windows aside until it is hidden again. The subclass decides how a window is
+ * built and shown.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -71,16 +72,37 @@ public abstract class UIControllerBase : MonoBehaviour
     protected void RealShowWindow(BaseWindow baseWindow, WindowID id)
     {
         temporaryHideWindows.Remove(baseWindow);
+        if (baseWindow.ShouldRefreshSeq)
+        {
+            // It has hidden the others and destroyed the PopUp that had put windows aside.
+            temporaryHideWindows.Clear();
+        }
         shownWindows[id] = baseWindow;
         baseWindow.ShowWindow();
     }
 
     /// <summary>
     /// A PopUp is destroyed on hide, any other window is only hidden and kept for the next show.
-    /// onCompleted runs once the window is gone, also when it was not shown.
+    /// onCompleted runs once the window is gone, also when it was not shown; the windows it hid come back first.
     /// </summary>
     public virtual void HideWindow(WindowID id, System.Action onCompleted = null)
     {
+        if (backSequence.Count > 0 && backSequence.Peek().hideTargetWindow.GetID == id)
+        {
+            BackWindowSequenceData backData = backSequence.Pop();
+            System.Action done = onCompleted;
+            onCompleted = () =>
+            {
+                for (int i = 0; i < backData.backShowTargets.Count; i++)
+                {
+                    GlobalFunctions.OpenPanel(backData.backShowTargets[i].windowID, backData.backShowTargets[i].windowData, true);
+                }
+                if (done != null)
+                {
+                    done();
+                }
+            };
+        }
         BaseWindow baseWindow = null;
         if (!shownWindows.TryGetValue(id, out baseWindow))
         {
@@ -226,15 +248,7 @@ public abstract class UIControllerBase : MonoBehaviour
     {
         if (backSequence.Count > 0)
         {
-            BackWindowSequenceData backData = backSequence.Pop();
-            HideWindow(backData.hideTargetWindow.GetID, () =>
-            {
-                for (int i = 0; i < backData.backShowTargets.Count; i++)
-                {
-                    SequenceWindowData target = backData.backShowTargets[i];
-                    GlobalFunctions.OpenPanel(target.windowID, target.windowData, true);
-                }
-            });
+            HideWindow(backSequence.Peek().hideTargetWindow.GetID);
             return true;
         }
 

@@ -86,6 +86,7 @@ public class SocialTests : GameSession
 		Do("tap RankDetailPanel/BtnClose");
 		Send(7005, bob, (short)1, (short)1, Me);
 		Send(7007, cara, (short)1, Me);
+		Tap("BtnReturn", () => Shown("FriendPanel") && !Shown("FriendRePanel"));
 		Tap("FriendPanel/ctrl_toggle2", () => Screen().Contains("Label_FName: Cara"));
 		Tap("FPageTwo/Btn_App", () => !Screen().Contains("Label_FName: Cara"));
 		Tap("FriendPanel/ctrl_toggle1", () => Screen().Contains("Label_Name: Bob") && Screen().Contains("Label_Name: Cara"));
@@ -121,6 +122,7 @@ public class SocialTests : GameSession
 		Tap("BtnOK", () => !Shown("AlbumPhotoGainPanel"));
 		Tap("30104", () => Shown("AlbumPhotoGainPanel"));
 		Tap("BtnOK", () => !Shown("AlbumPhotoGainPanel"));
+		Tap("BtnReturn", () => Shown("MainPanel"));
 		Tap("BtnAlbum", () => Shown("AlbumPhoto") && Screen().Contains("Label_PhotoNumber: No.3"));
 		Tap("Grid_List/Photo", () => Screen().Contains("Label_GainInfo: Clear stage 2 to get this photo."));
 		Tap("BtnRight", () => Screen().Contains("Label_GainInfo: Clear stage 4 to get this photo."));
