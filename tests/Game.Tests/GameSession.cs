@@ -75,7 +75,7 @@ public abstract class GameSession : IDisposable
 		string name = words[0] == "tap" ? command.Substring(4).Trim() : words[0] == "drag" || words[0] == "type" ? words[1] : null;
 		if (name != null)
 		{
-			Xunit.Assert.True(Until(() => GameObject.Find(name) != null), "no active object named " + name + " in\n" + Screen());
+			Xunit.Assert.True(Until(() => Active(name)), "no active object named " + name + " in\n" + Screen());
 			Program.Settle(Host.FrameTime);
 		}
 		Program.Run(command);
@@ -92,6 +92,12 @@ public abstract class GameSession : IDisposable
 	{
 		GameObject root = GameObject.Find("UI Root");
 		return root != null && root.GetComponentsInChildren<BaseWindow>(false).Any(w => w.name == window);
+	}
+
+	/// <summary>Whether an active object of that name or path is there.</summary>
+	protected static bool Active(string path)
+	{
+		return GameObject.Find(path) != null;
 	}
 
 	protected static string Screen()

@@ -19,11 +19,6 @@ public class MenuTests : GameSession
 		Program.Settle(2f);
 	}
 
-	static bool Active(string path)
-	{
-		return GameObject.Find(path) != null;
-	}
-
 	// The end of a won run on each stage up to the last one, with 2000 m run (daily and lifelong run tasks).
 	static void PassStages(int last)
 	{

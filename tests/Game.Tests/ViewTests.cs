@@ -7,11 +7,6 @@ using Xunit;
 [Collection("engine")]
 public class ViewTests : GameSession
 {
-	static bool Active(string path)
-	{
-		return GameObject.Find(path) != null;
-	}
-
 	[Fact]
 	public void PauseTwiceInAStoryStageAndResume()
 	{
