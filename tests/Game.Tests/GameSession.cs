@@ -125,6 +125,33 @@ public abstract class GameSession : IDisposable
 		return done();
 	}
 
+	/// <summary>Plays the run as a player does until the condition holds: from the ground it jumps a pit or a bridge
+	/// without floor just ahead and an enemy on the ground a little further on, and in a fall (or on a mount) it jumps
+	/// again while a gap is still below or just ahead.</summary>
+	protected bool PlayUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0f; t < seconds && !done(); t += 0.05f)
+		{
+			Hero hero = Hero.GetInstance();
+			GameObject level = GameObject.Find("Level_Root");
+			if (hero != null && !hero.IsDead() && level != null)
+			{
+				Vector3 at = hero.transform.position;
+				float gap = level.GetComponentsInChildren<Collider>(false).Where(c => c.GetComponent<DeadLineTrigger>() != null || c.isTrigger && c.GetComponent<Bridge>() != null)
+					.Select(c => c.bounds.min.x - at.x).Where(d => d > -100f).DefaultIfEmpty(9999f).Min();
+				float foe = level.GetComponentsInChildren<Enemy>(false).Where(e => !e.IsDead() && e.transform.position.y < at.y + 100f)
+					.Select(e => e.transform.position.x - at.x).Where(d => d > 0f).DefaultIfEmpty(9999f).Min();
+				if (at.y <= -299f ? gap > 0f && gap < 100f || foe > 120f && foe < 260f : at.y < -200f && gap < 60f)
+				{
+					Do("press");
+					Do("release");
+				}
+			}
+			Program.Settle(0.05f);
+		}
+		return done();
+	}
+
 	// The game keeps its singletons and registries in statics: put them back as a new process has them before
 	// each start (values as initialised, collections emptied, singletons made anew).
 	static void RestoreStatics()

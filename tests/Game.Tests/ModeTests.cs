@@ -14,34 +14,6 @@ public class ModeTests : GameSession
 
 	static RoleData Role { get { return GlobalFunctions.GetRoleData(); } }
 
-	/// <summary>Plays the running stage as a player does until the window shows: from the ground it jumps a pit or a
-	/// bridge without floor just ahead and an enemy on the ground a little further on, and in a fall it jumps again
-	/// while a gap is still below.</summary>
-	bool PlayUntil(string window, float seconds)
-	{
-		for (float t = 0f; t < seconds && !Shown(window); t += 0.05f)
-		{
-			Hero hero = Hero.GetInstance();
-			GameObject level = GameObject.Find("Level_Root");
-			if (hero != null && !hero.IsDead() && level != null)
-			{
-				Vector3 at = hero.transform.position;
-				float gap = level.GetComponentsInChildren<Collider>(false).Where(c => c.GetComponent<DeadLineTrigger>() != null || c.isTrigger && c.GetComponent<Bridge>() != null)
-					.Select(c => c.bounds.min.x - at.x).Where(d => d > -100f).DefaultIfEmpty(9999f).Min();
-				float foe = level.GetComponentsInChildren<Enemy>(false).Where(e => !e.IsDead() && e.transform.position.y < at.y + 100f)
-					.Select(e => e.transform.position.x - at.x).Where(d => d > 0f).DefaultIfEmpty(9999f).Min();
-				if (at.y <= -299f ? gap > 0f && gap < 100f || foe > 120f && foe < 260f : at.y < -200f && gap < 60f)
-				{
-					Do("press");
-					Do("release");
-				}
-			}
-			Program.Settle(0.05f);
-		}
-		return Shown(window);
-	}
-
-
 	[Fact]
 	public void StageBoxIsClaimedAndAStageStartsFromItsPrepareWindow()
 	{
@@ -73,7 +45,7 @@ public class ModeTests : GameSession
 		Do("tap ctrl_BtnCancel");
 		int gold = Role.gold;
 		Do("tap ctrl_Button_Continue");
-		Assert.True(PlayUntil("LevelResultPanel", 80f), Screen());	// every task done
+		Assert.True(PlayUntil(() => Shown("LevelResultPanel"), 80f), Screen());	// every task done
 		Assert.True(Until(() => Proxy<LevelDataProxy>().GetNowPass == 6 && Role.gold > gold), Screen());
 		Tap("Button_Continue", "UI_StageZonePanel");
 	}

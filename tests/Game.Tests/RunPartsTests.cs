@@ -2,15 +2,16 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Parts of the offline practice run (level 39101): the fever stage, the equipped companions, enemies leaving the view.
+// Parts of the offline practice run (level 39101): the fever stage, the equipped companions and the ride, the glide,
+// enemies leaving the view.
 [Collection("engine")]
 public class RunPartsTests : GameSession
 {
 	static Hero Hero { get { return Hero.GetInstance(); } }
 
-	void StartRun(System.Action beforeRun = null)
+	Main StartRun(System.Action beforeRun = null)
 	{
-		Boot(true);
+		Main main = Boot(true);
 		Do("tap Button_Login");
 		Assert.True(Until(() => Shown("MainPanel")), Screen());
 		if (beforeRun != null)
@@ -19,6 +20,7 @@ public class RunPartsTests : GameSession
 		}
 		Do("tap ExciseMode");
 		Assert.True(Until(() => Hero != null && Hero.IsGround() && Proxy<EndlessProxy>().MoveDis > 0), Screen());
+		return main;
 	}
 
 	[Fact]
@@ -34,21 +36,59 @@ public class RunPartsTests : GameSession
 		Assert.True(Until(() => GameObject.Find("Level_Root/RoadRoot").GetComponentsInChildren<SceneBlock>().Any(b => b.name.StartsWith("cj_"))));
 	}
 
+	// Every bridge is a hole here. The mount jumps them by itself; its skill drops its ride, whose pick-up puts the hero
+	// on it with its card on the level panel, flashing near the end; the ride lasts its 6 s and the 2 s that the clock
+	// pendant's skill adds, then the hero runs on. The pet pulls coins in.
 	[Fact]
-	public void AnEquippedMountAndPetRunBesideTheHeroAndTheWandBringsItsSkill()
+	public void TheMountsRideCarriesTheHeroForItsTimeWhileThePetPullsCoinsIn()
 	{
-		StartRun(() =>
+		Main main = StartRun(() =>
 		{
 			RoleData role = GlobalFunctions.GetRoleData();
 			role.mountCardId = 20101;
 			role.petCardId = 30101;
 			role.skillCardId = 40101;
 		});
-		Assert.True(Until(() => Object.FindObjectOfType<RunningCompanion>() != null && Object.FindObjectOfType<FlyCompanion>() != null), Screen());
-		Do("wait 3");
-		Assert.InRange(Object.FindObjectOfType<RunningCompanion>().transform.position.x - Hero.transform.position.x, -400f, 100f);
-		Assert.InRange(Object.FindObjectOfType<FlyCompanion>().transform.position.x - Hero.transform.position.x, -400f, 100f);
-		Assert.NotNull(Object.FindObjectOfType<FollowPendant>().GetComponent<SkillController>());
+		main.inevitableCliff = true;
+		Mammoth mount = null;
+		Assert.True(Until(() => (mount = Object.FindObjectOfType<Mammoth>()) != null), Screen());
+		float lowest = 0f;
+		bool overHole = false, flashed = false, pulled = false;
+		System.Func<bool, bool> watch = done =>
+		{
+			GameObject level = GameObject.Find("Level_Root");
+			pulled |= level.GetComponentsInChildren<FruitItem>(true).Any(c => c.GetComponent<FlyToTarget>() != null);
+			if (!Hero.IsRiding())
+			{
+				lowest = Mathf.Min(lowest, mount.transform.position.y);
+				overHole |= level.GetComponentsInChildren<Bridge>(false).Any(b => Mathf.Abs(b.GetComponent<Collider>().bounds.center.x - mount.transform.position.x) < 100f);
+			}
+			flashed |= Hero.IsRiding() && !Active("LevelPanel/Card");
+			return done;
+		};
+		Assert.True(PlayUntil(() => watch(Hero.IsRiding()), 30f), Screen());
+		float start = Time.time;
+		Assert.True(overHole && lowest > -320f, "the mount fell to " + lowest);
+		Assert.Contains("Label_Name: Card 201", Screen());
+		Assert.True(PlayUntil(() => watch(!Hero.IsRiding()), 15f), Screen());
+		Assert.InRange(Time.time - start, 7.8f, 8.2f);
+		Assert.True(flashed && !Active("LevelPanel/Card") && !Hero.IsDead());
+		Assert.True(Object.FindObjectOfType<FlyMagnet>().IsMagnet && pulled);
+	}
+
+	// Hero 2's skill: the second jump, held at its top, glides down slowly until released.
+	[Fact]
+	public void HeroTwoGlidesFromTheTopOfAHeldSecondJump()
+	{
+		StartRun(() => GlobalFunctions.GetRoleData().roleId = 90101);
+		Do("press");
+		Do("release");
+		Do("wait 0.1");
+		Do("press");
+		Do("wait 1");
+		Assert.True(Hero.transform.position.y > -150f, "landed from the held jump: " + Hero.transform.position.y);
+		Do("release");
+		Assert.True(Until(() => Hero.IsGround(), 1f));
 	}
 
 	[Fact]
