@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Parts of the offline practice run (level 39101): the fever stage, the equipped companions and the ride, the glide,
+// Parts of the offline practice run (level 39101): the fever stage, the equipped companions and the ride, the glide, the ice-cream shield,
 // enemies leaving the view.
 [Collection("engine")]
 public class RunPartsTests : GameSession
@@ -89,6 +89,23 @@ public class RunPartsTests : GameSession
 		Assert.True(Hero.transform.position.y > -150f, "landed from the held jump: " + Hero.transform.position.y);
 		Do("release");
 		Assert.True(Until(() => Hero.IsGround(), 1f));
+	}
+
+	// Card 402 hangs the ice-cream shield on the hero's chest: each of its three shields takes an enemy's hit, the fourth hurts.
+	[Fact]
+	public void TheIceCreamPendantTakesThreeHitsAndTheFourthHurts()
+	{
+		StartRun(() => GlobalFunctions.GetRoleData().skillCardId = 40201);
+		Assert.NotNull(Hero.GetComponentInChildren<IceCream>());
+		for (int hit = 1; hit <= 4; hit++)
+		{
+			float x = Hero.transform.position.x + 300f;
+			GlobalFunctions.SendNotification("CREATE_ENEMY", new CreateEnemyData { enemyId = 1, createPos = new Vector3(x, -300f, 0f) });
+			Enemy enemy = null;
+			Assert.True(Until(() => (enemy = GameObject.Find("Level_Root/EnemyRoot").GetComponentsInChildren<Enemy>().FirstOrDefault(e => Mathf.Abs(e.transform.position.x - x) < 1f)) != null, 2f));
+			Assert.True(Until(() => enemy.IsDead() || Hero.IsDead(), 3f), "hit " + hit);
+			Assert.Equal(hit == 4, Hero.IsDead());
+		}
 	}
 
 	[Fact]
