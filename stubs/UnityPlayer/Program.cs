@@ -1,7 +1,8 @@
 // Stand-in for the Unity player (the engine is not here): it builds the first scene's objects as the game
 // expects them, runs the frames, and reads typed commands from standard input, one a line:
-//   tap NAME | drag NAME DX DY | type NAME TEXT | press | release | key escape | wait SECONDS | screen |
+//   tap NAME [N] | drag NAME DX DY | type NAME TEXT | press | release | key escape | wait SECONDS | screen |
 //   background on|off | quit
+// tap NAME N taps the N-th (from 1) active match under UI Root, in the order that screen lists; without N, the first found.
 // Option --offline sets Main.Offline. Main.ipaddress points the client at this machine (ServerIp.Local);
 // option --port N sets another port of this machine for it.
 using System;
@@ -89,7 +90,9 @@ public static class Program
 		switch (words[0])
 		{
 		case "tap":
-			GameObject target = GameObject.Find(arg);
+			int nth;
+			int space = arg.LastIndexOf(' ');
+			GameObject target = space > 0 && int.TryParse(arg.Substring(space + 1), out nth) ? Nth(arg.Substring(0, space), nth) : GameObject.Find(arg);
 			if (target == null)
 			{
 				Console.WriteLine("no active object named " + arg);
@@ -151,6 +154,26 @@ public static class Program
 			break;
 		}
 		return !Application.isQuitting;
+	}
+
+	/// <summary>The n-th (from 1) active object under UI Root whose name, and its parents' names, end in the path.</summary>
+	static GameObject Nth(string path, int n)
+	{
+		string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+		foreach (Transform t in GameObject.Find("UI Root").GetComponentsInChildren<Transform>(false))
+		{
+			Transform up = t;
+			int i = parts.Length - 1;
+			for (; i >= 0 && up != null && up.name == parts[i]; i--)
+			{
+				up = up.parent;
+			}
+			if (i < 0 && --n == 0)
+			{
+				return t.gameObject;
+			}
+		}
+		return null;
 	}
 
 	/// <summary>The shown windows and the texts of their visible labels.</summary>

@@ -72,7 +72,7 @@ public abstract class GameSession : IDisposable
 	protected void Do(string command)
 	{
 		string[] words = command.Split(' ');
-		string name = words[0] == "tap" ? command.Substring(4).Trim() : words[0] == "drag" || words[0] == "type" ? words[1] : null;
+		string name = words[0] == "tap" || words[0] == "drag" || words[0] == "type" ? words[1] : null;
 		if (name != null)
 		{
 			Xunit.Assert.True(Until(() => Active(name)), "no active object named " + name + " in\n" + Screen());

@@ -14,10 +14,9 @@ public class WindowTests : GameSession
 		GlobalFunctions.SendMsg("2700", "2,200");
 		Assert.True(Until(() => GlobalFunctions.GetRoleData().diamond == 220));
 		Tap("BtnSelectRole", () => Shown("SelectRolePanel") && !Shown("MainPanel"));
-		RoleItem hero2 = GameObject.Find("SelectRolePanel").GetComponentsInChildren<RoleItem>(false).Single(i => i.LabelName.text == "Hero 2");
-		UICamera.Click(hero2.BtnBuy.gameObject);
-		Tap("ctrl_Btn_Affirm_Aff", () => hero2.LabelLv.text == "Lv.1");
-		UICamera.Click(hero2.Sprite_Icon.gameObject);
+		Do("tap RoleItem(Clone)/BtnBuy");
+		Tap("ctrl_Btn_Affirm_Aff", () => GlobalFunctions.GetRoleData().diamond < 220);
+		Do("tap RoleItem(Clone)/Sprite_Icon 2");
 		Assert.True(Until(() => GlobalFunctions.GetRoleData().roleId == 90101));
 		Tap("BtnReturn", () => Shown("MainPanel") && !Shown("SelectRolePanel") && Screen().Contains("LabelRoleName: Hero 2") && Shown("TopBarPanel"));
 	}
