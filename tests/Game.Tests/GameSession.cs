@@ -125,6 +125,33 @@ public abstract class GameSession : IDisposable
 		return done();
 	}
 
+	/// <summary>Boots offline, logs in, lets the action set up the role and starts the practice run (ExciseMode)
+	/// until the hero runs on the ground.</summary>
+	protected Main StartRun(Action beforeRun = null)
+	{
+		Main main = Boot(true);
+		Do("tap Button_Login");
+		Xunit.Assert.True(Until(() => Shown("MainPanel")), Screen());
+		if (beforeRun != null)
+		{
+			beforeRun();
+		}
+		Do("tap ExciseMode");
+		Xunit.Assert.True(Until(() => Hero.GetInstance() != null && Hero.GetInstance().IsGround() && Proxy<EndlessProxy>().MoveDis > 0), Screen());
+		return main;
+	}
+
+	static Enemy[] Enemies { get { return GameObject.Find("Level_Root/EnemyRoot").GetComponentsInChildren<Enemy>(); } }
+
+	/// <summary>Creates enemy 1 on the ground at x and returns it.</summary>
+	protected static Enemy Spawn(float x)
+	{
+		int before = Enemies.Length;
+		GlobalFunctions.SendNotification("CREATE_ENEMY", new CreateEnemyData { enemyId = 1, createPos = new Vector3(x, -300f, 0f) });
+		Xunit.Assert.True(Until(() => Enemies.Length > before, 2f));
+		return Enemies.First(e => Mathf.Abs(e.transform.position.x - x) < 1f);
+	}
+
 	/// <summary>Plays the run as a player does until the condition holds: from the ground it jumps a pit or a bridge
 	/// without floor just ahead and an enemy on the ground a little further on, and in a fall (or on a mount) it jumps
 	/// again while a gap is still below or just ahead.</summary>

@@ -6,30 +6,9 @@ using Xunit;
 [Collection("engine")]
 public class PracticeRunTests : GameSession
 {
-	Main m_Main;
-
 	static Hero Hero { get { return Hero.GetInstance(); } }
 
-	void StartRun()
-	{
-		m_Main = Boot(true);
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel")), Screen());
-		Do("tap ExciseMode");
-		Assert.True(Until(() => Hero != null && Hero.IsGround() && Proxy<EndlessProxy>().MoveDis > 0), Screen());
-	}
-
-	static Enemy[] Enemies { get { return GameObject.Find("Level_Root/EnemyRoot").GetComponentsInChildren<Enemy>(); } }
-
 	static int Score { get { return int.Parse(GameObject.Find("Label_Score").GetComponent<UILabel>().text); } }
-
-	static Enemy Spawn(float x)
-	{
-		int before = Enemies.Length;
-		GlobalFunctions.SendNotification("CREATE_ENEMY", new CreateEnemyData { enemyId = 1, createPos = new Vector3(x, -300f, 0f) });
-		Assert.True(Until(() => Enemies.Length > before, 2f));
-		return Enemies.First(e => Mathf.Abs(e.transform.position.x - x) < 1f);
-	}
 
 	[Fact]
 	public void TheHeroRunsScoresAndJumps()
@@ -53,8 +32,7 @@ public class PracticeRunTests : GameSession
 	[Fact]
 	public void APitEndsTheRunWithItsResultAndReturnLeadsToTheMenu()
 	{
-		StartRun();
-		m_Main.inevitableCliff = true;
+		StartRun().inevitableCliff = true;
 		Assert.True(Until(() => Shown("EndlessPanel"), 20f), Screen());
 		Assert.True(Hero.transform.position.y < -400f);
 		Do("wait 3");
@@ -68,8 +46,7 @@ public class PracticeRunTests : GameSession
 	[Fact]
 	public void ContinueAfterAPitStartsARunThatMoves()
 	{
-		StartRun();
-		m_Main.inevitableCliff = true;
+		StartRun().inevitableCliff = true;
 		Assert.True(Until(() => Shown("EndlessPanel"), 20f), Screen());
 		Do("tap ctrl_Button_Continue");
 		Assert.True(Until(() => Shown("LevelPanel") && Score > 0), Screen());

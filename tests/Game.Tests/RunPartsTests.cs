@@ -9,20 +9,6 @@ public class RunPartsTests : GameSession
 {
 	static Hero Hero { get { return Hero.GetInstance(); } }
 
-	Main StartRun(System.Action beforeRun = null)
-	{
-		Main main = Boot(true);
-		Do("tap Button_Login");
-		Assert.True(Until(() => Shown("MainPanel")), Screen());
-		if (beforeRun != null)
-		{
-			beforeRun();
-		}
-		Do("tap ExciseMode");
-		Assert.True(Until(() => Hero != null && Hero.IsGround() && Proxy<EndlessProxy>().MoveDis > 0), Screen());
-		return main;
-	}
-
 	[Fact]
 	public void AFullPowerBarFliesToTheCandyStageWhoseEndLandsOnTheRoad()
 	{
@@ -99,10 +85,7 @@ public class RunPartsTests : GameSession
 		Assert.NotNull(Hero.GetComponentInChildren<IceCream>());
 		for (int hit = 1; hit <= 4; hit++)
 		{
-			float x = Hero.transform.position.x + 300f;
-			GlobalFunctions.SendNotification("CREATE_ENEMY", new CreateEnemyData { enemyId = 1, createPos = new Vector3(x, -300f, 0f) });
-			Enemy enemy = null;
-			Assert.True(Until(() => (enemy = GameObject.Find("Level_Root/EnemyRoot").GetComponentsInChildren<Enemy>().FirstOrDefault(e => Mathf.Abs(e.transform.position.x - x) < 1f)) != null, 2f));
+			Enemy enemy = Spawn(Hero.transform.position.x + 300f);
 			Assert.True(Until(() => enemy.IsDead() || Hero.IsDead(), 3f), "hit " + hit);
 			Assert.Equal(hit == 4, Hero.IsDead());
 		}
@@ -113,9 +96,7 @@ public class RunPartsTests : GameSession
 	{
 		StartRun();
 		Bounds view = SceneChecker.GetInstance().GetComponent<Collider>().bounds;
-		GlobalFunctions.SendNotification("CREATE_ENEMY", new CreateEnemyData { enemyId = 1, createPos = new Vector3(view.min.x + 60f, -300f, 0f) });
-		Enemy enemy = null;
-		Assert.True(Until(() => (enemy = Object.FindObjectOfType<Enemy>()) != null, 2f));
+		Enemy enemy = Spawn(view.min.x + 60f);
 		Assert.True(Until(() => !enemy.gameObject.activeSelf, 5f));
 		Do("wait 0.5");
 		SceneItemCache cache = GameObject.Find("Level_Root/Cache").GetComponent<SceneItemCache>();
