@@ -72,7 +72,7 @@ public class AssetBundleConfig
 
             else if (node.Tag == "DepAssetBundleList")
             {
-                listDep = node.Children;
+                listDep = node.Children ?? new System.Collections.ArrayList();
                 for (int j = 0; j < listDep.Count; j++)
                 {
                     string strDepName = (listDep[j] as System.Security.SecurityElement).Attribute("Name");
@@ -100,7 +100,7 @@ public class AssetBundleConfig
             }
             else if (node.Tag == "CustomizedComponentList")
             {
-                listCustomized = node.Children;
+                listCustomized = node.Children ?? new System.Collections.ArrayList();
                 for (int j = 0; j < listCustomized.Count; j++)
                 {
                     nodeCustomized = listCustomized[j] as System.Security.SecurityElement;
