@@ -175,6 +175,23 @@ public class HPrefabPacker
 	#endregion
 	
 	#region 创建脚本
+	private static GameObject FindChild(GameObject root, string childName)
+	{
+		Transform found = root.transform.Find(childName);
+		if(found != null)
+		{
+			return found.gameObject;
+		}
+		foreach(Transform t in root.GetComponentsInChildren<Transform>(true))
+		{
+			if(t.name.Equals(childName))
+			{
+				return t.gameObject;
+			}
+		}
+		return null;
+	}
+	
 	private GameObject InstantiateObj(UnityEngine.Object source)
 	{
 		if(source == null)
@@ -198,7 +215,7 @@ public class HPrefabPacker
 		        }
 		        else
 		        {
-		            GameObject childGo = GameObject.Find(item.m_GameObjectName);
+		            GameObject childGo = FindChild(go, item.m_GameObjectName);
 		            if(childGo != null)
 		            {
 		                item.RecoverScript(childGo);
