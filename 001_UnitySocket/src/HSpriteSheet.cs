@@ -53,7 +53,11 @@ public class HSpriteSheet : HResource
     {
         if (sprites != null)
         {
-            return sprites[spritename] as Sprite;
+            Sprite sprite;
+            if (sprites.TryGetValue(spritename, out sprite))
+            {
+                return sprite;
+            }
         }
 
         return null;
