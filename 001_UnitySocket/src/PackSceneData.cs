@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Schema;
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using Mono.Xml;
@@ -94,7 +95,7 @@ public class PackSceneData
         for (int i = 0; i < vecNmb.Length; i++)
         {
             float nmb;
-            if (float.TryParse(vecNmb[i], out nmb))
+            if (float.TryParse(vecNmb[i], NumberStyles.Float, CultureInfo.InvariantCulture, out nmb))
             {
                 list.Add(nmb);
             }
@@ -110,7 +111,7 @@ public class PackSceneData
     #region 生成新的数据类型
     public static Vector3 GenerateVector3(List<float> list_Value)
     {
-        if (list_Value.Count != 3)
+        if (list_Value == null || list_Value.Count != 3)
         {
             Debug.Log("Generate Vector3 failed!");
             return Vector3.zero;
