@@ -42,7 +42,7 @@ public class ResourceLoader : MonoBehaviour
 		m_TimeQueue --;
 		request.m_LoadPriority = request.m_Priority * 100000 + m_TimeQueue;
         m_RequestList.Add(request);
-        if (m_RequestList.Count > 2)
+        if (m_RequestList.Count > 1)
             m_RequestList.Sort((a, b) => { return a.m_LoadPriority.CompareTo(b.m_LoadPriority); });
     }
 
