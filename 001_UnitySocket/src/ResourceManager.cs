@@ -46,7 +46,7 @@ public class ResourceManager : Singleton<ResourceManager>
             }
         }
 
-        m_fGcTimer += Time.deltaTime;
+        m_fGcTimer += 5;
 
         if (m_fGcTimer >= GC_INTERVAL)
         {
@@ -129,6 +129,7 @@ public class ResourceManager : Singleton<ResourceManager>
                 if (res != null && res.m_State == LoadState.WAITLOAD)
                 {
                     ResourceLoader.Instance.CancelResource(res.m_Path, res.m_ResourceName);
+                    res.LoadResError();
                 }
                 if (m_CheckTimer == 0)
                 {
@@ -193,6 +194,14 @@ public class ResourceManager : Singleton<ResourceManager>
         else
         {
             HResource resource = CreateRes(resName, resType);
+            if (resource == null)
+            {
+                if (OnResLoadError != null)
+                {
+                    OnResLoadError(null);
+                }
+                return;
+            }
             m_ResourceCache[resName] = resource;
 
             //加入等待列表
