@@ -48,7 +48,7 @@ public class ScriptConfig
                     if (convertedValue == null)
                     {
                         //必须是MonoBehaviour
-                        if (!(script is MonoBehaviour))
+                        if (!(script is MonoBehaviour) || Type.GetTypeCode(fieldInfo.FieldType) != TypeCode.Object)
                         {
                             break;
                         }
@@ -62,7 +62,7 @@ public class ScriptConfig
             }
         }
 
-        if (type.BaseType == typeof(CustomizedComponent))
+        if (type.IsSubclassOf(typeof(CustomizedComponent)))
         {
             (script as CustomizedComponent).OnInit();
         }
@@ -183,6 +183,16 @@ public class ScriptConfig
                 Single s = 0;
                 Single.TryParse(value, out s);
                 obj = s;
+                break;
+            case TypeCode.Double:
+                Double d = 0;
+                Double.TryParse(value, out d);
+                obj = d;
+                break;
+            case TypeCode.Decimal:
+                Decimal dec = 0;
+                Decimal.TryParse(value, out dec);
+                obj = dec;
                 break;
             case TypeCode.String:
                 obj = value;
