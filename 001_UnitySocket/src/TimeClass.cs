@@ -40,6 +40,8 @@ public class TimerInfoServer
     private long tick;
     //这个是服务器开机时候的绝对时间
     private DateTime dateServer;
+    //服务器设置时的Unix时间
+    private int unixServer;
 
     public DateTime Now
     {
@@ -54,11 +56,12 @@ public class TimerInfoServer
     {
         get
         {
-            return (int)tick;
+            return unixServer + (int)((DateTime.Now.Ticks - tick) / TimeSpan.TicksPerSecond);
         }
         set
         {
             //需要把几个域的当前时间设置为准确时间
+            unixServer = value;
             dateServer = TimeInfoManager.Instance().UnixTimeToLocal(value);
             tick = DateTime.Now.Ticks;
         }
