@@ -267,7 +267,7 @@ public class TimeInfoManager : Singleton<TimeInfoManager>, System.IDisposable
     }
     public int LocalToUnixTime(int iTick)
     {
-        DateTime dtm1 = new DateTime(0, 0, 0, 0, 0, 0);
+        DateTime dtm1 = new DateTime(1, 1, 1, 0, 0, 0);
         dtm1 = dtm1.AddSeconds(iTick);
         DateTime tk = new DateTime(1970, 1, 1, 8, 0, 0);
         TimeSpan ts = dtm1 - tk;
