@@ -47,7 +47,7 @@ namespace UnitySocket
             str += "timeStamp:" + _timeStamp + "\n";
             str += "expired:" + _expired + "\n";
             str += "uid:" + _uid + "\n";
-            str += "cyberText:" + _cyberText + "\n";
+            str += "cyberText:" + (_cyberText == null ? string.Empty : System.BitConverter.ToString(_cyberText)) + "\n";
             return str;
         }
     }
