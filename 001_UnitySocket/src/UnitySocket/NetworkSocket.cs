@@ -82,14 +82,17 @@ namespace UnitySocket
             {
                 networkSocket.m_socket.Connect(networkSocket.m_ip, networkSocket.m_port);
             }
-            catch (System.Net.Sockets.SocketException)
+            catch (System.Net.Sockets.SocketException e)
             {
+                if (e.SocketErrorCode != SocketError.WouldBlock && e.SocketErrorCode != SocketError.InProgress)
+                {
                 networkSocket.Close();
                 if (networkSocket.connectFailureHandler != null)
                 {
                     networkSocket.connectFailureHandler(networkSocket);
                 }               
                 return;
+                }
             }
 
             //连接成功 改为同步模式
@@ -100,6 +103,8 @@ namespace UnitySocket
             ArrayList checkError = new ArrayList();
             checkError.Add(networkSocket.m_socket);
 
+            try
+            {
             while (!networkSocket.m_bThreadExit)
             {
                 //Socket.Select参数和内核真正通过select()交互时使用的参数完全一致
@@ -160,6 +165,18 @@ namespace UnitySocket
 
                 }            
             }
+            }
+            catch (Exception e)
+            {
+                if (!networkSocket.m_bThreadExit)
+                {
+                    networkSocket.Close();
+                    if (networkSocket.exceptionHandler != null)
+                    {
+                        networkSocket.exceptionHandler(networkSocket, e);
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -181,6 +198,7 @@ namespace UnitySocket
             int lastReceiveLeng = BytesToInt(m_Buffer);
             if (lastReceiveLeng > BUFF_SIZE || lastReceiveLeng < PACKAGE_HEAD_SIZE)
             {
+                m_CurrCount = 0;
                 return 0;
             }
             int offset = 0;
@@ -265,12 +283,16 @@ namespace UnitySocket
             {
                 UnityEngine.Debug.Log("socket 异常 : " + e.Message);
                 Close();
+                if (exceptionHandler != null)
+                {
+                    exceptionHandler(this, e);
+                }
             }
         }
 
         public void Close()
         {
-            if (m_bConnect)
+            if (m_socket != null)
             {
                 m_bConnect = false;
                 m_bThreadExit = true;
