@@ -77,7 +77,13 @@ public class AdventurousProxy : BaseLevelProxy
             });
             // The lambda reads m_TaskList[0] when the timer fires three seconds later, so the tip
             // names whichever task is first at that moment.
-            TimeInfoManager.Instance().AddTimer(3f, delegate() { SendNotification("SHOW_NOCOMTASK_TIP", m_TaskList[0]); });
+            TimeInfoManager.Instance().AddTimer(3f, delegate()
+            {
+                if (m_TaskList != null && m_TaskList.Count > 0)
+                {
+                    SendNotification("SHOW_NOCOMTASK_TIP", m_TaskList[0]);
+                }
+            });
         }
         else
         {
