@@ -253,8 +253,10 @@ public class AnySdkHandler : MonoBehaviour
 
     public void CallMethod(string functionName,string param)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(UNITY_CLASS);
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        jo.Call(functionName, param);
+        using (AndroidJavaClass jc = new AndroidJavaClass(UNITY_CLASS))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            jo.Call(functionName, param);
+        }
     }
 }
