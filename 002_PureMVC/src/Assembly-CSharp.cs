@@ -766,6 +766,8 @@ public class MainPanelMediator : UIMediator
         EventDelegate.Remove(this.panel.BtnAchievement.onClick, new EventDelegate.Callback(this.BtnHandler));
         EventDelegate.Remove(this.panel.BtnActivity.onClick, new EventDelegate.Callback(this.BtnHandler));
         EventDelegate.Remove(this.panel.BtnFCharge.onClick, new EventDelegate.Callback(this.BtnHandler));
+        EventDelegate.Remove(this.panel.BtnSign.onClick, new EventDelegate.Callback(this.BtnHandler));
+        EventDelegate.Remove(this.panel.BtnSet.onClick, new EventDelegate.Callback(this.BtnHandler));
         EventDelegate.Remove(this.panel.BtnVip.onClick, new EventDelegate.Callback(this.BtnHandler));
         EventDelegate.Remove(this.panel.BtnGift.onClick, new EventDelegate.Callback(this.BtnHandler));
         EventDelegate.Remove(this.panel.WebMode.onClick, new EventDelegate.Callback(this.BtnHandler));
