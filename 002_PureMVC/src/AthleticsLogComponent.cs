@@ -44,7 +44,7 @@ public class AthleticsLogComponent : MonoBehaviour
         {
             BtnGet.transform.FindChild("Label").GetComponent<UILabel>().text = GlobalFunctions.GetPublicText(7051);
             BtnGet.isEnabled = true;
-            LabelWinOrLose.text = pkLog.winOrLose == 1 ? string.Format("[00ff00]{0}[-]", Localization.Get("胜利")) : string.Format("[00ff00]{0}[-]", Localization.Get("失败"));
+            LabelWinOrLose.text = pkLog.winOrLose == 1 ? string.Format("[ff666666]{0}[-]", Localization.Get("胜利")) : string.Format("[00ff00]{0}[-]", Localization.Get("失败"));
             if (pkLog.pkType == 1)
             {
                 if (pkLog.winOrLose == 1)
