@@ -72,11 +72,13 @@ public class AthleticsMatchPanel : BaseWindow
                 {
                     matchTime -= 1;
                     ctrl_LabelCountDown.text = matchTime.ToString();
-                    if (matchTime < 0)
+                    if (matchTime <= 0)
                     {
                         DCEvent.onEvent("AthleticsMatchFail");
                         Singleton<TimeInfoManager>.Instance().StopTimer(timerId);
                         timerId = 0;
+                        Singleton<TimeInfoManager>.Instance().StopTimer(requestTimerId);
+                        requestTimerId = 0;
                         GlobalFunctions.OpenPanel(WindowID.WindowID_AthleticsPanel);
                     }
                 }, 30);
