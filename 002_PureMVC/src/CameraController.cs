@@ -128,6 +128,9 @@ public class CameraController : MonoBehaviour {
     /// <param name="horShake"></param>是否水平震动（默认是垂直震动）
     public void StartShake(float shakeInterval, float shakeStrength, float shakeTime = 0.3f, bool horShake = false)
     {
+        this.shakeInterval = shakeInterval;
+        this.shakeStrength = shakeStrength;
+        aa = 0f;
         shakeDuration = shakeTime;
         preShakeTime = 0f;
         isShake = true;
