@@ -31,6 +31,7 @@ public class CardOperatePanel : BaseWindow {
     private float petStartPosX;
 
     private bool isMoving;
+    private int movingCount;
 
     private CardType CurType;
 
@@ -93,7 +94,7 @@ public class CardOperatePanel : BaseWindow {
                 if (index < 2)
                     index = 0;
                 else if (index > cards.Count - 3)
-                    index = cards.Count - 5;
+                    index = Mathf.Max(0, cards.Count - 5);
                 else
                     index -= 2;
 
@@ -247,6 +248,7 @@ public class CardOperatePanel : BaseWindow {
     }
 
     private void MoveCard(CardInfo cardinfo, Vector3 startPos, Vector3 endPos, float startScale, float endScale, Action action = null, float time = 0) {
+        movingCount++;
         isMoving = true;
         HPrefabPacker.PackPrefab("Card", (GameObject go) => {
             GlobalFunctions.AddChildToTarget(MovePanel.transform, go.transform);
@@ -259,7 +261,10 @@ public class CardOperatePanel : BaseWindow {
             go.transform.DOScale(endScale, time).OnComplete(() => {
                 if (action != null)
                     action();
-                isMoving = false;
+                if (--movingCount <= 0) {
+                    movingCount = 0;
+                    isMoving = false;
+                }
                 Destroy(go);
             });
         });

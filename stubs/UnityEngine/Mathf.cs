@@ -17,6 +17,7 @@ namespace UnityEngine
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
+		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => value < 0 ? 0 : value > 1 ? 1 : value;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
