@@ -209,6 +209,11 @@ public class CardProxy : Proxy, IConfigProxy
             cardinfo.IsNew = false;
             cardinfo.IsLevelUp = false;
         }
+        CardNum = 0;
+        foreach (List<CardInfo> list in m_CardsByType.Values)
+        {
+            CardNum += list.FindAll((obj) => { return (obj.StateType == 2); }).Count;
+        }
         Debug.Log("=======Card Push End=======");
     }
 
