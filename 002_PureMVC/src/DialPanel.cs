@@ -90,7 +90,7 @@ public class DialPanel : BaseWindow {
         });
         EventDelegate.Set(ctrl_Btn_Pointer.onClick, delegate()
         {
-            if (GlobalFunctions.GetRoleData().rdiamond < count)
+            if (GlobalFunctions.GetRoleData().rdiamond < 75 + count * 25)
             {
                 GlobalFunctions.SendTipMsg((int)TITLE.DiamondDeP);
                 return;
