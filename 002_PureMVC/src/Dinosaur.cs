@@ -44,7 +44,7 @@ public class Dinosaur : RunningCompanion
                 {
                     gameObject.layer = LayerMask.NameToLayer("HitGround");
                     m_VerticalSpeed = -1500;
-                    if (m_Controller.collisionFlags == CollisionFlags.Below)
+                    if ((m_Controller.collisionFlags & CollisionFlags.Below) != 0)
                     {
                         attackState.m_Progress = AttackState.AttackProgress.FINISH;
                         KillAllEnemyAndBuilding();
