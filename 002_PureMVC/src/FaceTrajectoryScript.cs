@@ -27,6 +27,14 @@ public class FaceTrajectoryScript : MonoBehaviour
             else
             {
                 Vector3 cross = Vector3.Cross(referenceDirection, vector3);
+                if (cross.sqrMagnitude < Vector3.kEpsilon)
+                {
+                    cross = Vector3.Cross(referenceDirection, Vector3.up);
+                    if (cross.sqrMagnitude < Vector3.kEpsilon)
+                    {
+                        cross = Vector3.Cross(referenceDirection, Vector3.forward);
+                    }
+                }
                 transform.rotation = Quaternion.AngleAxis(angle, cross);
             }
             previousPosition = transform.position;

@@ -5,6 +5,7 @@ namespace UnityEngine
 {
 	public struct Vector3
 	{
+		public const float kEpsilon = 1E-05f;
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
