@@ -186,7 +186,7 @@ public class FashionShopPanel : BaseWindow
             }
             else
             {
-                proxy.SetFashionSlotId(type, defaultFashionSlots[type]);
+                proxy.SetFashionSlotId(type, (!item.beOwn && curDressItem != null) ? curDressItem.data.id : defaultFashionSlots[type]);
             }
             
             SetChooseItem(null);
@@ -485,6 +485,11 @@ public class FashionShopPanel : BaseWindow
         if (shoppingCart.Count > 0)
         {
             CaculateShoppingCard();
+        }
+        else
+        {
+            ctrl_LabelTotalCoin.text = "0";
+            ctrl_LabelTotalDiamond.text = "0";
         }
     }
 }
