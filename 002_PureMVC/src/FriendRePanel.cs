@@ -45,7 +45,10 @@ public class FriendRePanel : BaseWindow
         List<ReFriendData> tRF = (List<ReFriendData>)WindowData;
         if (tRF.Count <= 2)
         {
-            FrePageOne.UpdateFriItem(tRF[0]);
+            if (tRF.Count > 0)
+            {
+                FrePageOne.UpdateFriItem(tRF[0]);
+            }
         }
         else
         {
