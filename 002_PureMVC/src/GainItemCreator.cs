@@ -17,7 +17,7 @@ public class GainItemCreator
 		m_CreatePos = createPos;
 		m_Parent = parent;
 		m_FlyPos = flyPos;
-		int result = UnityEngine.Random.Range(0,3); 
+		int result = UnityEngine.Random.Range(0,4); 
 		string prefabName = "MagnetItem";
 		int itemId = 0;
 		switch(result)
