@@ -117,6 +117,11 @@ public class GetGiftAwardPanel : BaseWindow
         base.ResetWindow();
         int giftId = (int)this.WindowData;
         ItemData gift = GlobalFunctions.GetProxy<ItemProxy>().GetData(giftId);
+        foreach (GameObject cached in dic.Values)
+        {
+            cached.SetActive(false);
+        }
+        ctrl_Grid_List.repositionNow = true;
         if (gift != null)
         {
             for (int i = 0; i < gift.GoodsTeam.GetLength(0); i++)
