@@ -133,8 +133,8 @@ public static class GlobalFunctions
 	}
 
 	/// <summary>
-	/// Returns the depth of the last UIPanel in GetComponentsInChildren order, which is hierarchy
-	/// order, or 0 when there is no panel.
+	/// Returns the greatest depth among the UIPanels found by GetComponentsInChildren, or 0 when
+	/// there is no panel.
 	/// </summary>
 	public static int GetMaxTargetDepth(GameObject obj, bool includeInactive = false)
 	{
@@ -143,7 +143,12 @@ public static class GlobalFunctions
 		{
 			return 0;
 		}
-		return componentsInChildren[componentsInChildren.Length - 1].depth;
+		int num = componentsInChildren[0].depth;
+		for (int i = 1; i < componentsInChildren.Length; i++)
+		{
+			num = Mathf.Max(num, componentsInChildren[i].depth);
+		}
+		return num;
 	}
 
 	public static void AddPanelToUIRoot(Transform tf)
@@ -223,15 +228,23 @@ public static class GlobalFunctions
 			return component.bounds;
 		}
 		Bounds result = default(Bounds);
-		// The box starts from the first collider's bounds and then grows with every collider not
-		// named WarningBox.
-		result = componentsInChildren[0].bounds;
+		// The box starts from the first collider not named WarningBox and then grows with every
+		// other collider not named WarningBox.
+		bool flag = true;
 		Collider[] array = componentsInChildren;
 		foreach (Collider collider in array)
 		{
 			if (!(collider.name == "WarningBox"))
 			{
-				result.Encapsulate(collider.bounds);
+				if (flag)
+				{
+					flag = false;
+					result = collider.bounds;
+				}
+				else
+				{
+					result.Encapsulate(collider.bounds);
+				}
 			}
 		}
 		return result;
@@ -453,7 +466,7 @@ public static class GlobalFunctions
 				baseObject = component;
 				continue;
 			}
-			if (component.transform.position.x > position.x)
+			if (component.transform.position.x < baseObject.transform.position.x)
 			{
 				baseObject = component;
 			}
