@@ -1170,6 +1170,7 @@ public class Hero : MoveObject
                     {
                         Vector3 pos = m_Trans.position;
                         pos.Set(m_Trans.position.x, dashState.m_TargetY, m_Trans.position.z);
+                        m_Trans.position = pos;
                         dashState.m_Progress = DashState.DashProgress.DASHING;
                         ApplyAnimation();
                     }
