@@ -143,7 +143,11 @@ public class ItemProxy : Proxy,IConfigProxy
             RoleItemData item = GetItemByConfigId(configId);
             if (item == null)
             {
-                return;
+                if (itemType >= (int)UseItemType.TYPE_PROP)
+                {
+                    DeCodeMsg.DecodeInt(bytes);
+                }
+                continue;
             }
 
             //道具数量减少
