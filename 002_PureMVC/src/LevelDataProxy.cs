@@ -253,8 +253,10 @@ public class LevelDataProxy : Proxy, IConfigProxy
 		{
 			LevelPassInfo info= NetTools.ByteArray2Object<LevelPassInfo>(bytes);
 			zoneid= info.configId/100;
+			int addStar = info.star;
 			if(m_LevelPassInfoDic.ContainsKey(info.configId))
 			{
+				addStar = info.star - m_LevelPassInfoDic[info.configId].star;
                 m_LevelPassInfoDic[info.configId] = info;
 			}
 			else
@@ -264,7 +266,7 @@ public class LevelDataProxy : Proxy, IConfigProxy
 
 			if (m_ZoneToStar.ContainsKey (zoneid))
 			{
-				m_ZoneToStar[zoneid]+= info.star;
+				m_ZoneToStar[zoneid]+= addStar;
 			}
 			else
 			{
