@@ -17,6 +17,10 @@ public class LotteryResultPanel : BaseWindow
     private int openedCount;
     private int totalCount;
     private Dictionary<int, int> tempCardQuality = new Dictionary<int, int>();
+    private Vector3 card1Pos;
+    private Quaternion card1Rot;
+    private Vector3 card2Pos;
+    private Quaternion card2Rot;
 
     public override void InitWindowOnAwake()
     {
@@ -24,6 +28,10 @@ public class LotteryResultPanel : BaseWindow
         base.InitWindowOnAwake();
         openinfo.showMode = UIWindowShowMode.HideOther;
         openinfo.windowType = UIWindowType.PopUp;
+        card1Pos = card1.localPosition;
+        card1Rot = card1.localRotation;
+        card2Pos = card2.localPosition;
+        card2Rot = card2.localRotation;
     }
 
     public override void ResetWindow()
@@ -61,6 +69,12 @@ public class LotteryResultPanel : BaseWindow
         }
         else if (totalCount == 3)
         {
+            card2.gameObject.SetActive(true);
+            card3.gameObject.SetActive(true);
+            card1.localPosition = card1Pos;
+            card1.localRotation = card1Rot;
+            card2.localPosition = card2Pos;
+            card2.localRotation = card2Rot;
             InitCard(card1, 0, 0);
             InitCard(card2, 0.15f, 1);
             InitCard(card3, 0.3f, 2);
@@ -88,7 +102,7 @@ public class LotteryResultPanel : BaseWindow
         else
         {
             trans.GetChild(0).GetComponent<UISprite>().spriteName = "drawcard_frame_back";
-            tempCardQuality.Add(data.id, 1);
+            tempCardQuality[data.id] = 1;
         }
 
         LotteryResultCard resultCard = trans.GetChild(1).GetComponent<LotteryResultCard>();
