@@ -170,6 +170,8 @@ public class PageOne : MonoBehaviour
         {
             bool flag = true;
             int diffValue = 0;
+            RoleItemData curData = GlobalFunctions.GetProxy<ItemProxy>().GetItemByConfigId(config.id);
+            havacount = curData != null ? curData.count : 0;
             if (havacount >= maxnum)
             {
                 GlobalFunctions.SendTipMsg(7006);
