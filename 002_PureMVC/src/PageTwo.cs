@@ -91,7 +91,7 @@ public class PageTwo : MonoBehaviour
         {
             dt_edata = dt_little.AddDays(6);//周日
         }
-        dt_edata = dt_edata.AddSeconds(-60 * dt.Minute * dt.Hour);
+        dt_edata = dt_edata.Date;
         TimeSpan ts = dt_edata.Subtract(dt);
         int m = (int)ts.TotalSeconds;
         return GlobalTools.ConvertIntToTime(m);
