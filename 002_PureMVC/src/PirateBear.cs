@@ -28,8 +28,10 @@ public class PirateBear : RunningCompanion
             if (!bReward)
             {
                 CreateBuilding();
+                return;
             }
-            return;
+            m_bFollow = true;
+            HorSpeedScale = 1.0f;
         }
         base.OnFrame();
         if (m_bGoBuildPot)
