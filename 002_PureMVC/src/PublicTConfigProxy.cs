@@ -108,7 +108,7 @@ public class PublicTConfigProxy : Proxy, IConfigProxy
     /// <returns>The random tip.</returns>
     public string GetRandomTip()
     {
-        int random = new System.Random().Next(1, m_TipDic.Count);
+        int random = new System.Random().Next(1, m_TipDic.Count + 1);
 
         TipData outData = null;
 
