@@ -94,7 +94,8 @@ public class RankPanel : BaseWindow {
 
 	public void ChooseIndex(int v)
 	{
-        UIToggle.list[v].value = true;
+        UIToggle[] toggles = { toggle1, toggle2, toggle3, toggle4 };
+        toggles[v].value = true;
 		GlobalFunctions.SendMsg ("4001", (short)(v+1));
 	}
 }
