@@ -10,7 +10,7 @@ public class ResourceLoadPanelMediator : UIMediator
 
     private void LoadResouce(INotification obj)
     {
-        GlobalFunctions.OpenPanel(WindowID.WindowID_ResourceLoadPanel, null);
+        GlobalFunctions.OpenPanel(WindowID.WindowID_ResourceLoadPanel, obj.Body);
     }
 
     protected override void AddEvents()
