@@ -77,7 +77,7 @@ public class RoleUpLvPanel : BaseWindow {
 		leaderDataList = p.GetLeaderAllJob ();
         index = leaderDataList.FindIndex(obj =>
         {
-            return _config.jobType == obj.jobType;
+            return _config != null && _config.jobType == obj.jobType;
         });
         EventDelegate.Set(BtnLeft.onClick, () =>
         {
@@ -149,7 +149,7 @@ public class RoleUpLvPanel : BaseWindow {
 		}
 		
 		
-		if(!string.IsNullOrEmpty(str))
+		if(config.GetSkills != null && !string.IsNullOrEmpty(str))
 		{
 			str = str.Substring(0,str.Length-1);
 		}
