@@ -34,7 +34,10 @@ public class SceneTrigger : MonoBehaviour{
             return;
         }
         foreach (GameObject go in targets){
-            go.SendMessage("EnterTrigger", SendMessageOptions.DontRequireReceiver);
+            if (go != null)
+            {
+                go.SendMessage("EnterTrigger", SendMessageOptions.DontRequireReceiver);
+            }
         }
     }
 }
