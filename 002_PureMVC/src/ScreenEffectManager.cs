@@ -61,7 +61,7 @@ public class ScreenEffectManager : MonoBehaviour
 
     public  void PlayScreenEffect(string effectName, bool bAutoDestroy)
     {
-        if (m_EffectDic.ContainsKey(effectName))
+        if (m_EffectDic.ContainsKey(effectName) && m_EffectDic[effectName])
         {
             Transform obj = m_EffectDic[effectName];
             obj.gameObject.SetActive(true);
