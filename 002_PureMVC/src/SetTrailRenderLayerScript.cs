@@ -12,8 +12,8 @@ public class SetTrailRenderLayerScript : MonoBehaviour
 	{
 		SpriteRenderer component = base.GetComponent<SpriteRenderer>();
 		TrailRenderer component2 = base.GetComponent<TrailRenderer>();
-		component2.renderer.sortingLayerID = component.sortingLayerID;
-		component2.renderer.sortingOrder = component.sortingOrder;
+		component2.sortingLayerID = component.sortingLayerID;
+		component2.sortingOrder = component.sortingOrder;
 	}
 
 	public SetTrailRenderLayerScript()
