@@ -22,7 +22,7 @@ public class ShopGiftPanel : BaseWindow
         isGo = (bool)WindowData;
         EventDelegate.Set(Btn_Close.onClick, Btnhandler);
         EventDelegate.Set(BtnBuy.onClick, Btnhandler);
-        DCEvent.onEvent(string.Format("打开钻石礼包", "钻石不足时提示"));
+        DCEvent.onEvent("打开钻石礼包", "钻石不足时提示");
     }
 
     void Btnhandler()
