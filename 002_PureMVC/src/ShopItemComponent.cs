@@ -55,7 +55,7 @@ public class ShopItemComponent : MonoBehaviour {
         if (data.currency != (int)ResEnum.RMB)
         {
             GlobalFunctions.SendMsg("3009", data.id);
-            DCItem.buy(data.itemId.ToString(), "用钻石购买的道具", 1, data.price, "钻石", "商城");
+            DCItem.buy(data.itemId.ToString(), "用钻石购买的道具", 1, data.saleType == (int)SaleType.SaleOff ? data.dicountPrice : data.price, "钻石", "商城");
         }else
         {
             GlobalFunctions.SendNotification("ANYSDK_PAY",data.payid);
