@@ -71,7 +71,8 @@ public class ShopPanel : BaseWindow
             value = 2;
         }
 
-        UIToggle.list[value].value = true;
+        UIToggle[] toggles = { toggle1, toggle2, toggle3 };
+        toggles[value].value = true;
     }
 
     IEnumerator RefreshList(int index)
