@@ -8,18 +8,17 @@ public class SignInPanelMediator : UIMediator
 
     protected override void AddEvents()
     {
-        EventDelegate.Add(panel.Btn_Close.onClick, () =>
-        {
-            UIController.GetInstance().HideWindow(WindowID.WindowID_SignInPanel);
-        });
+        EventDelegate.Add(panel.Btn_Close.onClick, OnCloseClick);
     }
 
     protected override void RemoveEvents()
     {
-        EventDelegate.Remove(panel.Btn_Close.onClick, () =>
-        {
-            UIController.GetInstance().HideWindow(WindowID.WindowID_SignInPanel);
-        });
+        EventDelegate.Remove(panel.Btn_Close.onClick, OnCloseClick);
+    }
+
+    private void OnCloseClick()
+    {
+        UIController.GetInstance().HideWindow(WindowID.WindowID_SignInPanel);
     }
 
     private SignInPanel panel { get { return m_Window as SignInPanel; } }
