@@ -129,7 +129,7 @@ public class SkillEffect {
 				}
 				m_BulletQueue.Enqueue(bullet);
 				m_Owner.DelayDoAction(delegate() {
-					if(m_BulletQueue.Count > 0){
+					if(m_BulletQueue != null && m_Owner != null && m_Skill != null && m_BulletQueue.Count > 0){
 						bullet = m_BulletQueue.Dequeue();
 						bullet.SetActive(true);
 						Vector3 pos = m_Owner.GetFirePointPosition();
