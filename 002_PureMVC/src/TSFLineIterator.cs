@@ -1,8 +1,9 @@
 /*
- * Reads tab-separated fields of one line in order, keeping the position in m_iOffset; GetInt and
- * GetFloat parse with current-culture rules.
+ * Reads tab-separated fields of one line in order, keeping the position in m_iOffset; GetInt
+ * parses with current-culture rules and GetFloat with invariant-culture rules.
  */
 using System;
+using System.Globalization;
 
 public class TSFLineIterator
 {
@@ -32,7 +33,7 @@ public class TSFLineIterator
 
 	public float GetFloat()
 	{
-		return float.Parse(this.GetString());
+		return float.Parse(this.GetString(), CultureInfo.InvariantCulture);
 	}
 
 	public void Skip(int tabs)
