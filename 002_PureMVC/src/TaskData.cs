@@ -58,21 +58,19 @@ public class TaskProxy : PureMVC.Patterns.Proxy, IConfigProxy
         if (type == 4)
         {
             //获得账号经验
-            if (list.Count <= 0)
-                return;
-            GlobalFunctions.OpenPanel(WindowID.WindowID_AccountUpgradePanel, new AccountPanelData()
-            {
-                accountLv = lv,
-                accountExp = exp,
-                list = list
-            });
+            if (list.Count > 0)
+                GlobalFunctions.OpenPanel(WindowID.WindowID_AccountUpgradePanel, new AccountPanelData()
+                {
+                    accountLv = lv,
+                    accountExp = exp,
+                    list = list
+                });
         }
         else if (type == 5)
         {
             //成就任务
-            if (list.Count <= 0)
-                return;
-            SendNotification("TASK_REWARDGET", list[0]);
+            if (list.Count > 0)
+                SendNotification("TASK_REWARDGET", list[0]);
         }
         TaskData taskData = GetTaskData(configId);
         if (taskData != null)
