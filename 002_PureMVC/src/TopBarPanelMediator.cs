@@ -36,7 +36,7 @@ public class TopBarPanelMediator : UIMediator
             case 4:
                 cur = panel.LabelLife;
                 last = int.Parse(GlobalTools.GetIsNumber(cur.text));
-                endPostion = panel.diamond.GetChild(0).position;
+                endPostion = panel.life.GetChild(0).position;
                 soundType = SoundType.GETPOWER;
                 break;
         }
