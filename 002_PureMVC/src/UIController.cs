@@ -91,12 +91,13 @@ public class UIController : UIControllerBase
         if (!IsWindowInControl(id))
         {
             Debug.Log("UIManager has no control power of " + id);
+            handlingList.Remove(id);
             return null;
         }
 
         if (shownWindows.ContainsKey(id))
         {
-
+            handlingList.Remove(id);
             return null;
         }
 
@@ -106,7 +107,7 @@ public class UIController : UIControllerBase
         if (baseWindow == null)
         {
             string prefabName = EnumHandler.GetDescription(id);
-            if (string.IsNullOrEmpty(prefabName)) { return null; }
+            if (string.IsNullOrEmpty(prefabName)) { handlingList.Remove(id); return null; }
 
             HPrefabPacker.PackPrefab(prefabName, (msg) =>
              {
@@ -118,7 +119,7 @@ public class UIController : UIControllerBase
                  baseWindow = msg.GetComponent<BaseWindow>();
                  allWindows[id] = baseWindow;
                 baseWindow.InitWindowOnAwake();
-                 if (!showData.cancelRefreshSequence)
+                 if (showData == null || !showData.cancelRefreshSequence)
                  {
                      RefreshBackSequenceData(baseWindow);
                  }
@@ -132,7 +133,7 @@ public class UIController : UIControllerBase
         else
         {
             baseWindow.InitWindowOnAwake();
-            if (!showData.cancelRefreshSequence)
+            if (showData == null || !showData.cancelRefreshSequence)
             {
                 RefreshBackSequenceData(baseWindow);
             }
