@@ -57,7 +57,7 @@ public class UI_StageListPanel : BaseWindow {
 		if (curStageIndex < 3) {
 			curStageIndex = 0;	
 		}else if(curStageIndex >= count-4){
-			curStageIndex = count - 5;	
+			curStageIndex = Mathf.Max(0, count - 5);	
 		}else{
 			curStageIndex -= 2;
 		}
