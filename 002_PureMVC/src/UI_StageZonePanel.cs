@@ -94,7 +94,7 @@ public class UI_StageZonePanel : BaseWindow {
 		int currId = GlobalFunctions.GetRoleData ().nextStartId;
 		LevelStartConfig config = proxy.GetLevelStarData (currId);
 		int starNum = proxy.GetNowStar;
-		if (config == null) {
+		if (config == null && currId != 0) {
 			LabelTip.gameObject.SetActive (false);
 			LabelTip2.gameObject.SetActive (true);
 			Sprite_Tips.gameObject.SetActive (false);
@@ -106,7 +106,7 @@ public class UI_StageZonePanel : BaseWindow {
 			LabelTip2.gameObject.SetActive (true);
 			Sprite_Tips.gameObject.SetActive (false);
 			LabelTip2.text = "Max";
-
+			return;
 		}
 
 		if (currId == config.Id && starNum >= config.num) {
