@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 
 public struct UniWebViewMessage {
-	public UniWebViewMessage(string rawMessage) {
+	public UniWebViewMessage(string rawMessage) : this() {
 		this.rawMessage = rawMessage;
 		string[] schemeSplit = rawMessage.Split(new string[] {"://"}, StringSplitOptions.None);
 
