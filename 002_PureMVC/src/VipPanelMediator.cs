@@ -9,18 +9,17 @@ public class VipPanelMediator : UIMediator
 
     protected override void AddEvents()
     {
-        EventDelegate.Add(panel.Btn_Close.onClick, () =>
-        {
-            UIController.GetInstance().HideWindow(WindowID.WindowID_VipPanel);
-        });
+        EventDelegate.Add(panel.Btn_Close.onClick, OnClickClose);
+    }
+
+    private void OnClickClose()
+    {
+        UIController.GetInstance().HideWindow(WindowID.WindowID_VipPanel);
     }
 
     protected override void RemoveEvents()
     {
-        EventDelegate.Remove(panel.Btn_Close.onClick, () =>
-        {
-            UIController.GetInstance().HideWindow(WindowID.WindowID_VipPanel);
-        });
+        EventDelegate.Remove(panel.Btn_Close.onClick, OnClickClose);
     }
 
     private VipPanel panel { get { return m_Window as VipPanel; } }
