@@ -79,7 +79,7 @@ public class StarRawComponent : MonoBehaviour {
 			});
 
         }
-        else if (nextId > config.Id && nowStart >= config.num)
+        else if ((nextId > config.Id || nextId == 0) && nowStart >= config.num)
 		{
             SprHasGet.gameObject.SetActive(true);
         }
