@@ -113,7 +113,8 @@ public class ActivityPanel : BaseWindow
 
     public void ChooseIndex(int index)
     {
-        UIToggle.list[index].value = true;
+        UIToggle[] toggles = { ctrl_toggle1 };
+        toggles[index].value = true;
 
         if (index == 0 && mList == null)
         {

@@ -159,7 +159,8 @@ public class FashionShopPanel : BaseWindow
             curChooseItem = curDressItem;
         }
 
-        UIToggle.list[index].value = true;
+        UIToggle[] toggles = { ctrl_toggle1, ctrl_toggle2, ctrl_toggle3, ctrl_toggle4 };
+        toggles[index].value = true;
         CheckChooseSlotInfo();
     }
 
