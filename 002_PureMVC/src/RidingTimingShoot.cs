@@ -15,7 +15,8 @@ public class RidingTimingShoot : SkillEffect {
 			m_Owner.PlayAttackAnimation();
 			float shootDelay = m_Owner.m_ShootTime == 0 ? 0.1f : m_Owner.m_ShootTime;
 			m_Owner.DelayDoAction(delegate(){
-				ShootBullet(1,m_Skill.skillEffect,m_Skill.hitEffect);
+				if(m_Skill != null)
+					ShootBullet(1,m_Skill.skillEffect,m_Skill.hitEffect);
 			},shootDelay);
 		}
 		return result;

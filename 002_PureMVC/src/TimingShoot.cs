@@ -18,7 +18,8 @@ public class TimingShoot : SkillEffect {
 			m_Owner.PlayAttackAnimation();
 			float dTime = m_Owner.m_ShootTime == 0 ? 0.1f : m_Owner.m_ShootTime;
 			m_Owner.DelayDoAction(delegate() {
-				ShootBullet(Mathf.CeilToInt(m_Skill.resultNum), m_Skill.skillEffect, m_Skill.hitEffect);
+				if(m_Skill != null)
+					ShootBullet(Mathf.CeilToInt(m_Skill.resultNum), m_Skill.skillEffect, m_Skill.hitEffect);
 			}, dTime);
 		}
 		return flag;
