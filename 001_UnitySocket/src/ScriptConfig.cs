@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 
@@ -79,52 +80,52 @@ public class ScriptConfig
                 case "Color":
                     Color color = new Color();
                     string[] clist = value.Split(',');
-                    color.r = float.Parse(clist[0]);
-                    color.g = float.Parse(clist[1]);
-                    color.b = float.Parse(clist[2]);
-                    color.a = float.Parse(clist[3]);
+                    color.r = float.Parse(clist[0], CultureInfo.InvariantCulture);
+                    color.g = float.Parse(clist[1], CultureInfo.InvariantCulture);
+                    color.b = float.Parse(clist[2], CultureInfo.InvariantCulture);
+                    color.a = float.Parse(clist[3], CultureInfo.InvariantCulture);
                     obj = color;
                     break;
                 case "Rect":
                     Rect rect = new Rect();
                     string[] rlist = value.Split(',');
-                    rect.x = float.Parse(rlist[0]);
-                    rect.y = float.Parse(rlist[1]);
-                    rect.width = float.Parse(rlist[2]);
-                    rect.height = float.Parse(rlist[3]);
+                    rect.x = float.Parse(rlist[0], CultureInfo.InvariantCulture);
+                    rect.y = float.Parse(rlist[1], CultureInfo.InvariantCulture);
+                    rect.width = float.Parse(rlist[2], CultureInfo.InvariantCulture);
+                    rect.height = float.Parse(rlist[3], CultureInfo.InvariantCulture);
                     obj = rect;
                     break;
                 case "Vector2":
                     Vector2 v2 = new Vector2();
                     string[] v2list = value.Split(',');
-                    v2.x = float.Parse(v2list[0]);
-                    v2.y = float.Parse(v2list[1]);
+                    v2.x = float.Parse(v2list[0], CultureInfo.InvariantCulture);
+                    v2.y = float.Parse(v2list[1], CultureInfo.InvariantCulture);
                     obj = v2;
                     break;
                 case "Vector3":
                     Vector3 v3 = new Vector3();
                     string[] v3list = value.Split(',');
-                    v3.x = float.Parse(v3list[0]);
-                    v3.y = float.Parse(v3list[1]);
-                    v3.z = float.Parse(v3list[2]);
+                    v3.x = float.Parse(v3list[0], CultureInfo.InvariantCulture);
+                    v3.y = float.Parse(v3list[1], CultureInfo.InvariantCulture);
+                    v3.z = float.Parse(v3list[2], CultureInfo.InvariantCulture);
                     obj = v3;
                     break;
                 case "Vector4":
                     Vector4 v4 = new Vector4();
                     string[] v4list = value.Split(',');
-                    v4.x = float.Parse(v4list[0]);
-                    v4.y = float.Parse(v4list[1]);
-                    v4.z = float.Parse(v4list[2]);
-                    v4.w = float.Parse(v4list[3]);
+                    v4.x = float.Parse(v4list[0], CultureInfo.InvariantCulture);
+                    v4.y = float.Parse(v4list[1], CultureInfo.InvariantCulture);
+                    v4.z = float.Parse(v4list[2], CultureInfo.InvariantCulture);
+                    v4.w = float.Parse(v4list[3], CultureInfo.InvariantCulture);
                     obj = v4;
                     break;
                 case "Quaternion":
                     Quaternion q = new Quaternion();
                     string[] qlist = value.Split(',');
-                    q.x = float.Parse(qlist[0]); 
-                    q.y = float.Parse(qlist[1]);
-                    q.z = float.Parse(qlist[2]);
-                    q.w = float.Parse(qlist[3]);
+                    q.x = float.Parse(qlist[0], CultureInfo.InvariantCulture); 
+                    q.y = float.Parse(qlist[1], CultureInfo.InvariantCulture);
+                    q.z = float.Parse(qlist[2], CultureInfo.InvariantCulture);
+                    q.w = float.Parse(qlist[3], CultureInfo.InvariantCulture);
                     obj = q;
                     break;
                 default:
@@ -181,17 +182,17 @@ public class ScriptConfig
                 break;
             case TypeCode.Single:
                 Single s = 0;
-                Single.TryParse(value, out s);
+                Single.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out s);
                 obj = s;
                 break;
             case TypeCode.Double:
                 Double d = 0;
-                Double.TryParse(value, out d);
+                Double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out d);
                 obj = d;
                 break;
             case TypeCode.Decimal:
                 Decimal dec = 0;
-                Decimal.TryParse(value, out dec);
+                Decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out dec);
                 obj = dec;
                 break;
             case TypeCode.String:

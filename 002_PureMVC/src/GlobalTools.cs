@@ -6,6 +6,7 @@
  * arguments.
  */
 using System;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 
@@ -43,7 +44,7 @@ public class GlobalTools
 	}
 
 	/// <summary>
-	/// Each piece goes through float.Parse under the current culture, so an empty piece from "1,2,"
+	/// Each piece goes through float.Parse under the invariant culture, so an empty piece from "1,2,"
 	/// throws, and a null str throws rather than returning null.
 	/// </summary>
 	public static float[] strToFloatArray(string str, char sp = ',')
@@ -55,7 +56,7 @@ public class GlobalTools
 		float[] array2 = new float[array.Length];
 		for (int i = 0; i < array.Length; i++)
 		{
-			array2[i] = float.Parse(array[i]);
+			array2[i] = float.Parse(array[i], CultureInfo.InvariantCulture);
 		}
 		return array2;
 	}
@@ -80,7 +81,7 @@ public class GlobalTools
 			float[] array4 = new float[array3.Length];
 			for (int j = 0; j < array3.Length; j++)
 			{
-				array4[j] = float.Parse(array3[j]);
+				array4[j] = float.Parse(array3[j], CultureInfo.InvariantCulture);
 			}
 			array2[i] = array4;
 		}
@@ -185,8 +186,8 @@ public class GlobalTools
 			{
 				charColumnSepartor
 			});
-			array2[i, 0] = Convert.ToSingle(array3[0]);
-			array2[i, 1] = Convert.ToSingle(array3[1]);
+			array2[i, 0] = Convert.ToSingle(array3[0], CultureInfo.InvariantCulture);
+			array2[i, 1] = Convert.ToSingle(array3[1], CultureInfo.InvariantCulture);
 		}
 		return array2;
 	}
