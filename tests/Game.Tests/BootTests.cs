@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,27 @@ public class BootTests : GameSession
 		Program.Quit();
 		Boot(true);
 		Assert.False(GlobalVariables.RUNGAME_SOUND);
+	}
+
+	[Fact]
+	public void TablesReadTheSameUnderACommaDecimalLocale()
+	{
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Boot(true);
+			Do("tap Button_Login");
+			Assert.True(Until(() => Shown("MainPanel")), Screen());
+			Assert.Equal(1.5f, Proxy<SkillProxy>().GetSkillData(1201).resultNum);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = before;
+		}
 	}
 }
 

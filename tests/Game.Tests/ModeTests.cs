@@ -20,6 +20,10 @@ public class ModeTests : GameSession
 		LogIn("--skip-guide", "--passed", "9");
 		Tap("StageMode", "UI_StageZonePanel");
 		Assert.Contains("ctrl_LabelStarProgress: 27/30", Screen());
+		LevelPassInfo first = Proxy<LevelDataProxy>().GetLevelPassDataById(30101);
+		GlobalFunctions.SendMsg("1005");	// the pass list again, as every login reply asks for it
+		Assert.True(Until(() => Proxy<LevelDataProxy>().GetLevelPassDataById(30101) != first), Screen());
+		Assert.Equal(27, Proxy<LevelDataProxy>().GetStarByZone(301));
 		Tap("301", "UI_StageListPanel");
 		Tap("30101", "GetAwardPanel");
 		Assert.True(Until(() => Role.gold == 10050), Screen());
@@ -48,6 +52,22 @@ public class ModeTests : GameSession
 		Assert.True(PlayUntil(() => Shown("LevelResultPanel"), 80f), Screen());	// every task done
 		Assert.True(Until(() => Proxy<LevelDataProxy>().GetNowPass == 6 && Role.gold > gold), Screen());
 		Tap("Button_Continue", "UI_StageZonePanel");
+	}
+
+	[Fact]
+	public void StageLeftOnTheOfflineTipAtItsStartLeavesTheTimersRunning()
+	{
+		LogIn("--skip-guide", "--passed", "5");
+		Tap("StageMode", "UI_StageZonePanel");
+		Tap("301", "UI_StageListPanel");
+		Tap("30106", "AdventurePreparePanel");
+		Do("tap ctrl_ButtonGo");
+		Assert.True(Until(() => Shown("LevelPanel")), Screen());
+		GlobalFunctions.SendNotification("EXCEPTION_EXIT_LEVEL");	// as the offline tip's button does
+		Do("wait 4");	// the stage's three-second task tip comes due after it was left
+		bool fired = false;
+		TimeInfoManager.Instance().AddTimer(1f, delegate() { fired = true; });
+		Assert.True(Until(() => fired, 5f));
 	}
 
 	[Fact]

@@ -93,6 +93,16 @@ public class SocialTests : GameSession
 	}
 
 	[Fact]
+	public void SuggestionsOpenForAPlayerWithNoOneToSuggest()
+	{
+		LogIn();
+		Tap("BtnFCharge", () => Shown("FriendPanel"));
+		Tap("FPageOne/Btn_Add", () => Shown("FriendRePanel"));
+		Tap("BtnReturn", () => Shown("FriendPanel") && !Shown("FriendRePanel"));
+		Tap("FPageOne/Btn_Add", () => Shown("FriendRePanel"));
+	}
+
+	[Fact]
 	public void RankTabsListEveryPlayerAndOpenADetailAndTheRules()
 	{
 		LogIn("--skip-guide", "--passed", "5");
