@@ -159,7 +159,8 @@ public class FashionShopPanel : BaseWindow
             curChooseItem = curDressItem;
         }
 
-        UIToggle.list[index].value = true;
+        UIToggle[] toggles = { ctrl_toggle1, ctrl_toggle2, ctrl_toggle3, ctrl_toggle4 };
+        toggles[index].value = true;
         CheckChooseSlotInfo();
     }
 
@@ -186,7 +187,7 @@ public class FashionShopPanel : BaseWindow
             }
             else
             {
-                proxy.SetFashionSlotId(type, defaultFashionSlots[type]);
+                proxy.SetFashionSlotId(type, (!item.beOwn && curDressItem != null) ? curDressItem.data.id : defaultFashionSlots[type]);
             }
             
             SetChooseItem(null);
@@ -485,6 +486,11 @@ public class FashionShopPanel : BaseWindow
         if (shoppingCart.Count > 0)
         {
             CaculateShoppingCard();
+        }
+        else
+        {
+            ctrl_LabelTotalCoin.text = "0";
+            ctrl_LabelTotalDiamond.text = "0";
         }
     }
 }
