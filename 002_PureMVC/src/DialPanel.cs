@@ -44,7 +44,7 @@ public class DialPanel : BaseWindow {
         {
             ArenaLotteryConfig acfg = infos[j];
             UISprite spr_ItemIcon = ctrl_sprite_dial.transform.FindChild("Reword_0" + (j + 1)).GetComponent<UISprite>();//物品图标
-            UILabel lab_itemCount = (UILabel)spr_ItemIcon.transform.FindChild("ctrl_Label_num").GetComponent<UILabel>();//物品数量
+            UILabel lab_itemCount = spr_ItemIcon.transform.FindChild("ctrl_Label_num").GetComponent<UILabel>();//物品数量
             if (spr_ItemIcon != null)
             {
                 if (acfg.itemId == (int)ResEnum.Gold)
