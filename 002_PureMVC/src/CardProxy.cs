@@ -200,7 +200,6 @@ public class CardProxy : Proxy, IConfigProxy
     public void S2CCardListBytype(ByteArray bytes)
     {
         short count = DeCodeMsg.DecodeShort(bytes);
-        CardNum = 0;
         Debug.Log("=======Card Push Start=======");
         for (int i = 0; i < count; i++)
         {
@@ -212,7 +211,7 @@ public class CardProxy : Proxy, IConfigProxy
         CardNum = 0;
         foreach (List<CardInfo> list in m_CardsByType.Values)
         {
-            CardNum += list.FindAll((obj) => { return (obj.StateType == 2); }).Count;
+            CardNum += list.FindAll((obj) => { return (obj.StateType == (int)CardStateType.Own); }).Count;
         }
         Debug.Log("=======Card Push End=======");
     }
