@@ -30,7 +30,8 @@ public class DialPanel : BaseWindow {
         int groupid = sArray[0];
         int count = sArray[1];
 
-        ctrl_LabelPrice.text = (75 + count * 25).ToString();
+        int price = 75 + count * 25;
+        ctrl_LabelPrice.text = price.ToString();
 
         AthleticsProxy proxy = GlobalFunctions.GetProxy<AthleticsProxy>();
 
@@ -90,7 +91,7 @@ public class DialPanel : BaseWindow {
         });
         EventDelegate.Set(ctrl_Btn_Pointer.onClick, delegate()
         {
-            if (GlobalFunctions.GetRoleData().rdiamond < 75 + count * 25)
+            if (GlobalFunctions.GetRoleData().rdiamond < price)
             {
                 GlobalFunctions.SendTipMsg((int)TITLE.DiamondDeP);
                 return;
