@@ -14,6 +14,16 @@ public class ModeTests : GameSession
 
 	static RoleData Role { get { return GlobalFunctions.GetRoleData(); } }
 
+	// with five stages passed, the sixth is opened from the lobby and its Go tapped
+	void GoFromTheLobbyIntoStage30106()
+	{
+		LogIn("--skip-guide", "--passed", "5");
+		Tap("StageMode", "UI_StageZonePanel");
+		Tap("301", "UI_StageListPanel");
+		Tap("30106", "AdventurePreparePanel");
+		Do("tap ctrl_ButtonGo");
+	}
+
 	[Fact]
 	public void StageBoxIsClaimedAndAStageStartsFromItsPrepareWindow()
 	{
@@ -36,11 +46,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void StageQuitFromPauseFailsAndItsRetryRunToTheEndIsWon()
 	{
-		LogIn("--skip-guide", "--passed", "5");
-		Tap("StageMode", "UI_StageZonePanel");
-		Tap("301", "UI_StageListPanel");
-		Tap("30106", "AdventurePreparePanel");
-		Do("tap ctrl_ButtonGo");
+		GoFromTheLobbyIntoStage30106();
 		Assert.True(Until(() => Shown("LevelPanel")), Screen());
 		Tap("Button_Pause", "PausePanel");
 		Tap("PausePanel/Button_Revive", "FailResultPanel");	// quits the stage
@@ -57,11 +63,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void StageLeftOnTheOfflineTipAtItsStartLeavesTheTimersRunning()
 	{
-		LogIn("--skip-guide", "--passed", "5");
-		Tap("StageMode", "UI_StageZonePanel");
-		Tap("301", "UI_StageListPanel");
-		Tap("30106", "AdventurePreparePanel");
-		Do("tap ctrl_ButtonGo");
+		GoFromTheLobbyIntoStage30106();
 		Assert.True(Until(() => Shown("LevelPanel")), Screen());
 		GlobalFunctions.SendNotification("EXCEPTION_EXIT_LEVEL");	// as the offline tip's button does
 		Do("wait 4");	// the stage's three-second task tip comes due after it was left
@@ -137,11 +139,7 @@ public class ModeTests : GameSession
 	[Fact]
 	public void StageBoostIsBoughtMidRun()
 	{
-		LogIn("--skip-guide", "--passed", "5");
-		Tap("StageMode", "UI_StageZonePanel");
-		Tap("301", "UI_StageListPanel");
-		Tap("30106", "AdventurePreparePanel");
-		Do("tap ctrl_ButtonGo");
+		GoFromTheLobbyIntoStage30106();
 		Assert.True(Until(() => Shown("LevelPreparePanel")), Screen());
 		int money = Role.gold + Role.diamond;
 		Do("tap ButtonBuy");
