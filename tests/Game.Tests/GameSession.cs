@@ -66,6 +66,16 @@ public abstract class GameSession : IDisposable
 		return Proxy<RoleProxy>().GetRoleData;
 	}
 
+	/// <summary>Logs in with five stages passed, opens the sixth, 30106, from the lobby and taps its Go.</summary>
+	protected void GoFromTheLobbyIntoStage30106()
+	{
+		LogIn("--skip-guide", "--passed", "5");
+		Tap("StageMode", () => Shown("UI_StageZonePanel"));
+		Tap("301", () => Shown("UI_StageListPanel"));
+		Tap("30106", () => Shown("AdventurePreparePanel"));
+		Do("tap ctrl_ButtonGo");
+	}
+
 	/// <summary>Runs one player command (tap NAME, press, key escape, wait S...); a tap, drag or type fails the test when
 	/// its object is not there, after waiting for it as for a reply, and comes a frame later, as a player's would (a
 	/// window adds its handlers in its Start, on the frame after it opens).</summary>

@@ -14,16 +14,6 @@ public class ModeTests : GameSession
 
 	static RoleData Role { get { return GlobalFunctions.GetRoleData(); } }
 
-	// with five stages passed, the sixth is opened from the lobby and its Go tapped
-	void GoFromTheLobbyIntoStage30106()
-	{
-		LogIn("--skip-guide", "--passed", "5");
-		Tap("StageMode", "UI_StageZonePanel");
-		Tap("301", "UI_StageListPanel");
-		Tap("30106", "AdventurePreparePanel");
-		Do("tap ctrl_ButtonGo");
-	}
-
 	[Fact]
 	public void StageBoxIsClaimedAndAStageStartsFromItsPrepareWindow()
 	{

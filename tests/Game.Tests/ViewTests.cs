@@ -10,11 +10,8 @@ public class ViewTests : GameSession
 	[Fact]
 	public void PauseTwiceInAStoryStageAndResume()
 	{
-		LogIn("--skip-guide", "--passed", "5");
-		Tap("StageMode", () => Shown("UI_StageZonePanel"));
-		Tap("301", () => Shown("UI_StageListPanel"));
-		Tap("30106", () => Shown("AdventurePreparePanel"));
-		Tap("ctrl_ButtonGo", () => Shown("LevelPanel"));
+		GoFromTheLobbyIntoStage30106();
+		Assert.True(Until(() => Shown("LevelPanel")), Screen());
 		for (int i = 0; i < 2; i++)
 		{
 			Tap("Button_Pause", () => Shown("PausePanel") && Screen().Contains("Label: Run [00ff00]300[-] m"));
