@@ -36,7 +36,7 @@ public class MailItem : MonoBehaviour
 		this.ResIcon3.gameObject.SetActive(false);
 		this.LabelInfo.text = data.note;
 		this.SendIcon.spriteName = data.sendIcon;
-		this.LabelName.text = data.note;
+		this.LabelName.text = data.sendName;
 		UISprite[] array = new UISprite[]
 		{
 			null,

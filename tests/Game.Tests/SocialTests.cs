@@ -45,7 +45,7 @@ public class SocialTests : GameSession
 	public void MailIsListedByTabAndItsAttachmentClaimed()
 	{
 		LogIn();
-		Tap("BtnEmail", () => Screen().Contains("LabelInfo: Welcome!") && Screen().Contains("LabelResNum1: 500"));
+		Tap("BtnEmail", () => Screen().Contains("LabelName: System") && Screen().Contains("LabelInfo: Welcome!") && Screen().Contains("LabelResNum1: 500"));
 		Tap("EmailPanel/ctrl_toggle2", () => !Screen().Contains("LabelInfo: Welcome!"));
 		Tap("EmailPanel/ctrl_toggle1", () => Screen().Contains("LabelInfo: Welcome!"));
 		Tap("ctrl_BtnAllGet", () => Screen().Contains("LabelCoin: 10500") && !Screen().Contains("LabelInfo: Welcome!"));
