@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 public class DLC : MonoBehaviour
@@ -131,14 +132,14 @@ public class DLC : MonoBehaviour
                     {
                         string[] values = value.Split(new char[] { '.' });
                         string[] keys = new string[] { GAME_VERSION, PROGRAM_VERSION, RES_VERSION };
-                        for (int i = 0; i < values.Length; i++)
+                        for (int i = 0; i < values.Length && i < keys.Length; i++)
                         {
-                            m_RemoteConfig.Add(keys[i], values[i]);
+                            m_RemoteConfig[keys[i]] = values[i];
                         }
                     }
                     else
                     {
-                        m_RemoteConfig.Add(param[0], param[1]);
+                        m_RemoteConfig[param[0]] = param[1];
                     }
                 }
 
@@ -146,16 +147,18 @@ public class DLC : MonoBehaviour
             }
 
 
+            m_RecordVersion = string.Join("\r\n", m_RemoteConfig.Select(kv => kv.Key + "=" + kv.Value).ToArray());
             StateStorage sobj = FindObjectOfType(typeof(StateStorage)) as StateStorage;
-            if (sobj != null)
+            if (sobj != null && CheckValueInDictionary(RES_VERSION, m_CacheConfig, m_RemoteConfig))
             {
-                sobj.SaveData<string>("RECORDVERSION", wstr);
+                sobj.SaveData<string>("RECORDVERSION", m_RecordVersion);
             }
 
             if (!CheckValueInDictionary(GAME_VERSION, m_CacheConfig, m_RemoteConfig) ||
                 !CheckValueInDictionary(PROGRAM_VERSION, m_CacheConfig, m_RemoteConfig))
             {
                 Debug.LogWarning("need update game apk");
+                FinishLoad();
             }
             else if (!CheckValueInDictionary(RES_VERSION, m_CacheConfig, m_RemoteConfig))
             {
@@ -174,6 +177,7 @@ public class DLC : MonoBehaviour
         }
     }
     string ResSourceContent;
+    string m_RecordVersion;
     IEnumerator LoadRemoteResInfoComplete(WWW www)
     {
         yield return www;
@@ -244,6 +248,7 @@ public class DLC : MonoBehaviour
         if (m_PreLoadFinish != null)
         {
             m_PreLoadFinish();
+            m_PreLoadFinish = null;
         }
         if (!string.IsNullOrEmpty(strRes))
         {
@@ -255,6 +260,11 @@ public class DLC : MonoBehaviour
 
             // 写资源文件
             FileTools.Write(path, strRes);
+            StateStorage sobj = FindObjectOfType(typeof(StateStorage)) as StateStorage;
+            if (sobj != null)
+            {
+                sobj.SaveData<string>("RECORDVERSION", m_RecordVersion);
+            }
         }
     }
 
@@ -295,7 +305,7 @@ public class DLC : MonoBehaviour
             }
             else
             {
-                FinishLoad(ResSourceContent);
+                FinishLoad();
             }
         }
     }
