@@ -25,8 +25,8 @@ public class StageManager : MonoBehaviour
 
 
     /// <summary>
-    /// Next x for an appended stage and next x for a prepended one. Both start at 0, and only Clear
-    /// resets them.
+    /// Next x for an appended stage and the x where a prepended one ends. Both start at 0, and only
+    /// Clear resets them.
     /// </summary>
     private float leftX = 0f;
     private float rightX = 0f;
@@ -133,22 +133,17 @@ public class StageManager : MonoBehaviour
                     prefabGameObject.transform.localPosition.y,
                     prefabGameObject.transform.localPosition.z);
                 leftX += rendererBounds.size.x;
-                // On the first append, rightX moves to minus that stage's width so a later prepend
-                // starts left of it. For example, a first stage 100 wide sits at 0 and leaves
-                // leftX at 100 and rightX at -100.
-                if (rightX == 0f)
-                {
-                    rightX -= rendererBounds.size.x;
-                }
+                // For example, a first stage 100 wide sits at 0 and leaves leftX at 100 and rightX
+                // at 0.
 
             }
             else
             {
-                prefabGameObject.transform.localPosition = new Vector3(rightX,
+                prefabGameObject.transform.localPosition = new Vector3(rightX - rendererBounds.size.x,
                     prefabGameObject.transform.localPosition.y,
                     prefabGameObject.transform.localPosition.z);
-                // Continuing the example, a prepended stage 80 wide then sits at -100 and moves
-                // rightX to -180.
+                // Continuing the example, a prepended stage 80 wide then sits at -80 and moves
+                // rightX to -80.
                 rightX -= rendererBounds.size.x;
 
             }
