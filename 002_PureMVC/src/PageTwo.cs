@@ -83,7 +83,7 @@ public class PageTwo : MonoBehaviour
         DateTime dt_little = dt.AddDays(1 - Convert.ToInt32(dt.DayOfWeek.ToString("d")));//周1
         int week = (int)dt.DayOfWeek;//0周日1周1
         DateTime dt_edata;
-        if (week >= 1 && week < 3)
+        if (week < 3)
         {
             dt_edata = dt_little.AddDays(2);//周3
         }
